@@ -1,0 +1,7 @@
+namespace Common.CommandResponse.Commands {
+    using Common.BaseClasses;
+
+    public abstract class Command : BaseClass {
+        protected Command() : base() { }
+    }
+}

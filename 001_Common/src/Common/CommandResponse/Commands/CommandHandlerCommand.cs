@@ -1,0 +1,5 @@
+namespace Common.CommandResponse.Commands {
+    public abstract class CommandHandlerCommand : Command {
+        protected CommandHandlerCommand() : base() { }
+    }
+}

@@ -1,0 +1,5 @@
+namespace Common.CommandResponse.Responses {
+    public class FailedResponse : Response {
+        public FailedResponse() : base(false, "Failed") { }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Common.Util
+{
+	/// <summary>Provides an enumeration of genders</summary>
+	public enum Genders 
+	{
+		Choose,
+		Male,
+		Female
+	};
+}

@@ -1,0 +1,6 @@
+namespace CommonWin.Controls {
+	public interface IQueryCompleted {
+		void OnQueryCompleted(object sender);
+		bool AbortDueToUnsavedChanges();
+   }
+}

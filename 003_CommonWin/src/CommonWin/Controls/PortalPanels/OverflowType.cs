@@ -1,0 +1,7 @@
+namespace CommonWin.Controls.PortalPanels {
+	public enum OverflowType {
+		Vertically, 
+		
+		Horizontally
+   }
+}

@@ -1,0 +1,7 @@
+namespace CommonWin.Controls.PortalPanels {
+	public enum SpacingType {
+		FromLeft, 
+		
+		EvenlySpacedOnOneLine
+   }
+}

@@ -1,0 +1,5 @@
+using System;
+
+namespace CommonWin.Controls.Standard.Panels {
+	public delegate void ListChangedEventHandler(object sender, EventArgs e);
+}

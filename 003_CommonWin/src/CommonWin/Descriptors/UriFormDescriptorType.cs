@@ -1,0 +1,9 @@
+namespace CommonWin.Descriptors {
+	public enum UriFormDescriptorType {
+		Simple, 
+		
+		OffsetFromBaseUri, 
+		
+		OffsetFromProductUri
+   }
+}

@@ -1,0 +1,7 @@
+namespace CommonWin.Forms.MultiPaneForms.ChildForms.PortalPanes {
+	public enum OverflowType {
+		Vertically, 
+		
+		Horizontally
+   }
+}

@@ -1,0 +1,7 @@
+namespace CommonWin.Util {
+	public enum ControlAlignment {
+		Horizontal, 
+		
+		Vertical
+   }
+}

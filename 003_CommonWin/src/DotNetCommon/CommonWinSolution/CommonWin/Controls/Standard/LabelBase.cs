@@ -1,0 +1,134 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using CommonWin.Util;
+using CommonWin.Forms;
+using Common.BaseClasses;
+using Common.Logging;
+using Common.Logging.Logs;
+using Common.Util;
+using Common.ValueRanges;
+
+namespace CommonWin.Controls.Standard
+{
+	public class LabelBase : Label, IControlBase, IVisualModeUser, IDumpInterface
+	{
+		private char m_shortCutKey = (char)0;
+		private CommonWin.ColorSets.ColorSetType m_colorSetType = CommonWin.ColorSets.ColorSetType.Default;
+
+		public LabelBase() : base()
+		{
+		}
+
+		#region Control Methods
+		protected override void OnCreateControl()
+		{
+			base.OnCreateControl ();
+			CommonWin.Util.ControlHelper.OnControlCreated(this);
+		}
+
+		protected override bool ProcessMnemonic(char charCode)
+		{
+			return CommonWin.Util.ControlHelper.ProcessMnemonic(this, m_shortCutKey, charCode);
+		}
+		
+		protected virtual Form GetParentForm()
+		{
+			return FormHelper.GetParentForm(this);
+		}
+
+		protected virtual FormBase GetParentFormBase()
+		{
+			return FormHelper.GetParentFormBase(this);
+		}
+
+		#endregion
+
+		#region IDumpInterface Interface
+		public virtual String Dump()
+		{
+			return Dump(new Indentation(), "");
+		}
+		
+		public virtual String Dump(Indentation indenter, String prefix)
+		{
+			String dump = LoggingHelper.BasicDumpWithName(indenter, this, prefix);
+			dump += Environment.NewLine;
+
+			indenter.Indent();
+			dump += LoggingHelper.Dump(indenter, this.Visible, "Visible");
+			indenter.UnIndent();
+
+			return dump;
+		}
+		#endregion
+
+		#region IVisualModeUser Interface
+		public void OnVisualModeOfParentChanged() 
+		{
+			ControlHelper.OnVisualModeOfParentChanged(GetParentFormBase(), this);
+		}
+		#endregion
+
+		#region IControlBase Interface
+		public String GetName()
+		{
+			return (String) this.Name;
+		}
+
+		public void SetVisualMode(VisualMode mode)
+		{
+			switch(mode)
+			{
+				case VisualMode.Enabled:
+					Visible = true;
+					Enabled = true;
+					break;
+				case VisualMode.Hidden:
+					Visible = false;
+					Enabled = false;
+					break;
+				case VisualMode.ViewOnly:
+					Visible = true;
+					Enabled = false;
+					break;
+				default:
+					Dbg.Log(this, "SetVisualMode", "Unknown visual mode: " + mode);
+					break;
+			}
+		}
+		#endregion
+
+		#region ShortCutKey
+		[Category("Extended Properties")]
+		public char shortCutKey
+		{
+			get {return m_shortCutKey;}
+			set {m_shortCutKey = value;}
+		}
+		#endregion
+
+		public void SetName(String name)
+		{
+			Name = name;
+		}
+
+		#region Color Set
+		public CommonWin.ColorSets.ColorSetType ColorSetType
+		{
+			set 
+			{
+				m_colorSetType = value;
+				CommonWin.Util.ControlHelper.SetControlColors(this);
+			}
+			get {return m_colorSetType;}
+		}
+
+		public  CommonWin.ColorSets.ColorSetType GetColorSetType()
+		{
+			return m_colorSetType;
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Windows.Forms;
+using CommonWin.Dialogs;
+using CommonWin.Controls.Standard;
+using Common.Util;
+using Common.Exceptions;
+
+namespace CommonWin.Controls
+{
+    public class ExecuteProgramButton : ButtonBase
+    {
+        private string m_programFilePath;
+        private string m_programParameters;
+
+        public ExecuteProgramButton() : base()
+        {
+        }
+
+        public string ProgramFilePath
+        {
+            get { return HelperClassBase.NewString(m_programFilePath); }
+            set { m_programFilePath = HelperClassBase.NewString(value); }
+        }
+
+        public string ProgramParameters
+        {
+            get { return HelperClassBase.NewString(m_programParameters); }
+            set { m_programParameters = HelperClassBase.NewString(value); }
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+
+            Exception ex = null;
+            bool executed = ProcessHelper.ExecuteProcess(ProgramFilePath, ProgramParameters, out ex);
+
+            if (!executed)
+            {
+                LoggingHelper.DoublyLogExceptionError(this, "OnClick", ex);
+            }
+        }
+    }
+}
