@@ -2,7 +2,6 @@ using System;
 
 using Common.BaseClasses;
 using Common.Logging.Logs;
-using Common.Iterators;
 
 namespace Common.Caches
 {

@@ -2,8 +2,6 @@ using System;
 using System.IO;
 
 using Common.Util;
-using Common.Memory;
-using Common.Threading;
 using Common.Logging.LogFormatters;
 using Common.Logging.Logs;
 

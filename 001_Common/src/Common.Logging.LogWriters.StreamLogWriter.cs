@@ -3,7 +3,6 @@ using System.IO;
 using System.Text;
 
 using Common.Util;
-using Common.Memory;
 using Common.BaseClasses;
 using Common.Logging.LogFormatters;
 using Common.Logging.LogDataObjects;

@@ -2,7 +2,6 @@ using System;
 using Common.Util;
 using Common.Logging;
 using Common.BaseClasses;
-using Common.Iterators;
 using Common.Collections;
 using Common.Parsers.Implementations.DDL;
 

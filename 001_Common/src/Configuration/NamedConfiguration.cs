@@ -79,7 +79,7 @@ namespace Common.Config
 		/// <param name="name">Name of the configuration file purpose</param>
 		protected void SetName( string name )
 		{
-			Logs.Dbg.Log( BaseClass.EmptyObject(name), this, "SetName", "No name provided" );
+			Logs.Dbg.Log( EmptyObject(name), this, "SetName", "No name provided" );
 			if ( !EmptyObject(name) )
 			{
 				if ( !m_hasConfigAdapter )

@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using Common;
 using Common.BaseClasses;
-using Common.BaseClasses.ClassPurpose;
 using Common.Collections;
 using Common.Definitions;
 using Common.Exceptions;

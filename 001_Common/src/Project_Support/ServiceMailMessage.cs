@@ -1,6 +1,5 @@
 using System;
 using System.Security.Principal;
-using CPYL = Common.Util.PayloadHelper;
 using CEUT = Common.Util.EnvironmentHelper;
 using CBSE = Common.BaseClasses.BaseClass;
 using CLOG = Common.Logging.Logs;

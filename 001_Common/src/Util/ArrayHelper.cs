@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 
-using COW = Common.Util.Win32;
-using CLEV = Common.Logging.LogEventTypes;
 using CTYP = Common.Util.ArrayHelper;
 using CLOG = Common.Logging.Logs;
 using CBSE = Common.BaseClasses.BaseClass;

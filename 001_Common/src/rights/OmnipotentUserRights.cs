@@ -1,11 +1,9 @@
 using System.Xml.Serialization;
 
-using CPYL = Common.Util.PayloadHelper;
 using CXDH = Common.Util.XmlDocumentHelper;
 using CAST = Common.Util.AssemblyHelper;
 using CEUT = Common.Util.EnvironmentHelper;
 using CSTH = Common.Util.StringHelper;
-using CERH = Common.Util.ExceptionReportingHelper;
 using CBSE = Common.BaseClasses.BaseClass;
 using CLOG = Common.Logging.Logs;
 

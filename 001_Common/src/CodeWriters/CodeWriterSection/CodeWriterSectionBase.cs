@@ -2,7 +2,6 @@ using Common.BaseClasses;
 using Common.Converter.Values;
 using Common.Logging.Logs;
 using Common.Util;
-using Common.Converter.Visitors;
 
 namespace Common.CodeWriters.CodeWriterSections
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Common.Collections.ArbitraryCollectionClasses.Enumerators;
 using Common.Logging;
 using Common.Collections.ArbitraryCollectionClasses.SupportedCollections;
 using Common.Util;
@@ -67,7 +66,7 @@ namespace Common.Collections.ArbitraryCollectionClasses
 			get
 			{
 				int count = 0;
-				Logs.Dbg.Log(m_isSupported, this, "Count", "No support available for the '"+BaseClass.ShortClassName(m_collection)+"' type of collection" );
+				Logs.Dbg.Log(m_isSupported, this, "Count", "No support available for the '"+HelperClassBase.ShortClassName(m_collection)+"' type of collection" );
 				if ( m_isSupported )
 				{
 					count = m_support.GetCount(m_collection);
@@ -84,7 +83,7 @@ namespace Common.Collections.ArbitraryCollectionClasses
 			get
 			{
 				Object result = null;
-				Logs.Dbg.Log(m_isSupported, this, "this[index]", "No support available for the '"+BaseClass.ShortClassName(m_collection)+"' type of collection" );
+				Logs.Dbg.Log(m_isSupported, this, "this[index]", "No support available for the '"+HelperClassBase.ShortClassName(m_collection)+"' type of collection" );
 				if ( m_isSupported )
 				{
 					result = m_support.GetObjectAt(m_collection, index);
@@ -93,7 +92,7 @@ namespace Common.Collections.ArbitraryCollectionClasses
 			}
 			set
 			{
-				Logs.Dbg.Log(m_isSupported, this, "this[index]", "No support available for the '"+BaseClass.ShortClassName(m_collection)+"' type of collection" );
+				Logs.Dbg.Log(m_isSupported, this, "this[index]", "No support available for the '"+HelperClassBase.ShortClassName(m_collection)+"' type of collection" );
 				if ( m_isSupported )
 				{
 					m_support.SetObjectAt(m_collection, value, index);
@@ -109,7 +108,7 @@ namespace Common.Collections.ArbitraryCollectionClasses
 			get
 			{
 				bool isFixed = false;
-				Logs.Dbg.Log(m_isSupported, this, "IsFixedSize", "No support available for the '"+BaseClass.ShortClassName(m_collection)+"' type of collection" );
+				Logs.Dbg.Log(m_isSupported, this, "IsFixedSize", "No support available for the '"+HelperClassBase.ShortClassName(m_collection)+"' type of collection" );
 				if ( m_isSupported )
 				{
 					isFixed = m_support.IsFixedSize(m_collection);
@@ -126,7 +125,7 @@ namespace Common.Collections.ArbitraryCollectionClasses
 			get
 			{
 				bool isReadOnly = false;
-				Logs.Dbg.Log(m_isSupported, this, "IsReadOnly", "No support available for the '"+BaseClass.ShortClassName(m_collection)+"' type of collection" );
+				Logs.Dbg.Log(m_isSupported, this, "IsReadOnly", "No support available for the '"+HelperClassBase.ShortClassName(m_collection)+"' type of collection" );
 				if ( m_isSupported )
 				{
 					isReadOnly = m_support.IsReadOnly(m_collection);
@@ -143,7 +142,7 @@ namespace Common.Collections.ArbitraryCollectionClasses
 			get
 			{
 				bool isSync = false;
-				Logs.Dbg.Log(m_isSupported, this, "IsSynchronized", "No support available for the '"+BaseClass.ShortClassName(m_collection)+"' type of collection" );				
+				Logs.Dbg.Log(m_isSupported, this, "IsSynchronized", "No support available for the '"+HelperClassBase.ShortClassName(m_collection)+"' type of collection" );				
 				if ( m_isSupported )
 				{
 					isSync = m_support.IsSynchronized(m_collection);
@@ -160,7 +159,7 @@ namespace Common.Collections.ArbitraryCollectionClasses
 			get
 			{
 				Object syncRoot = null;
-				Logs.Dbg.Log(m_isSupported, this, "SyncRoot", "No support available for the '"+BaseClass.ShortClassName(m_collection)+"' type of collection" );
+				Logs.Dbg.Log(m_isSupported, this, "SyncRoot", "No support available for the '"+HelperClassBase.ShortClassName(m_collection)+"' type of collection" );
 				if ( m_isSupported )
 				{
 					syncRoot = m_support.SyncRoot(m_collection);
@@ -250,7 +249,7 @@ namespace Common.Collections.ArbitraryCollectionClasses
 		public virtual int Add( Object val )
 		{
 			int result = -1;
-			Logs.Dbg.Log(m_isSupported, this, "Add", "No support available for the '"+BaseClass.ShortClassName(m_collection)+"' type of collection" );
+			Logs.Dbg.Log(m_isSupported, this, "Add", "No support available for the '"+HelperClassBase.ShortClassName(m_collection)+"' type of collection" );
 			if ( m_isSupported )
 			{
 				result = m_support.Add(m_collection, val);
@@ -263,7 +262,7 @@ namespace Common.Collections.ArbitraryCollectionClasses
 		/// </summary>
 		public virtual void Clear()
 		{
-			Logs.Dbg.Log(m_isSupported, this, "Clear", "No support available for the '"+BaseClass.ShortClassName(m_collection)+"' type of collection" );
+			Logs.Dbg.Log(m_isSupported, this, "Clear", "No support available for the '"+HelperClassBase.ShortClassName(m_collection)+"' type of collection" );
 			if ( m_isSupported )
 			{
 				m_support.Clear(m_collection);
@@ -278,7 +277,7 @@ namespace Common.Collections.ArbitraryCollectionClasses
 		public virtual bool Contains(Object val)
 		{
 			bool contains = false;
-			Logs.Dbg.Log(m_isSupported, this, "Contains", "No support available for the '"+BaseClass.ShortClassName(m_collection)+"' type of collection" );			
+			Logs.Dbg.Log(m_isSupported, this, "Contains", "No support available for the '"+HelperClassBase.ShortClassName(m_collection)+"' type of collection" );			
 			if ( m_isSupported )
 			{
 				contains = m_support.Contains(m_collection, val);
@@ -294,7 +293,7 @@ namespace Common.Collections.ArbitraryCollectionClasses
 		public virtual int IndexOf(Object val)
 		{
 			int index = -1;
-			Logs.Dbg.Log(m_isSupported, this, "IndexOf", "No support available for the '"+BaseClass.ShortClassName(m_collection)+"' type of collection" );
+			Logs.Dbg.Log(m_isSupported, this, "IndexOf", "No support available for the '"+HelperClassBase.ShortClassName(m_collection)+"' type of collection" );
 			if ( m_isSupported )
 			{
 				index = m_support.IndexOf(m_collection, val);
@@ -309,7 +308,7 @@ namespace Common.Collections.ArbitraryCollectionClasses
 		/// <param name="val">Object to insert</param>
 		public virtual void Insert(int index, Object val)
 		{
-			Logs.Dbg.Log(m_isSupported, this, "Insert", "No support available for the '"+BaseClass.ShortClassName(m_collection)+"' type of collection" );			
+			Logs.Dbg.Log(m_isSupported, this, "Insert", "No support available for the '"+HelperClassBase.ShortClassName(m_collection)+"' type of collection" );			
 			if ( m_isSupported )
 			{
 				m_support.Insert(m_collection, index, val);
@@ -323,7 +322,7 @@ namespace Common.Collections.ArbitraryCollectionClasses
 		/// <param name="val">Object to remove from the collection</param>
 		public virtual void Remove(Object val)
 		{
-			Logs.Dbg.Log(m_isSupported, this, "Remove", "No support available for the '"+BaseClass.ShortClassName(m_collection)+"' type of collection" );
+			Logs.Dbg.Log(m_isSupported, this, "Remove", "No support available for the '"+HelperClassBase.ShortClassName(m_collection)+"' type of collection" );
 			if ( m_isSupported )
 			{
 				m_support.Remove(m_collection, val);
@@ -336,7 +335,7 @@ namespace Common.Collections.ArbitraryCollectionClasses
 		/// <param name="index">Location of the item to remove</param>
 		public virtual void RemoveAt(int index)
 		{
-			Logs.Dbg.Log(m_isSupported, this, "RemoveAt", "No support available for the '"+BaseClass.ShortClassName(m_collection)+"' type of collection" );
+			Logs.Dbg.Log(m_isSupported, this, "RemoveAt", "No support available for the '"+HelperClassBase.ShortClassName(m_collection)+"' type of collection" );
 			if ( m_isSupported )
 			{
 				m_support.RemoveAt(m_collection, index);
@@ -350,7 +349,7 @@ namespace Common.Collections.ArbitraryCollectionClasses
 		/// <param name="index"></param>
 		public virtual void CopyTo(Array array, int index)
 		{
-			Logs.Dbg.Log(m_isSupported, this, "CopyTo", "No support available for the '"+BaseClass.ShortClassName(m_collection)+"' type of collection" );			
+			Logs.Dbg.Log(m_isSupported, this, "CopyTo", "No support available for the '"+HelperClassBase.ShortClassName(m_collection)+"' type of collection" );			
 			if ( m_isSupported )
 			{
 				m_support.CopyTo(m_collection, array, index);
@@ -364,7 +363,7 @@ namespace Common.Collections.ArbitraryCollectionClasses
 		public virtual IEnumerator GetEnumerator()
 		{
 			IEnumerator enumer = null;
-			Logs.Dbg.Log(m_isSupported, this, "GetEnumerator", "No support available for the '"+BaseClass.ShortClassName(m_collection)+"' type of collection" );
+			Logs.Dbg.Log(m_isSupported, this, "GetEnumerator", "No support available for the '"+HelperClassBase.ShortClassName(m_collection)+"' type of collection" );
 			if ( m_isSupported )
 			{
 				enumer = m_support.GetEnumerator( m_collection );

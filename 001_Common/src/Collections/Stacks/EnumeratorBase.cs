@@ -1,6 +1,5 @@
 using System.Collections;
 using Common.Util;
-using Common.Printers;
 using Common.Logging.Logs ;
 using Common.BaseClasses ;
 

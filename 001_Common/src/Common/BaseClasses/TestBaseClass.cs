@@ -1,6 +1,5 @@
 using System;
 
-using Common.UnitTestInterfaces;
 
 namespace Common.UnitTestBaseClasses
 {

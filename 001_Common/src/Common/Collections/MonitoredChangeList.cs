@@ -1,5 +1,4 @@
 using System;
-using Common.Interfaces;
 using Common.BaseClasses;
 
 namespace Common.Collections

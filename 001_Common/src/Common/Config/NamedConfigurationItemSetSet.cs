@@ -4,7 +4,6 @@ using Common.Config.Items;
 using Common.BaseClasses;
 using Common.Logging;
 using Common.Util;
-using Logs = Common.Logging.Logs;
 
 namespace Common.Config
 {

@@ -16,7 +16,7 @@ namespace Common.TextSubstituters
 		
 		private bool m_deleteTemporaryFilesAfterRestore = true;
 		
-		public FileTextSubstituter(string substituteFilePath, string substitutedFilePath, string restoreFilePath, ITextSubstitution[] substitutions, string renamedSourceFilePath, bool deleteTemporaryFilesAfterRestore) : 
+		public FileTextSubstituter(string substituteFilePath, string substitutedFilePath, string restoreFilePath, ITextSubstituter[] substitutions, string renamedSourceFilePath, bool deleteTemporaryFilesAfterRestore) : 
 			base(new ReadTextFileFileReader(substituteFilePath), new FileLogWriter(substitutedFilePath), new ReadTextFileFileReader(substitutedFilePath), new FileLogWriter(restoreFilePath), substitutions)
 		{
 			Logs.Dbg.Log(EmptyObject(substituteFilePath), this, "Constructor", "No source file provided");

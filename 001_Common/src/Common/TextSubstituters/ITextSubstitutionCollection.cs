@@ -13,7 +13,7 @@ namespace Common.TextSubstituters {
 		/// Constructor which accepts an array of ITextSubstitution objects
 		/// </summary>
 		/// <param name="objs">Array of objects to insert into collection</param>
-		protected ITextSubstitutionCollection(ITextSubstitution[] objs) {
+		protected ITextSubstitutionCollection(ITextSubstituter[] objs) {
 			Add(objs);
 		}
 
@@ -22,7 +22,7 @@ namespace Common.TextSubstituters {
 		/// Adds the object passed in
 		/// </summary>
 		/// <param name="obj">Object to add</param>
-		public void Add(ITextSubstitution obj) {
+		public void Add(ITextSubstituter obj) {
 			List.Add(obj);
 		}
 		
@@ -30,12 +30,12 @@ namespace Common.TextSubstituters {
 		/// Adds the objects passed in
 		/// </summary>
 		/// <param name="objs">Objects to add</param>
-		public void Add(ITextSubstitution[] objs) {
+		public void Add(ITextSubstituter[] objs) {
 			if (objs != null) {
 				// Walk all objects, adding each one specifically
 				int totalEntries = objs.Length;
 				for (int i = 0; i < totalEntries; ++i) {
-					ITextSubstitution curObj = objs[i];
+					ITextSubstituter curObj = objs[i];
 					Common.Logging.Logs.Dbg.Log(curObj, this, "Add", "No object at " + i);
 					if (curObj != null) {
 						Add(curObj);
@@ -49,7 +49,7 @@ namespace Common.TextSubstituters {
 		/// </summary>
 		/// <param name="obj">Object of interest</param>
 		/// <returns>Index of desired object or -1 if not found</returns>
-		public int IndexOf(ITextSubstitution obj) {
+		public int IndexOf(ITextSubstituter obj) {
 			return List.IndexOf(obj);
 		}
 		
@@ -58,7 +58,7 @@ namespace Common.TextSubstituters {
 		/// </summary>
 		/// <param name="index">Index at which to insert</param>
 		/// <param name="obj">Object to insert</param>
-		public void Insert(int index, ITextSubstitution obj) {
+		public void Insert(int index, ITextSubstituter obj) {
 			List.Insert(index, obj);
 		}
 		
@@ -67,7 +67,7 @@ namespace Common.TextSubstituters {
 		/// exists
 		/// </summary>
 		/// <param name="obj">Object to remove from the collection</param>
-		public void Remove(ITextSubstitution obj) {
+		public void Remove(ITextSubstituter obj) {
 			List.Remove(obj);
 		}
 		
@@ -77,7 +77,7 @@ namespace Common.TextSubstituters {
 		/// </summary>
 		/// <param name="obj">Object of interest</param>
 		/// <returns>TRUE if the object exists, FALSE otherwise</returns>
-		public bool Contains(ITextSubstitution obj) {
+		public bool Contains(ITextSubstituter obj) {
 			return List.Contains(obj);
 		}
 		
@@ -86,8 +86,8 @@ namespace Common.TextSubstituters {
 		/// this collection
 		/// </summary>
 		/// <returns>Array containing the contents of this collection</returns>
-		public ITextSubstitution[] ToArray() {
-			ITextSubstitution[] array = new ITextSubstitution[List.Count];
+		public ITextSubstituter[] ToArray() {
+			ITextSubstituter[] array = new ITextSubstituter[List.Count];
 			List.CopyTo(array, 0);
 			return (array);
 		}
@@ -104,7 +104,7 @@ namespace Common.TextSubstituters {
 			bool retVal = true;
 			int theItemCount = Count;
 			for (int i = 0; i < theItemCount; ++i) {
-				ITextSubstitution curSubst = (ITextSubstitution)this[i];
+				ITextSubstituter curSubst = (ITextSubstituter)this[i];
 				Common.Logging.Logs.Dbg.Log(curSubst, this, "CanRestore", "No substitution at " + i);
 				if (curSubst != null) {
 					if (!curSubst.CanRestoreValues()) { retVal = false; break; }

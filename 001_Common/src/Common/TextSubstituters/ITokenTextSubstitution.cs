@@ -3,7 +3,7 @@ namespace Common.TextSubstituters
 	/// <summary>
 	/// Specialization of the IStringSubstitution that identifies a simple token replacement operation
 	/// </summary>
-	public interface ITokenTextSubstitution : ITextSubstitution, ITextSubstituter
+	public interface ITokenTextSubstitution : ITextSubstituter
 	{
 		/// <summary>Retrieves the token being replaced</summary>
 		/// <returns>the token being replaced</returns>

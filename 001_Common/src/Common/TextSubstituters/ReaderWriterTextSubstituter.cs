@@ -13,7 +13,7 @@ namespace Common.TextSubstituters
 		private IStringWriter m_substitutionWriter;
 		private IStringWriter m_restoreWriter;
 		
-		public ReaderWriterTextSubstituter(IStringReader substitutionReader, IStringWriter substitutionWriter, IStringReader restoreReader, IStringWriter restoreWriter, ITextSubstitution[] substitutions)
+		public ReaderWriterTextSubstituter(IStringReader substitutionReader, IStringWriter substitutionWriter, IStringReader restoreReader, IStringWriter restoreWriter, ITextSubstituter[] substitutions)
 			: base(substitutions)
 		{
 			Logs.Dbg.Log(substitutionReader, this, "Constructor", "No substitution reader provided");

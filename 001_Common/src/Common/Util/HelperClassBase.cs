@@ -3,7 +3,6 @@ using System.IO;
 using System.Web;
 
 using Common.Logging;
-using Common.Configuration;
 
 namespace Common.Util
 {

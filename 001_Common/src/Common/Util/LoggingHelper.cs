@@ -25,7 +25,6 @@ using Common.Logging.LogDataObjects;
 using Common.Logging.LogFormatters;
 using Common.Logging.LogWriters;
 using Common.Logging.Logs;
-using Common.XML;
 
 namespace Common.Util {
 	/// <summary>

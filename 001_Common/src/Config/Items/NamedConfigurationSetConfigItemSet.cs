@@ -1,6 +1,4 @@
 using Common.BaseClasses;
-using Common.BaseClasses.Decorator;
-using Common.BaseClasses.ClassPurpose;
 using Common.Util;
 using Common.Logging.Logs;
 using Common.Exceptions;

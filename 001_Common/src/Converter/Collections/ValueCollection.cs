@@ -4,7 +4,6 @@ using System.Collections.Specialized ;
 using Common.Util;
 using Common.BaseClasses;
 using Common.Logging.Logs ;
-using Common.Dumpers ;
 using Common.Converter.Values ;
 using Common.Converter.ValueLines;
 

@@ -1,5 +1,4 @@
 using System;
-using Common.Converter.Converters.Streaming;
 using Common.Converter.ValueLines;
 using Common.Logging.Logs;
 using Common.Readers;

@@ -1,11 +1,6 @@
 using Common.BaseClasses;
 using Common.Logging.Logs;
 using Common.Util;
-using Common.Definitions.Converter;
-using Common.Definitions.Converter.TextSubstitution;
-using Common.Enums.SourceCodeConverter;
-using Common.Converter.Converters.Streaming;
-using Common.Enums.SourceCodeConverter.TextSubstitutions;
 using Common.Converter.Values;
 
 namespace Common.TextSubstituters

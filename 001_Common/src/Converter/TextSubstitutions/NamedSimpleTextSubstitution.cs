@@ -1,6 +1,4 @@
 using Common.Logging.Logs;
-using Common.Converter.Converters.Streaming;
-using Common.Enums.SourceCodeConverter.TextSubstitutions;
 using Common.Util;
 using Common.Converter.Values;
 namespace Common.TextSubstituters

@@ -1,7 +1,5 @@
 using System;
-using Common.Converter.Converters.Streaming;
 using Common.Logging.Logs;
-using Common.Enums.SourceCodeConverter.TextSubstitutions;
 using Common.Util;
 using Common.Converter.Values;
 namespace Common.TextSubstituters

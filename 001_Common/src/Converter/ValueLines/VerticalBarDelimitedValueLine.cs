@@ -1,7 +1,5 @@
 using System;
 
-using Common.BaseClasses.Decorator;
-using Common.BaseClasses.ClassPurpose;
 using Common.Util;
 using Common.Logging.Logs;
 using Common.Exceptions;

@@ -1,7 +1,6 @@
 using System.Security.Principal;
 using System.Xml;
 
-using CPYL = Common.Util.PayloadHelper;
 using CBSE = Common.BaseClasses.BaseClass;
 using CEUT = Common.Util.EnvironmentHelper;
 using CLOG = Common.Logging.Logs;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Common.BaseClasses;
-using Common.Converter.Converters.Streaming;
 using Common.Logging.Logs;
 
 namespace Common.Readers

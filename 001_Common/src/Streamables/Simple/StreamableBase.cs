@@ -1,7 +1,7 @@
 using Common.BaseClasses;
-using Common.Converter.Visitors;
 using Common.Collections;
 using Common.Util;
+using Common.Logging.Logs;
 using System.Windows.Forms;
 
 namespace Common.Streamables.Simple

@@ -1,7 +1,4 @@
-using Common.Attributes;
 using Common.BaseClasses;
-using Common.BaseClasses.Decorator;
-using Common.BaseClasses.ClassPurpose;
 using Common.Exceptions;
 using Common.LicenseKeys;
 using Common.Util;

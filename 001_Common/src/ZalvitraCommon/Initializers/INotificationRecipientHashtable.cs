@@ -3,7 +3,6 @@ using System.Data.OleDb;
 using System.Resources;
 using System.Web;
 
-using Common.Converter.ValueConverters;
 using Common.BaseClasses;
 using Common.Util;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 
-using Logs = Common.Logging.Logs;
 
 using ValueLine = Common.Converter.ValueLines.ValueLine;
 using WritingSpoke = Common.Converter.Spokes.WritingSpoke;

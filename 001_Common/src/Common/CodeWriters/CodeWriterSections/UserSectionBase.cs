@@ -144,7 +144,7 @@ namespace Common.CodeWriters.CodeWriterSections
 			return returnValue;
 		}
 
-		public Common.CodeWriters.CodeWriterSections.ICodeWriterSection[] GetChildSections()
+		public Common.CodeWriters.ICodeWriterSection[] GetChildSections()
 		{
 			return null;
 		}

@@ -4,7 +4,6 @@ using System.Xml;
 using Common.Config;
 using Common.Util;
 using Common.Logging;
-using Logs = Common.Logging.Logs;
 
 namespace Common.Config.Adapters
 {

@@ -1,12 +1,10 @@
 using System;
-using Common.Interfaces;
 using Common.Logging.Logs;
 using Common.Util;
 using Common.BaseClasses;
 using Common.Collections;
 using Common.Mappings;
 using Common.Mappings.Objects;
-using Common.Config.ConfSettings;
 using Common.Readers;
 using Common.Writers;
 

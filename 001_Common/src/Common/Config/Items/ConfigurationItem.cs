@@ -24,7 +24,7 @@ namespace Common.Config.Items
 		private string m_keyName = null;
 		private string m_defaultValue = null;
 		private string m_prefix = null;
-		private Common.Config.ConfigSettingType m_settingType = Common.Config.ConfigSettingType.BEST_AVAILABLE;
+		private Common.Config.Items.ConfigSettingType m_settingType = Common.Config.Items.ConfigSettingType.BEST_AVAILABLE;
 		private ConfigurationBase m_configurationToUse = Config.Configuration.Instance();
 		private bool m_hasBeenModified = false;
 
@@ -83,12 +83,12 @@ namespace Common.Config.Items
 			return m_type;
 		}
 
-		protected void SetSettingType(Common.Config.ConfigSettingType type)
+		protected void SetSettingType(Common.Config.Items.ConfigSettingType type)
 		{
 			m_settingType = type;
 		}
 
-		protected Common.Config.ConfigSettingType GetSettingType()
+		protected Common.Config.Items.ConfigSettingType GetSettingType()
 		{
 			return m_settingType;
 		}

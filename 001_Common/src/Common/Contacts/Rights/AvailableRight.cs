@@ -1,7 +1,6 @@
 using Common.BaseClasses;
 using Common.Logging.Logs;
 using Common.Util;
-using Common.Converter.Visitors;
 
 namespace Common.Rights
 {

@@ -1,7 +1,6 @@
 using System;
 using Common.Logging;
 using Common.Util;
-using Common.Converter.Interfaces;
 using Common.Converter.Values;
 using Common.Converter.ValueLines;
 

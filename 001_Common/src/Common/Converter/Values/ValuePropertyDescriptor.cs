@@ -5,6 +5,7 @@ namespace Common.Converter.Values
    using Common.Util;
    using Common.Properties;
    using Common.Logging;
+   using Common.BaseClasses;
 
    public class ValuePropertyDescriptor : PropertyDescriptorBaseClass
    {

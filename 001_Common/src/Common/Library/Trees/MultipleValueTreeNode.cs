@@ -91,7 +91,7 @@ namespace Common.Trees
 		}
 
 		/// <see cref="IMultipleValueTreeNode.GetValue"/>
-		public virtual object GetValue(object[] keys)
+		public virtual object GetValue(params object[] keys)
 		{
 			object objVal = null;
 			Logs.Dbg.Log( this.EmptyArray( keys ), this, "GetValue", "No key(s) provided" );
@@ -144,7 +144,7 @@ namespace Common.Trees
 		#region ISingleMultipleValueTreeNode Members
 
 		/// <see cref="IMultipleValueTreeNode.RemoveNodeAt"/>
-		public virtual void RemoveNodeAt(object[] keys)
+		public virtual void RemoveNodeAt(params object[] keys)
 		{
 			Logs.Dbg.Log( this.EmptyArray( keys ), this, "RemoveNodeAt", "No key(s) provided" );
 			if ( !this.EmptyArray( keys ) )

@@ -2,13 +2,9 @@ using CSTH = Common.Util.StringHelper;
 using CEUT = Common.Util.EnvironmentHelper;
 using CBSE = Common.BaseClasses.BaseClass;
 using CXDH = Common.Util.XmlDocumentHelper;
-using CPYL = Common.Util.PayloadHelper;
 using CHCB = Common.Util.HelperClassBase;
 using CLHE = Common.Util.LoggingHelper;
-using CSTGF = Common.Streamables.Simple.Fields;
-using CLFT = Common.Logging.LogFieldTypes;
 using CLOG = Common.Logging.Logs;
-using CERH = Common.Util.ExceptionReportingHelper;
 
 namespace Common.Logging.LogWriters
 {

@@ -1,7 +1,6 @@
 using System;
 
 using Common.BaseClasses;
-using Common.BaseClasses.Software;
 using Common.Exceptions;
 using Common.Converter.Collections;
 using Common.Converter.ValueLines;

@@ -1,5 +1,4 @@
 using Common.Logging;
-using Common.Data.Enums;
 namespace Common.Trees
 {
 	/// <summary>

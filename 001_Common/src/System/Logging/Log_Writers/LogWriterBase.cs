@@ -5,6 +5,7 @@ using Common.Writers ;
 using Common.Logging.LogDataObjects ;
 using Common.Logging.LogFormatters ;
 using Common.Logging.Logs ;
+using Common.BaseClasses ;
 
 namespace Common.Logging.LogWriters
 {

@@ -5,14 +5,11 @@ using Common.BaseClasses ;
 using Common.Converter ;
 using Common.Converter.Collections ;
 using Common.Converter.ValueLines ;
-using Common.Converter.ValueConverters ;
 using Common.Converter.Values ;
 using Common.Util ;
 using Common.Logging.LogFormatters ;
 using Common.Logging.LogWriters ;
 using Common.Logging.LogDataObjects ;
-using Common.Persisters ;
-using Common.Persisters.PersisterUtils ;
 
 namespace Common.Logging.Logs
 {

@@ -284,7 +284,7 @@ namespace Common.Logging.Logs
 			LoggingHelper.LogWriteUniqueFile( GetInstance(), testCondition, path, suffix, doc, severity );
 		}
 
-		public static void Log( bool onCondition, object callingObject, string methodName, string heading, StringValueNameValuePair[] values )
+		public static void Log( bool onCondition, object callingObject, string methodName, string heading, params StringValueNameValuePair[] values )
 		{
 			LoggingHelper.Log( GetInstance(), onCondition, callingObject, methodName, heading, values );
 		}

@@ -3,7 +3,6 @@ namespace Common.Parsers.Implementations.DDL.Functions {
 
     using Common.BaseClasses;
     using Common.Collections;
-    using Common.Collections.Lists;
     using Common.Definitions;
     using Common.Logging;
     using Common.Parsers.Implementations.DDL.Packages;

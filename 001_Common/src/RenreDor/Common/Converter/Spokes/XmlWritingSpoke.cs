@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 
 using Common.Converter;
-using Common.Converter.Exceptions;
 using Common.Logging;
 using Common.Util;
 using Common.Converter.ValueLines;
