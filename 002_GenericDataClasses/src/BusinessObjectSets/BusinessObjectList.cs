@@ -5,7 +5,7 @@ using System.Collections;
 using BaseClass = Common.BaseClasses.BaseClass;
 using EnumeratorBase = Common.Enumerators.EnumeratorBase;
 
-using BusinessObjectBase = CommonData.BaseClasses.BusinessObjectBase;
+using BusinessObjectBase = CommonData.BusinessObjectSets.BusinessObjectBase;
 using BusinessObjectSet = CommonData.BusinessObjectSets.BusinessObjectSet;
 using TypeHelper = Common.Util.TypeHelper;
 using HelperClassBase = Common.Util.HelperClassBase;

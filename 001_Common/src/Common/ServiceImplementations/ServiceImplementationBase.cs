@@ -28,7 +28,7 @@ namespace Common.ServiceImplementations {
 		/// <summary>
 		/// To be called under a mutex before each related service method call
 		/// </summary>
-		protected void OnServiceMethodCalled(string methodName, StringValueNameValuePair[] parameterValues)  {
+		protected void OnServiceMethodCalled(string methodName, params StringValueNameValuePair[] parameterValues)  {
 			Monitor.Enter(this);
 			Logs.Trc.Log(false, this, methodName, new TextBar(60, '-', methodName+"() Called").ToString());
 			Logs.Trc.Log(CommonTrcDefinitions.TRC_SERVICE_INVOCATIONS || parameterValues == null && !CommonTrcDefinitions.TRC_SERVICE_INVOCATION_PARAMS, this, methodName+"()", methodName+"() Service method invoked");

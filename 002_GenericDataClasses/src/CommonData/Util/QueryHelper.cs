@@ -2083,7 +2083,7 @@ namespace CommonData.Util
 							string firstFound = null;
 							string[] sValEnders = { " ", ",", ")" };
 							StringHelper.FirstStringFoundIn( currentQueryString,
-								sValEnders, ref firstFound, ref nFirstFound );
+								sValEnders, out firstFound, out nFirstFound );
 
 							if ( nFirstFound < 0 )
 							{
@@ -2892,19 +2892,11 @@ namespace CommonData.Util
 					switch ( type )
 					{
 						//  These are all the numeric types
-						case BasicValueType.LongByteType:
-						case BasicValueType.ByteType:
-						case BasicValueType.OrdinalType:
-						case BasicValueType.ObjectType:
-						case BasicValueType.GenericNumberType:
-						case BasicValueType.LongIntegerType:
-						case BasicValueType.IntegerType:
-						case BasicValueType.NameID:
-                        case BasicValueType.ProductFamilyID:
-						case BasicValueType.OrdinalTypeID:
-						case BasicValueType.ProductTypeID:
-						case BasicValueType.AuxiliaryDataID:
-						case BasicValueType.DimensionalDataID:
+						case BasicValueType.BYTE:
+						case BasicValueType.OBJECT:
+						case BasicValueType.NUMERIC:
+						case BasicValueType.LONG:
+						case BasicValueType.INT:
 							val = filter.GetFilterValue();
 							if ( val != null )
 							{
@@ -2926,9 +2918,8 @@ namespace CommonData.Util
 							break;
 
 							//  These are all the non-numeric types
-						case BasicValueType.DateType:
-						case BasicValueType.DateTimeType:
-						case BasicValueType.StringType:
+						case BasicValueType.DATETIME:
+						case BasicValueType.STRING:
 							val = filter.GetFilterValue();
 							if ( val != null )
 							{
@@ -2946,16 +2937,7 @@ namespace CommonData.Util
 							break;
 
 							//  These are all the unsupported types
-						case BasicValueType.UnsupportedGUIDType:
-						case BasicValueType.BooleanType:
-						case BasicValueType.LorrevelGroupPeriodIDType:
-						case BasicValueType.InputByID:
-						case BasicValueType.OwningUserID:
-						case BasicValueType.SettingID:
-						case BasicValueType.DeviceType1ID:
-						case BasicValueType.UnitID:
-						case BasicValueType.UnitTypeID:
-						case BasicValueType.LorrevelCoordinateDoubleType:
+						case BasicValueType.BOOL:
 							Logs.Dbg.Log( "QueryHelper", "GetWHEREFilterString",
 								"Not an appropriate value type: " + type );
 							break;

@@ -8,10 +8,6 @@ using Common.Collections;
 using Common.Converter;
 using Common.Converter.Values;
 using Common.Converter.ValueLines;
-using Common.Converter.ValueLineCollections;
-using Common.Converter.ValueLabelPairs;
-using Common.Converter.ValueMaps;
-using Common.Helpers;
 using Common.Logging;
 using CommonData.Util;
 

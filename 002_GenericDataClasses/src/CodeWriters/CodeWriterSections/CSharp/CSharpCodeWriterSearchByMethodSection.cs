@@ -1,15 +1,11 @@
 using System;
 using System.Data;
-using Common.Sql;
 using Common.CodeWriters.CodeWriterSections;
 using Common.CodeWriters.CodeWriterSections.CSharp;
 using Common.Collections;
 using Common.Converter;
 using Common.Converter.Values;
 using Common.Converter.ValueLines;
-using Common.Converter.ValueLineCollections;
-using Common.Converter.ValueLabelPairs;
-using Common.Converter.ValueMaps;
 using Common.Logging;
 using Common.Util;
 using CommonData.Util;

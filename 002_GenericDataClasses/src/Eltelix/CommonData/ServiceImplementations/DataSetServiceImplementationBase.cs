@@ -101,7 +101,7 @@ namespace CommonData.ServiceImplementations
 			// Save our record...
 			string timerSegmentName = "TimeToUpdateDataSet";
 			Logs.Trc.StartTiming(false, timerSegmentName);
-			rowsReturned = (int) ObjectHelper.Invoke(tableAdapter, "Update", new Type [] { dataSet.GetType() }, dataSet);
+			rowsReturned = (int) ObjectHelper.Invoke(tableAdapter, "Update", new Type [] { dataSet.GetType() }, new object[] { dataSet });
 			Logs.Trc.LogAccumulatedTime(false, this, nameof(Update), timerSegmentName, true);
 			Logs.Trc.Log(true, this, nameof(Update), "" + rowsReturned + " Row(s) updated in the " + dataSet.DataSetName + " dataset");
 
@@ -138,7 +138,7 @@ namespace CommonData.ServiceImplementations
 			// Fill our table...
 			string timerSegmentName = "TimeToFillDataSet";
 			Logs.Trc.StartTiming(false, timerSegmentName);
-			ObjectHelper.Invoke(tableAdapter, "Fill", dataSet.Tables[tableNameToUpdate]);
+			ObjectHelper.Invoke(tableAdapter, "Fill", new object[] { dataSet.Tables[tableNameToUpdate] });
 			Logs.Trc.LogAccumulatedTime(false, this, nameof(Fill), timerSegmentName, true);
 
 			// Capture the number of rows affected and the query and connection string for now...

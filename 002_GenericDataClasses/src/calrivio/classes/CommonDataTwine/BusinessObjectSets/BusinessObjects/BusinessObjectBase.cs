@@ -7,7 +7,6 @@ using Common.BaseClasses;
 using Common.Logging;
 using Common.Util;
 
-using Common.Util.Enumerators;
 
 using CommonData.BusinessObjectSets;
 using CommonData.Util;

@@ -9,7 +9,6 @@ using Common.CodeWriters.CSharp;
 using Common.Logging;
 using Common.Util;
 
-using Common.Util.Enumerators;
 
 using CommonData.CodeWriters.CodeWriterSections.CSharp;
 using CommonData.Util;

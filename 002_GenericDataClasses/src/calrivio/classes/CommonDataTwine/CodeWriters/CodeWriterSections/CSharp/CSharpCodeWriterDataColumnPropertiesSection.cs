@@ -11,7 +11,6 @@ using Common.CodeWriters.CSharp;
 using Common.Logging;
 using Common.Util;
 
-using Common.Util.Enumerators;
 
 #endregion
 
