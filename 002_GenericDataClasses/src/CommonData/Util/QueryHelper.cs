@@ -57,7 +57,7 @@ namespace CommonData.Util
 							valueString += param.Name;
 
 							namedParameterString +=
-								( parameterIdentiferString + param.Name );
+								( parameterIdentiferString + ( parameterIdentiferString == "?" ? "" : param.Name ) );
 						}
 						else
 						{
@@ -123,7 +123,7 @@ namespace CommonData.Util
 								valueString += ",";
 							}
 
-							valueString += ( param.Name + "=" + parameterIdentiferString + param.Name );
+							valueString += ( param.Name + "=" + parameterIdentiferString + ( parameterIdentiferString == "?" ? "" : param.Name ) );
 						}
 						else
 						{
@@ -182,7 +182,7 @@ namespace CommonData.Util
 							}
 
 							valueString += ( "(" + param.Name + "=" + parameterIdentiferString +
-								param.Name + ")" );
+								( parameterIdentiferString == "?" ? "" : param.Name ) + ")" );
 						}
 						else
 						{
@@ -470,7 +470,7 @@ namespace CommonData.Util
 			switch ( type )
 			{
 				case ConnectionType.Odbc:
-					identifier = "@";
+					identifier = "?";
 					break;
 
 				case ConnectionType.OleDb:
@@ -546,7 +546,7 @@ namespace CommonData.Util
 
 						case ConnectionType.Oracle:
 							OracleCommand oracleCmd = (OracleCommand)command;
-							oracleCmd.Parameters.AddWithValue( name, val );
+							oracleCmd.Parameters.Add( name, val );
 							break;
 
 						case ConnectionType.SqlServer:
@@ -1876,7 +1876,7 @@ namespace CommonData.Util
 
 						case ConnectionType.Oracle:
 							OracleCommand oracleCmd = (OracleCommand)command;
-							oracleCmd.Parameters.AddWithValue( parameter.Name, parameter.Value );
+							oracleCmd.Parameters.Add( parameter.Name, parameter.Value );
 							break;
 
 						case ConnectionType.SqlServer:
