@@ -49,7 +49,7 @@ namespace CommonData.ServiceImplementations
 			System.Data.DataSet returnedDataSet = null;
 			int rowsReturned = 0;
 
-			ValidateExistenceOfParameters(sqlText);
+			ValidateExistenceOfParameters("ExecuteQuery", sqlText);
 
 			OnServiceMethodCalled("ExecuteQuery", new StringValueNameValuePair("SQL Text", sqlText));
 
@@ -369,7 +369,7 @@ namespace CommonData.ServiceImplementations
 				parameterValues.CopyTo(myParameterValues, 0);
 			}
 
-			returnValue = (decimal) ObjectHelper.Invoke(tableAdapter, scalarQueryNameToExecute, myParameterValues);
+			returnValue = Convert.ToDecimal(ObjectHelper.Invoke(tableAdapter, scalarQueryNameToExecute, myParameterValues));
 			Logs.Trc.LogAccumulatedTime(false, this, nameof(ExecuteScalarQuery), timerSegmentName, true);
 
 			OnServiceMethodCompleted("ExecuteScalarQuery", "Returned "+returnValue);
