@@ -200,9 +200,9 @@ namespace CommonData.Util
 			object appSettingPropertyValue = GetAppSettingsProperty(name);
 			if (appSettingPropertyValue != null)
 			{
-				if (appSettingPropertyValue is Guid)
+				if (Guid.TryParse(appSettingPropertyValue.ToString(), out Guid guid))
 				{
-					result = (Guid)appSettingPropertyValue;
+					result = guid;
 				}
 				else
 				{
