@@ -147,15 +147,15 @@ namespace CommonWin.Controls.Standard
         {
             switch (mode)
             {
-                case VisualMode.Normal:
+                case VisualMode.EDIT:
                     this.Visible = true;
                     this.Enabled = true;
                     break;
-                case VisualMode.Hidden:
+                case VisualMode.INVISIBLE:
                     this.Visible = false;
                     this.Enabled = false;
                     break;
-                case VisualMode.Disabled:
+                case VisualMode.VIEW:
                     this.Visible = true;
                     this.Enabled = false;
                     break;

@@ -7,7 +7,6 @@ namespace CommonWin.Util
     using Common;
     using Common.Util;
     using Common.Logging;
-    using Common.Logging.Excp;
 
     /// <summary>
     /// Contains miscellaneous helper methods.

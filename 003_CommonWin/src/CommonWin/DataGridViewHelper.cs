@@ -5,7 +5,6 @@ namespace CommonWin.Util
     using Common;
     using Common.Util;
     using Common.Logging;
-    using Common.Logging.Excp;
 
     public class DataGridViewHelper : Common.Util.HelperClassBase
     {

@@ -1,10 +1,8 @@
 using Common.Logging;
 using Common.Logging.LogFormatters;
 using Common.Logging.LogWriters;
-using Common.Logging.TraceWriters;
 using Common.Util;
 using Common.Initializers;
-using Common.Initializers.TestWriters;
 using Common.BaseClasses;
 
 using CommonWin.Logging.LogWriters;

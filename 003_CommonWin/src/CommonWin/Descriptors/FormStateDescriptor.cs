@@ -1,7 +1,6 @@
 using Common.Util;
 using Common.Descriptors;
 using Common.Logging;
-using Common.Descriptors.Report;
 
 namespace CommonWin.Descriptors
 {

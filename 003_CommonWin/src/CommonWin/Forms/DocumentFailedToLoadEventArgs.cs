@@ -9,7 +9,7 @@ namespace CommonWin.Forms
 public class DocumentFailedToLoadEventArgs : System.EventArgs
 {
 	private System.Uri   m_uri = null;
-	private WebPageOrLocalFile m_documentType = WebPageOrLocalFile.WEB_PAGE;
+	private WebPageOrLocalFile m_documentType = WebPageOrLocalFile.WebPage;
     private bool m_ignoreIt = false;
 
 	public DocumentFailedToLoadEventArgs(System.Uri documentUri, WebPageOrLocalFile documentType)

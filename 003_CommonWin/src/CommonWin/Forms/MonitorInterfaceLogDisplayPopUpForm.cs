@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Common.Logging;
-using Common.Logging.TargetObjects;
 using Common.Logging.LogDataObjects;
 
 namespace CommonWin.Forms

@@ -1,12 +1,8 @@
 namespace CommonWin.Initializers
 {
   using Common.Util;
-  using Common.Network;
   using Common.Logging;
   using Common.Initializers;
-  using Common.Logging.Excp;
-  using Common.Logging.Data;
-  using Common.Logging.Criteria;
   using Common.Logging.LogFormatters;
   using Common.Logging.LogWriters;
 
@@ -25,42 +21,42 @@ namespace CommonWin.Initializers
 
     protected override void IntializeNormalLogging()
     {
-      string newLgFilePath = CommonWin.Util.ApplicationSettingsHelper.GetAppSettingsPropertyString(LG_LOG_FILEPATH);
+      string newLgFilePath = CommonData.Util.ApplicationSettingsHelper.GetAppSettingsPropertyString(LG_LOG_FILEPATH);
       if (!EmptyObject(newLgFilePath))
       {
         Logs.Lg.AddFormatter(new DomainUserNameLogNameDateTimeLogFormatter(
-                  new HierarchyByDateFileLogWriter(newLgFilePath, "Log", SplitPathCategory.Application)));
+                  new HierarchyByDateFileLogWriter(newLgFilePath, "Log", SplitPathCategory.BY_YEAR_AND_MONTH_AND_DAY)));
       }
 
-      string newWrnFilePath = CommonWin.Util.ApplicationSettingsHelper.GetAppSettingsPropertyString(WRN_LOG_FILEPATH);
+      string newWrnFilePath = CommonData.Util.ApplicationSettingsHelper.GetAppSettingsPropertyString(WRN_LOG_FILEPATH);
       if (!EmptyObject(newWrnFilePath))
       {
         Logs.Wrn.AddFormatter(new DomainUserNameLogNameDateTimeLogFormatter(
-                  new HierarchyByDateFileLogWriter(newWrnFilePath, "Log", SplitPathCategory.Application)));
+                  new HierarchyByDateFileLogWriter(newWrnFilePath, "Log", SplitPathCategory.BY_YEAR_AND_MONTH_AND_DAY)));
       }
 
-      string newErrFilePath = CommonWin.Util.ApplicationSettingsHelper.GetAppSettingsPropertyString(ERR_LOG_FILEPATH);
+      string newErrFilePath = CommonData.Util.ApplicationSettingsHelper.GetAppSettingsPropertyString(ERR_LOG_FILEPATH);
       if (!EmptyObject(newErrFilePath))
       {
         Logs.Err.AddFormatter(new DomainUserNameLogNameDateTimeLogFormatter(
                      new HierarchyByDateFileLogWriter(newErrFilePath,
-                               "Log", SplitPathCategory.Application)));
+                               "Log", SplitPathCategory.BY_YEAR_AND_MONTH_AND_DAY)));
       }
 
-      string newDbgFilePath = CommonWin.Util.ApplicationSettingsHelper.GetAppSettingsPropertyString(DBG_LOG_FILEPATH);
+      string newDbgFilePath = CommonData.Util.ApplicationSettingsHelper.GetAppSettingsPropertyString(DBG_LOG_FILEPATH);
       if (!EmptyObject(newDbgFilePath))
       {
         Logs.Dbg.AddFormatter(new DomainUserNameLogNameDateTimeLogFormatter(
               new HierarchyByDateFileLogWriter(newDbgFilePath,
-                                  "Log", SplitPathCategory.Application)));
+                                  "Log", SplitPathCategory.BY_YEAR_AND_MONTH_AND_DAY)));
       }
 
-      string newTrcFilePath = CommonWin.Util.ApplicationSettingsHelper.GetAppSettingsPropertyString(TRC_LOG_FILEPATH);
+      string newTrcFilePath = CommonData.Util.ApplicationSettingsHelper.GetAppSettingsPropertyString(TRC_LOG_FILEPATH);
       if (!EmptyObject(newTrcFilePath))
       {
         Logs.Trc.AddFormatter(new DomainUserNameLogNameDateTimeLogFormatter(
                    new HierarchyByDateFileLogWriter(newTrcFilePath,
-                                   "Log", SplitPathCategory.Application)));
+                                   "Log", SplitPathCategory.BY_YEAR_AND_MONTH_AND_DAY)));
       }
     }
     }

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using CommonWin.ColorSets;
 using CommonWin.Util;
+using CommonWin.Forms;
 using Common.Logging;
 using Common.Util;
 

@@ -7,6 +7,7 @@ using Common.Logging;
 using Common.BaseClasses;
 using CommonWin.ColorSets;
 using CommonWin.Util;
+using CommonWin.Forms;
 
 namespace CommonWin.Controls.Standard
 {
@@ -127,20 +128,20 @@ namespace CommonWin.Controls.Standard
 		{
 			switch (mode)
 			{
-				case VisualMode.Writer:
+				case VisualMode.EDIT:
 				{
 					this.Visible = true;
 					this.Enabled = true;
 					break;
 				}
-				case VisualMode.Denied:
+				case VisualMode.INVISIBLE:
 				{
 					// no rights, so invisible
 					this.Visible = false;
 					this.Enabled = false;
 					break;
 				}
-				case VisualMode.Reader:
+				case VisualMode.VIEW:
 				{
 					// read-only
 					this.Visible = true;

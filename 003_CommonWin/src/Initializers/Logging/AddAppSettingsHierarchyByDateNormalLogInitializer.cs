@@ -7,6 +7,7 @@ using Common.Logging.Logs;
 using Common.Util;
 
 using CommonWin.Util;
+using CommonData.Util;
 
 namespace CommonWin.Initializers.Logging
 {

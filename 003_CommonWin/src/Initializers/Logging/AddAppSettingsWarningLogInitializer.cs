@@ -4,6 +4,7 @@ using Common.Logging.LogFormatters;
 using Common.Logging.LogWriters;
 
 using CommonWin.Util;
+using CommonData.Util;
 
 namespace CommonWin.Initializers.Logging
 {

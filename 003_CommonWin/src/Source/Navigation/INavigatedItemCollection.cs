@@ -47,6 +47,11 @@ namespace CommonWin.Navigation
 			}
 		}
 
+		public new INavigatedItem this[int index]
+		{
+			get { return (INavigatedItem)List[index]; }
+		}
+
 		public int IndexOf(INavigatedItem obj)
 		{
 			return List.IndexOf(obj);

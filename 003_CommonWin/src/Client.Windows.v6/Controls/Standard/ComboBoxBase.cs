@@ -124,17 +124,17 @@ namespace CommonWin.Controls.Standard
 		{
 			switch ( mode )
 			{
-				case Common.Util.VisualMode.Enabled:
+				case Common.Util.VisualMode.EDIT:
 					Visible		= true;
 					Enabled		= true;
 					break;
 
-				case Common.Util.VisualMode.Disabled:
+				case Common.Util.VisualMode.INVISIBLE:
 					Visible		= false;
 					Enabled		= false;
 					break;
 
-				case Common.Util.VisualMode.ReadOnlyEnabled:
+				case Common.Util.VisualMode.VIEW:
 					Visible		= true;
 					Enabled		= false;
 					break;

@@ -154,17 +154,17 @@ namespace CommonWin.Controls
 		{
 			switch (mode)
 			{
-				case VisualMode.Visible:
+				case VisualMode.EDIT:
 					this.Visible = true;
 					this.Enabled = true;
 					break;
 
-				case VisualMode.Invisible:
+				case VisualMode.INVISIBLE:
 					this.Visible = false;
 					this.Enabled = false;
 					break;
 
-				case VisualMode.Disabled:
+				case VisualMode.VIEW:
 					this.Visible = true;
 					this.Enabled = false;
 					break;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common.Config;
 using Common.Config.Items;
-using Common.InterApplication;
 using Common.Logging;
 using Common.Util;
 using CommonWin.Config;

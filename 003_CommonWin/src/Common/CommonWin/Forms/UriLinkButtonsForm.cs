@@ -85,7 +85,7 @@ namespace CommonWin.Forms
         }
       }
 
-    private WebPageOrLocalFileSequence m_documentSequence = WebPageOrLocalFileSequence.LocalFileFirst;
+    private WebPageOrLocalFileSequence m_documentSequence = WebPageOrLocalFileSequence.LocalFile_Only;
 
     public WebPageOrLocalFileSequence DocumentLoadingSequence
       {
@@ -158,14 +158,14 @@ namespace CommonWin.Forms
 
       switch( m_documentSequence )
         {
-        case WebPageOrLocalFileSequence.LocalFileFirst:
+        case WebPageOrLocalFileSequence.LocalFile_Only:
           if( HasValidLocalFile() )
             {
             m_typeOfDocumentBeingLoaded = WebPageOrLocalFile.LocalFile;
             webBrowser.Url = m_localFileUri;
             }
           break;
-        case WebPageOrLocalFileSequence.LocalFileFirstTryWebPageOnly:
+        case WebPageOrLocalFileSequence.LocalFile_Then_WebPage:
           if( HasValidLocalFile() )
             {
             m_typeOfDocumentBeingLoaded = WebPageOrLocalFile.LocalFile;
@@ -177,12 +177,12 @@ namespace CommonWin.Forms
             webBrowser.Url = m_webPageUri;
             }
           break;
-        case WebPageOrLocalFileSequence.WebPageFirst:
-        case WebPageOrLocalFileSequence.WebPageFirstTryLocalFileOnly:
+        case WebPageOrLocalFileSequence.WebPage_Only:
+        case WebPageOrLocalFileSequence.WebPage_Then_LocalFile:
           m_typeOfDocumentBeingLoaded = WebPageOrLocalFile.WebPage;
           webBrowser.Url = m_webPageUri;
           break;
-        case WebPageOrLocalFileSequence.LocalFileOnly:
+        case WebPageOrLocalFileSequence.None:
           // Do nothing
           break;
         default:
@@ -247,13 +247,13 @@ namespace CommonWin.Forms
           {
           switch( m_documentSequence )
             {
-            case WebPageOrLocalFileSequence.WebPageFirst:
-            case WebPageOrLocalFileSequence.WebPageFirstTryLocalFileOnly:
-            case WebPageOrLocalFileSequence.LocalFileOnly:
-            case WebPageOrLocalFileSequence.LocalFileFirst:
+            case WebPageOrLocalFileSequence.WebPage_Only:
+            case WebPageOrLocalFileSequence.WebPage_Then_LocalFile:
+            case WebPageOrLocalFileSequence.None:
+            case WebPageOrLocalFileSequence.LocalFile_Only:
               // Nothing more to try
               break;
-            case WebPageOrLocalFileSequence.LocalFileFirstTryWebPageOnly:
+            case WebPageOrLocalFileSequence.LocalFile_Then_WebPage:
               webBrowser.Url = m_webPageUri;
               break;
             default:
@@ -265,13 +265,13 @@ namespace CommonWin.Forms
           {
           switch( m_documentSequence )
             {
-            case WebPageOrLocalFileSequence.WebPageFirst:
-            case WebPageOrLocalFileSequence.LocalFileOnly:
-            case WebPageOrLocalFileSequence.LocalFileFirstTryWebPageOnly:
-            case WebPageOrLocalFileSequence.LocalFileFirst:
+            case WebPageOrLocalFileSequence.WebPage_Only:
+            case WebPageOrLocalFileSequence.None:
+            case WebPageOrLocalFileSequence.LocalFile_Then_WebPage:
+            case WebPageOrLocalFileSequence.LocalFile_Only:
               // Nothing more to try
               break;
-            case WebPageOrLocalFileSequence.WebPageFirstTryLocalFileOnly:
+            case WebPageOrLocalFileSequence.WebPage_Then_LocalFile:
               if( HasValidLocalFile() )
                 {
                 webBrowser.Url = m_localFileUri;
@@ -326,9 +326,9 @@ namespace CommonWin.Forms
       {
       Boolean hasValidLocalFile = false;
 
-      if( (m_documentSequence == WebPageOrLocalFileSequence.LocalFileFirst) ||
-          (m_documentSequence == WebPageOrLocalFileSequence.LocalFileFirstTryWebPageOnly) ||
-          (m_documentSequence == WebPageOrLocalFileSequence.WebPageFirstTryLocalFileOnly) )
+      if( (m_documentSequence == WebPageOrLocalFileSequence.LocalFile_Only) ||
+          (m_documentSequence == WebPageOrLocalFileSequence.LocalFile_Then_WebPage) ||
+          (m_documentSequence == WebPageOrLocalFileSequence.WebPage_Then_LocalFile) )
         {
         Uri uri = this.LocalFileUri;
         if( (uri != null) && (uri.Scheme == Uri.UriSchemeFile) )

@@ -7,8 +7,6 @@ namespace CommonWin.Controls.Standard
 	using CommonWin.ColorSets;
 
 	using Common.BaseClasses;
-	using Common.Fx;
-	using Common.IO;
 	using Common.Logging;
 	using Common.Util;
 
@@ -170,17 +168,17 @@ namespace CommonWin.Controls.Standard
 		{
 			switch( mode)
 			{
-				case VisualMode.Normal:
+				case VisualMode.EDIT:
 					this.Visible=true;
 					this.Enabled=true;
 					break;
 
-				case VisualMode.Hidden:
+				case VisualMode.INVISIBLE:
 					this.Visible=false;
 					this.Enabled=false;
 					break;
 
-				case VisualMode.Disabled:
+				case VisualMode.VIEW:
 					this.Visible=true;
 					this.Enabled=false;
 					break;

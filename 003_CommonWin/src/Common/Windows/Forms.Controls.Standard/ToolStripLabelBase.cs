@@ -7,8 +7,6 @@ namespace CommonWin.Controls.Standard
 	using CommonWin.ColorSets;
 
 	using Common.BaseClasses;
-	using Common.Fx;
-	using Common.IO;
 	using Common.Logging;
 	using Common.Util;
 
@@ -102,13 +100,13 @@ namespace CommonWin.Controls.Standard
 		{
 			switch( mode)
 			{
-				case VisualMode.Normal:
+				case VisualMode.EDIT:
 					break;
 
-				case VisualMode.Hidden:
+				case VisualMode.INVISIBLE:
 					break;
 
-				case VisualMode.Disabled:
+				case VisualMode.VIEW:
 					break;
 
 				default:

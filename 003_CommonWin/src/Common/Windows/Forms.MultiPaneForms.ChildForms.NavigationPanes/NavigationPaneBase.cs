@@ -6,7 +6,6 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms.NavigationPanes
 	using System.Windows.Forms;
 
 	using Common.Logging;
-	using Common.Fx;
 
 	using CommonWin.Forms;
 	using CommonWin.Forms.MultiPaneForms.MultiPaneSets;

@@ -5,7 +5,6 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
 	using System.Drawing;
 	using System.Windows.Forms;
 
-	using Common.Fx;
 
 	/// <summary>
 	/// A navigation pane that uses a single list view.

@@ -1,12 +1,10 @@
 using System.Windows.Forms;
 using Common.Initializers.Logging;
 using Common.Util;
-using Common.Converter.NumberSystems;
 using Common.Logging;
 using Common.Logging.LogFormatters;
 using Common.Logging.LogWriters;
 using Common.Logging.Logs;
-using Common.Valids;
 
 namespace CommonWin.Initializers.Logging
 {
@@ -32,7 +30,7 @@ public class AddAppSettingsErrorLogInitializer : AddFileLogInitializerBase
 	protected override ILogFormatter GetNewFormatter()
 	{
 		ILogFormatter formatter = null;
-		string fp = CommonWin.Util.ApplicationSettingsHelper.GetAppSettingsPropertyString(LOG_FILEPATH);
+		string fp = CommonData.Util.ApplicationSettingsHelper.GetAppSettingsPropertyString(LOG_FILEPATH);
 		if (!EmptyObject(fp)) {
 			formatter = new DomainUserNameLogNameDateTimeLogFormatter(new FileLogWriter(fp));
 		}

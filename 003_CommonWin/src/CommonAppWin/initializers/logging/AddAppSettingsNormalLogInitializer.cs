@@ -1,11 +1,9 @@
 using System.Windows.Forms;
 using Common.Initializers.Logging;
 using Common.Util;
-using Common.Converter.NumberSystems;
 using Common.Logging.LogFormatters;
 using Common.Logging.LogWriters;
 using Common.Logging.Logs;
-using Common.Valids;
 
 namespace CommonWin.Initializers.Logging
 {
@@ -31,7 +29,7 @@ public class AddAppSettingsNormalLogInitializer : AddFileLogInitializerBase
 	protected override ILogFormatter GetNewFormatter()
 	{
 		ILogFormatter formatter = null;
-		string fp = CommonWin.Util.ApplicationSettingsHelper.GetAppSettingsPropertyString(LOG_FILEPATH);
+		string fp = CommonData.Util.ApplicationSettingsHelper.GetAppSettingsPropertyString(LOG_FILEPATH);
 		if (!EmptyObject(fp)) {
 			formatter = new DomainUserNameLogNameDateTimeLogFormatter(new FileLogWriter(fp));
 		}

@@ -5,6 +5,7 @@ using Common.Logging.LogWriters;
 using Common.Initializers.Logging;
 
 using CommonWin.Util;
+using CommonData.Util;
 
 
 namespace CommonWin.Initializers.Logging

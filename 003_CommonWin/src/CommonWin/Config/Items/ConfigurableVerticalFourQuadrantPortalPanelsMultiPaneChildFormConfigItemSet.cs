@@ -24,10 +24,10 @@ namespace CommonWin.Config.Items {
 		
 		
 		public ConfigurableVerticalFourQuadrantPortalPanelsMultiPaneChildFormConfigItemSet(FormBase form) : base(new ConfigurationItem[]{
-				new StringArrayConfigurationItem(TOP_PANELS, ConfigSettingType.Global, new StringKeyMultipleKey(StringHelper.GetCamelCasedVersionOf(ApplicationHelper.ProductName(), true), StringHelper.GetCamelCasedVersionOf(form.Text, true)), TOP_PANELS_PREFIX), 
-				new StringArrayConfigurationItem(LEFT_PANELS, ConfigSettingType.Global, new StringKeyMultipleKey(StringHelper.GetCamelCasedVersionOf(ApplicationHelper.ProductName(), true), StringHelper.GetCamelCasedVersionOf(form.Text, true)), LEFT_PANELS_PREFIX), 
-				new StringArrayConfigurationItem(RIGHT_PANELS, ConfigSettingType.Global, new StringKeyMultipleKey(StringHelper.GetCamelCasedVersionOf(ApplicationHelper.ProductName(), true), StringHelper.GetCamelCasedVersionOf(form.Text, true)), RIGHT_PANELS_PREFIX), 
-				new StringArrayConfigurationItem(BOTTOM_PANELS, ConfigSettingType.Global, new StringKeyMultipleKey(StringHelper.GetCamelCasedVersionOf(ApplicationHelper.ProductName(), true), StringHelper.GetCamelCasedVersionOf(form.Text, true)), BOTTOM_PANELS_PREFIX)
+				new StringArrayConfigurationItem(TOP_PANELS, ConfigSettingType.LOCAL_MACHINE, new StringKeyMultipleKey(StringHelper.GetCamelCasedVersionOf(ApplicationHelper.ProductName(), true), StringHelper.GetCamelCasedVersionOf(form.Text, true)), TOP_PANELS_PREFIX), 
+				new StringArrayConfigurationItem(LEFT_PANELS, ConfigSettingType.LOCAL_MACHINE, new StringKeyMultipleKey(StringHelper.GetCamelCasedVersionOf(ApplicationHelper.ProductName(), true), StringHelper.GetCamelCasedVersionOf(form.Text, true)), LEFT_PANELS_PREFIX), 
+				new StringArrayConfigurationItem(RIGHT_PANELS, ConfigSettingType.LOCAL_MACHINE, new StringKeyMultipleKey(StringHelper.GetCamelCasedVersionOf(ApplicationHelper.ProductName(), true), StringHelper.GetCamelCasedVersionOf(form.Text, true)), RIGHT_PANELS_PREFIX), 
+				new StringArrayConfigurationItem(BOTTOM_PANELS, ConfigSettingType.LOCAL_MACHINE, new StringKeyMultipleKey(StringHelper.GetCamelCasedVersionOf(ApplicationHelper.ProductName(), true), StringHelper.GetCamelCasedVersionOf(form.Text, true)), BOTTOM_PANELS_PREFIX)
 		}) {
 		}
 		

@@ -109,17 +109,17 @@ public class ButtonBase : System.Windows.Forms.Button, IControlBase, IVisualMode
 	public void SetVisualMode(VisualMode mode)
 	{
 		switch (mode) {
-			case VisualMode.VISIBLE_AND_ENABLED: {
+			case VisualMode.EDIT: {
 				this.Visible = true;
 				this.Enabled = true;
 				break;
 			}
-			case VisualMode.INVISIBLE_AND_DISABLED: {
+			case VisualMode.INVISIBLE: {
 				this.Visible = false;
 				this.Enabled = false;
 				break;
 			}
-			case VisualMode.VISIBLE_AND_DISABLED: {
+			case VisualMode.VIEW: {
 				this.Visible = true;
 				this.Enabled = false;
 				break;

@@ -110,11 +110,11 @@ namespace CommonWin.Controls.Standard
             {
             switch (mode)
                 {
-                case VisualMode.Enabled:
+                case VisualMode.EDIT:
                     break;
-                case VisualMode.Hidden:
+                case VisualMode.INVISIBLE:
                     break;
-                case VisualMode.ReadOnly:
+                case VisualMode.VIEW:
                     break;
 
                 default:

@@ -99,17 +99,17 @@ namespace CommonWin.Controls.Standard
 
 			switch (vm)
 			{
-				case Common.Util.VisualMode.Enabled :
+				case Common.Util.VisualMode.EDIT :
 					this.Visible		= true;
 					this.Enabled		= true;
 					break;
 
-				case Common.Util.VisualMode.Hidden :
+				case Common.Util.VisualMode.INVISIBLE :
 					this.Visible		= false;
 					this.Enabled		= false;
 					break;
 
-				case Common.Util.VisualMode.Disabled :
+				case Common.Util.VisualMode.VIEW :
 					this.Visible		= true;
 					this.Enabled		= false;
 					break;

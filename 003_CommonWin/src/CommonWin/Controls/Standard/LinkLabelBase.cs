@@ -81,15 +81,15 @@ namespace CommonWin.Controls.Standard
         {
             switch (mode)
             {
-                case Common.Util.VisualMode.Enabled:
+                case Common.Util.VisualMode.EDIT:
                     this.Visible = true;
                     this.Enabled = true;
                     break;
-                case Common.Util.VisualMode.Hidden:
+                case Common.Util.VisualMode.INVISIBLE:
                     this.Visible = false;
                     this.Enabled = false;
                     break;
-                case Common.Util.VisualMode.ViewOnly:
+                case Common.Util.VisualMode.VIEW:
                     this.Visible = true;
                     this.Enabled = false;
                     break;

@@ -105,15 +105,15 @@ namespace CommonWin.Controls.Standard
 		{
 			switch(mode)
 			{
-				case VisualMode.Viewing:
+				case VisualMode.VIEW:
 					this.Visible = true;
 					this.Enabled =true; // so it can scroll!
 					break;
-				case VisualMode.NotVisible:
+				case VisualMode.INVISIBLE:
 					this.Visible = false;
 					this.Enabled=false;
 					break;
-				case VisualMode.Editing:
+				case VisualMode.EDIT:
 					this.Visible = true;
 					this.Enabled =true; // so it can scroll!
 					break;

@@ -1,11 +1,7 @@
 namespace CommonWin.Initializers.Logging
 {
   using Common.Util;
-  using Common.Network;
   using Common.Logging;
-  using Common.Logging.Excp;
-  using Common.Logging.Data;
-  using Common.Logging.Criteria;
   using Common.Initializers.Logging;
   using Common.Logging.LogFormatters;
   using Common.Logging.LogWriters;
@@ -29,7 +25,7 @@ namespace CommonWin.Initializers.Logging
     {
       ILogFormatter formatter = null;
 
-      string newFile = CommonWin.Util.ApplicationSettingsHelper.GetAppSettingsPropertyString(LOG_FILEPATH);
+      string newFile = CommonData.Util.ApplicationSettingsHelper.GetAppSettingsPropertyString(LOG_FILEPATH);
       if (!EmptyObject(newFile))
       {
         formatter = new DomainUserNameLogNameDateTimeLogFormatter(

@@ -11,13 +11,14 @@ using CommonWin.Definitions;
 using Common.Util;
 using CommonWin.Navigation;
 using CommonWin.Util;
+using CommonData.Util;
 
 namespace CommonWin.Forms
 {
     /// <summary>
     /// FormBase - the base class for syste Forms
     /// </summary>
-    public class FormBase : Form, IDumpInterface, INavigatedControl
+    public class FormBase : Form, IDumpInterface, INavigatedItem
     {
         protected const string NEED_TO_SAVE_CHANGES_MSG = "You will need to either save or abort your changes before you can complete this operation";
         public static string NL = Environment.NewLine;
@@ -32,7 +33,7 @@ namespace CommonWin.Forms
         /// <summary>
         /// visualMode - the current visualMode
         /// </summary>
-        private VisualMode m_visualMode = VisualMode.DEFAULT;
+        private VisualMode m_visualMode = VisualMode.EDIT;
 
         /// <summary>
         /// enablePeriodicRefresh - whether or not this form is to perform 

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using Common.Logging;
-using Common.Extensions;
 using Common.Util;
-using Common.Converter.NumberSystems;
 
 namespace CommonWin.Util
 {

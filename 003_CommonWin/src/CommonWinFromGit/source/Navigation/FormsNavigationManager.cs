@@ -40,7 +40,7 @@ namespace CommonWin.Navigation
 		public static void GoTo(int position) { FormsNavigationManager.Instance.GoToNavigatedItemPosition(position); }
 
 		public static void ClearAll() { FormsNavigationManager.Instance.ClearNavigatedItems(); }
-		public static void Push(INavigatedControl ctl) { FormsNavigationManager.Instance.PushNavigatedControl(ctl); }
+		public static void Push(INavigatedItem ctl) { FormsNavigationManager.Instance.PushNavigatedControl(ctl); }
 
 		public static void Enable() { FormsNavigationManager.Instance.EnableNavigation(true); }
 		public static void Disable() { FormsNavigationManager.Instance.EnableNavigation(false); }
@@ -48,8 +48,8 @@ namespace CommonWin.Navigation
 		public static bool CanGoForward() { return FormsNavigationManager.Instance.CanNavigateForward(); }
 		public static bool CanGoBackward() { return FormsNavigationManager.Instance.CanNavigateBackward(); }
 
-		public static INavigatedControl[] GetForwardList() { return FormsNavigationManager.Instance.GetForwardNavigatedItemList(); }
-		public static INavigatedControl[] GetBackwardList() { return FormsNavigationManager.Instance.GetBackwardNavigatedItemList(); }
+		public static INavigatedItem[] GetForwardList() { return FormsNavigationManager.Instance.GetForwardNavigatedItemList(); }
+		public static INavigatedItem[] GetBackwardList() { return FormsNavigationManager.Instance.GetBackwardNavigatedItemList(); }
 
 		#endregion // Public interface
 
@@ -64,7 +64,7 @@ namespace CommonWin.Navigation
 				Dbg.Log(item, this, "GoForward", "No control at " + m_currentPosition);
 				if(item != null)
 				{
-					NavigateTo((INavigatedControl)item);
+					NavigateTo((INavigatedItem)item);
 					NotifyNavigationManagerAltered();
 					if(m_currentPosition < m_navigatedItems.Count) hasMoved = true;
 				}
@@ -82,7 +82,7 @@ namespace CommonWin.Navigation
 				Dbg.Log(item, this, "GoBack", "No control at " + m_currentPosition);
 				if(item != null)
 				{
-					NavigateTo((INavigatedControl)item);
+					NavigateTo((INavigatedItem)item);
 					NotifyNavigationManagerAltered();
 					if(m_currentPosition > 0) hasMoved = true;
 				}
@@ -91,15 +91,15 @@ namespace CommonWin.Navigation
 			return hasMoved;
 		}
 
-		protected void NavigateTo(INavigatedControl ctl)
+		protected void NavigateTo(INavigatedItem ctl)
 		{
 			Dbg.Log(ctl, this, "NavigateTo", "No control provided");
 			if(ctl != null)
 			{
-				INavigatedControl currentControl = null;
+				INavigatedItem currentControl = null;
 				if(m_currentPosition < m_navigatedItems.Count)
 				{
-					currentControl = (INavigatedControl)m_navigatedItems[m_currentPosition];
+					currentControl = (INavigatedItem)m_navigatedItems[m_currentPosition];
 				}
 				if(currentControl != null)
 				{
@@ -113,7 +113,7 @@ namespace CommonWin.Navigation
 		{
 			if(position >= 0 && position < m_navigatedItems.Count)
 			{
-				INavigatedControl control = (INavigatedControl)m_navigatedItems[position];
+				INavigatedItem control = (INavigatedItem)m_navigatedItems[position];
 				NavigateTo(control);
 				m_currentPosition = position;
 				NotifyNavigationManagerAltered();
@@ -127,7 +127,7 @@ namespace CommonWin.Navigation
 			NotifyNavigationManagerAltered();
 		}
 
-		public void PushNavigatedControl(INavigatedControl ctl)
+		public void PushNavigatedControl(INavigatedItem ctl)
 		{
 			if(m_enabled)
 			{
@@ -173,22 +173,22 @@ namespace CommonWin.Navigation
 			return canGoBack;
 		}
 
-		public INavigatedControl[] GetForwardNavigatedItemList()
+		public INavigatedItem[] GetForwardNavigatedItemList()
 		{
-			INavigatedControl[] list = null;
+			INavigatedItem[] list = null;
 			for(int i=m_currentPosition+1; i < m_navigatedItems.Count; i++)
 			{
-				list = (INavigatedControl[])ArrayHelper.Append(list, m_navigatedItems[i], typeof(INavigatedControl));
+				list = (INavigatedItem[])ArrayHelper.Append(list, m_navigatedItems[i], typeof(INavigatedItem));
 			}
 			return list;
 		}
 
-		public INavigatedControl[] GetBackwardNavigatedItemList()
+		public INavigatedItem[] GetBackwardNavigatedItemList()
 		{
-			INavigatedControl[] list = null;
+			INavigatedItem[] list = null;
 			for(int i=m_currentPosition-1; i >= 0; i--)
 			{
-				list = (INavigatedControl[])ArrayHelper.Append(list, m_navigatedItems[i], typeof(INavigatedControl));
+				list = (INavigatedItem[])ArrayHelper.Append(list, m_navigatedItems[i], typeof(INavigatedItem));
 			}
 			return list;
 		}

@@ -4,12 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Common.Util;
-using Common.Values;
 using Common.Logging;
-using Common.Net;
 
 using CommonWin.Controls.Standard;
-using CommonWin.Activators;
 using CommonWin.Util;
 using CommonWin.Definitions;
 using CommonWin.Forms.MultiPaneForms.ParentForms;
@@ -89,7 +86,7 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
             CanSeparateFromFrame = true; 
             this.ContextMenu = GetRightClickMenuInstance();
 
-            Logs.Trc.Log(WinTrcDefinitions.TRC_MULTI_PANE_CHILD_FORMS_CONSTRUCTION, this, "Constructor", ClassHelper.ShortClassName(this)
+            Logs.Trc.Log(WinTrcDefinitions.TRC_MULTI_PANE_CHILD_FORMS_CONSTRUCTION, this, "Constructor", HelperClassBase.ShortClassName(this)
 				+ " constructed");
 		}
 
@@ -157,7 +154,7 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
 								}
 								else
 								{
-									Logs.Dbg.Log(this, "OnPaneEvent", "The sender isn't an NavigationPaneBase, it's a(n) " + ClassHelper.ShortClassName(sender) + " instead");
+									Logs.Dbg.Log(this, "OnPaneEvent", "The sender isn't an NavigationPaneBase, it's a(n) " + HelperClassBase.ShortClassName(sender) + " instead");
 								}
                                 break;
                             }
@@ -201,7 +198,7 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
             m_parentPaneSet = parent;
 
             Logs.Trc.Log(WinTrcDefinitions.TRC_MULTI_PANE_CHILD_FORMS_PARENT_PANE_SET_SETS,
-                this, "SetParentPaneSet", "Parent pane set was set to: " + ClassHelper.ShortClassName(parent));
+                this, "SetParentPaneSet", "Parent pane set was set to: " + HelperClassBase.ShortClassName(parent));
         }
 
         public virtual void SetParentOfPaneSet(ParentMultiPaneFormBase parent)
@@ -218,7 +215,7 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
 
         public virtual void MovePaneToFitWithin(Rectangle area)
         {
-			Logs.Trc.Log(WinTrcDefinitions.TRC_MULTI_PANE_CHILD_FORMS_RESIZING, this, "MovePaneToFitWithin", ClassHelper.ShortClassName( this ) + " resized")	;
+			Logs.Trc.Log(WinTrcDefinitions.TRC_MULTI_PANE_CHILD_FORMS_RESIZING, this, "MovePaneToFitWithin", HelperClassBase.ShortClassName( this ) + " resized")	;
 
 			Bounds = area;
         }
@@ -415,7 +412,7 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
 					}
 					else
 					{
-						Logs.Dbg.Log(this, "GetParentFormMenuItemNamed", "The parent form isn't a FormBase, it's a(n) " + ClassHelper.ShortClassName(parent) + " instead");
+						Logs.Dbg.Log(this, "GetParentFormMenuItemNamed", "The parent form isn't a FormBase, it's a(n) " + HelperClassBase.ShortClassName(parent) + " instead");
 					}
                 }
             }
@@ -444,7 +441,7 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
 					}
 					else
 					{
-						Logs.Dbg.Log(this, "GetParentFormToolStripNamed", "The parent form isn't a FormBase, it's a(n) " + ClassHelper.ShortClassName(parent) + " instead");
+						Logs.Dbg.Log(this, "GetParentFormToolStripNamed", "The parent form isn't a FormBase, it's a(n) " + HelperClassBase.ShortClassName(parent) + " instead");
 					}
 				}
 			}
@@ -473,7 +470,7 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
 					}
 					else
 					{
-						Logs.Dbg.Log(this, "GetParentFormToolStripButtonNamed", "The parent form isn't a FormBase, it's a(n) " + ClassHelper.ShortClassName(parent) + " instead");
+						Logs.Dbg.Log(this, "GetParentFormToolStripButtonNamed", "The parent form isn't a FormBase, it's a(n) " + HelperClassBase.ShortClassName(parent) + " instead");
 					}
                 }
             }
@@ -564,9 +561,9 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
 				
 				m_dominant = isDominant;
                 Logs.Trc.Log(isDominant && WinTrcDefinitions.TRC_MULTI_PANE_CHILD_FORMS_DOMINANCE_CHANGES,
-                    this, "SetMultiPaneDominance", ClassHelper.ShortClassName(this) + " got dominance");
+                    this, "SetMultiPaneDominance", HelperClassBase.ShortClassName(this) + " got dominance");
                 Logs.Trc.Log(!isDominant && WinTrcDefinitions.TRC_MULTI_PANE_CHILD_FORMS_DOMINANCE_CHANGES,
-                    this, "SetMultiPaneDominance", ClassHelper.ShortClassName(this) + " lost dominance");
+                    this, "SetMultiPaneDominance", HelperClassBase.ShortClassName(this) + " lost dominance");
             }
         }
 
@@ -681,7 +678,7 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
 					if ( ( currentControl != null )
 						    && ( currentControl is PanelBase ) )
 					{
-						Logs.Trc.Log( WinTrcDefinitions.TRC_MULTI_PANE_FORMS_EVENTS, this, "OnPaneMenuItemClicked", "Sending " + e.EventType + " event to " + ClassHelper.ShortClassName( currentControl ) ); 
+						Logs.Trc.Log( WinTrcDefinitions.TRC_MULTI_PANE_FORMS_EVENTS, this, "OnPaneMenuItemClicked", "Sending " + e.EventType + " event to " + HelperClassBase.ShortClassName( currentControl ) ); 
 						PanelBase currentControlPanel = (PanelBase) currentControl;
 						currentControlPanel.OnPaneMenuItemClicked(sender, e);
 					}

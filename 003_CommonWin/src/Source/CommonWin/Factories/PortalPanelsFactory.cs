@@ -1,4 +1,3 @@
-using Common.Factories.ObjectCreationInfoStorages;
 using Common.Factories.Implementations;
 using Common.Util;
 

@@ -76,19 +76,19 @@ namespace CommonWin.Controls.Standard
 		{
 			switch (mode)
 			{
-				case VisualMode.Enabled:
+				case VisualMode.EDIT:
 				{
 					Visible = true;
 					Enabled = true;
 					break;
 				}
-				case VisualMode.Invisible:
+				case VisualMode.INVISIBLE:
 				{
 					Visible = false;
 					Enabled = false;
 					break;
 				}
-				case VisualMode.Disabled:
+				case VisualMode.VIEW:
 				{
 					Visible = true;
 					Enabled = false;

@@ -49,7 +49,7 @@ namespace CommonWin.Controls
             bool lastEnabled;
             switch (mode)
             {
-                case VisualMode.Enabled:
+                case VisualMode.EDIT:
                     Visible = true;
                     if (m_lastExplicitEnable)
                     {
@@ -61,7 +61,7 @@ namespace CommonWin.Controls
                     }
                     break;
 
-                case VisualMode.Hidden:
+                case VisualMode.INVISIBLE:
                     Visible = false;
                     lastEnabled = m_lastExplicitEnable;
                     Enabled = false;
@@ -69,7 +69,7 @@ namespace CommonWin.Controls
 
                     break;
 
-                case VisualMode.VisisbleButDisabled:
+                case VisualMode.VIEW:
                     Visible = true;
                     lastEnabled = m_lastExplicitEnable;
                     Enabled = false;

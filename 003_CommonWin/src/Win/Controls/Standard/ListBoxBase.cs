@@ -94,18 +94,18 @@ namespace CommonWin.Controls.Standard
         {
             switch (mode)
             {
-                case VisualMode.Enabled:
+                case VisualMode.EDIT:
                     Visible = true;
                     Enabled = true;
                     break;
 
-                case VisualMode.Hidden:
+                case VisualMode.INVISIBLE:
                     Visible = false;
                     Enabled = false;
 
                     break;
 
-                case VisualMode.VisisbleButDisabled:
+                case VisualMode.VIEW:
                     Visible = true;
                     Enabled = false;
                     break;

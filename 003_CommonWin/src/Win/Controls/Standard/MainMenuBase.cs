@@ -69,13 +69,13 @@ namespace CommonWin.Controls.Standard
 		{
 			switch (mode)
 			{
-				case VisualMode.Enabled:
+				case VisualMode.EDIT:
 					break;
 
-				case VisualMode.Hidden:
+				case VisualMode.INVISIBLE:
 					break;
 
-				case VisualMode.VisisbleButDisabled:
+				case VisualMode.VIEW:
 					break;
 
 				default:

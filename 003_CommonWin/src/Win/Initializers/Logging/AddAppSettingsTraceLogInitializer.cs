@@ -5,6 +5,7 @@ using Common.Logging.LogWriters;
 using Common.Logging;
 using Common.Util;
 using CommonWin.Util;
+using CommonData.Util;
 
 namespace CommonWin.Initializers.Logging
 {

@@ -226,7 +226,7 @@ namespace CommonWin.Controls.Standard.Panels
 					// don't add if it already exists
 					if ( !ListBoxHelper.ItemStringExists( lbxValues, newValue ) )
 					{
-						ListBoxHelper.AddItems( lbxValues, newValue );
+						ListBoxHelper.AddItems( lbxValues, new object[] { newValue } );
 
 						if ( m_onListChanged != null )
 						{

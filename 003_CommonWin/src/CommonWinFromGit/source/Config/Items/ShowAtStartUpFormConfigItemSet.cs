@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using Common.Util;
 using Common.Config.Items;
+using CommonWin.Util;
 
 #endregion // Using Directives
 
@@ -16,6 +17,12 @@ namespace CommonWin.Config.Items
 		private const string SHOW_AT_STARTUP = "ShowAtStartUp";
 
 		#endregion // Constants
+
+		public ShowAtStartUpFormConfigItemSet(Form form) : base(new ConfigurationItem[] {
+				new StringConfigurationItem(SHOW_AT_STARTUP, ConfigSettingType.CURRENT_USER, StringHelper.GetCamelCasedVersionOf(ApplicationHelper.ProductName(), true)
+					+ "\\" + StringHelper.GetCamelCasedVersionOf(form.GetType().Name, true), SHOW_AT_STARTUP, "true")
+		}) {
+		}
 
         public bool ShowAtStartUp
         {

@@ -160,19 +160,19 @@ namespace CommonWin.Controls.Standard
 		{
 			switch(mode)
 			{
-				case VisualMode.Editable:
+				case VisualMode.EDIT:
 					this.Visible = true;
 					this.Enabled = true;
 					break;
-				case VisualMode.Hidden:
+				case VisualMode.INVISIBLE:
 					this.Visible = false;
 					this.Enabled = false;
 					break;
-				case VisualMode.Readonly:
+				case VisualMode.VIEW:
 					this.Visible = true;
 					this.Enabled = false;
 					break;
-				case VisualMode.Invalid:
+				case VisualMode.UNKNOWN:
 				default:
 					Dbg.Log(this, "SetVisualMode", "Unknown visual mode: " + mode.ToString());
 					break;

@@ -7,6 +7,7 @@ using Common.Initializers.Logging;
 using Common.Logging.LogWriters;
 using Common.Logging.LogFormatters;
 using CommonWin.Util;
+using CommonData.Util;
 
 #endregion // Using Directives
 

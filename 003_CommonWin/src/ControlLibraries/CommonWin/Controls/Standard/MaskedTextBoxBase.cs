@@ -117,17 +117,17 @@ namespace CommonWin.Controls.Standard
 		{
 			switch (mode)
 			{
-				case VisualMode.Editable:
+				case VisualMode.EDIT:
 					this.Visible			= true;
 					this.Enabled			= true;
 					break;
 
-				case VisualMode.NotExist:
+				case VisualMode.INVISIBLE:
 					this.Visible			= false;
 					this.Enabled			= false;
 					break;
 
-				case VisualMode.ReadOnly:
+				case VisualMode.VIEW:
 					this.Visible			= true;
 					this.Enabled			= false;
 					break;

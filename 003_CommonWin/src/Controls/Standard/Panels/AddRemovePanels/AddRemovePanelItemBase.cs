@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Common.Logging;
 using Common.BaseClasses;
 using Common.Collections;
-using Common.Interfaces;
 
 namespace CommonWin.Controls.Standard.Panels.AddRemovePanels
 {

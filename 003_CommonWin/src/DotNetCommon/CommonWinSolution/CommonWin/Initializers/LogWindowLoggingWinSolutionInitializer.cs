@@ -2,7 +2,6 @@ using Common.Logging;
 using Common.Logging.LogFormatters;
 using Common.Logging.Logs;
 
-using CommonWin.Debugging;
 using CommonWin.Logging.LogWriters;
 
 namespace CommonWin.Initializers

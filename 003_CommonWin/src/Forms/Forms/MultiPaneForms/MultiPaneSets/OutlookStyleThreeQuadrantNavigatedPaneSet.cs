@@ -1,7 +1,6 @@
 using Common.Logging;
 using CommonWin.Forms.MultiPaneForms.ChildForms;
 using CommonWin.Forms.MultiPaneForms.ChildForms.NavigationPanes;
-using CommonWin.Forms.MultiPaneForms.MultiPaneFormItems;
 
 namespace CommonWin.Forms.MultiPaneForms.MultiPaneSets
 {

@@ -74,11 +74,11 @@ namespace CommonWin.Controls.Standard
 		{
 			switch (mode)
 			{
-				case VisualMode.FULL_VIEW:
+				case VisualMode.EDIT:
 					break;
-				case VisualMode.HIDDEN:
+				case VisualMode.INVISIBLE:
 					break;
-				case VisualMode.READ_ONLY:
+				case VisualMode.VIEW:
 					break;
 				default:
 					Logs.Dbg.Log(this, "SetVisualMode", "Unknown visual mode: " + mode);

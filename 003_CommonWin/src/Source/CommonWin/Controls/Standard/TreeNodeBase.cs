@@ -225,13 +225,13 @@ namespace CommonWin.Controls.Standard
         {
             switch (mode)
             {
-                case CommonVisualModes.Invisible:
+                case VisualMode.INVISIBLE:
                     break;
 
-                case CommonVisualModes.ReadWriteAccessOnly:
+                case VisualMode.EDIT:
                     break;
 
-                case CommonVisualModes.AdminOnly:
+                case VisualMode.VIEW:
                     break;
 
                 default:

@@ -120,15 +120,15 @@ namespace CommonWin.Controls.Standard
 		{
 			switch (mode)
 			{
-				case VisualMode.FULL_VIEW:
+				case VisualMode.EDIT:
 					this.Visible = true;
 					this.Enabled = true;
 					break;
-				case VisualMode.HIDDEN:
+				case VisualMode.INVISIBLE:
 					this.Visible = false;
 					this.Enabled = false;
 					break;
-				case VisualMode.READ_ONLY:
+				case VisualMode.VIEW:
 					this.Visible = true;
 					this.Enabled = false;
 					break;

@@ -77,15 +77,15 @@ namespace CommonWin.Controls.Standard
         public void SetVisualMode(VisualMode mode) {
             VisualMode m = mode;
             switch (m) {
-                case VisualMode.Business:
+                case VisualMode.EDIT:
                     Visible = true;
                     Enabled = true;
                     break;
-                case VisualMode.Hidden:
+                case VisualMode.INVISIBLE:
                     Visible = false;
                     Enabled = false;
                     break;
-                case VisualMode.ReadOnly:
+                case VisualMode.VIEW:
                     Visible = true;
                     Enabled = false;
                     break;

@@ -1,13 +1,12 @@
 using System;
 using System.Windows.Forms;
-using CommonWin.Dialogs;
 using CommonWin.Controls.Standard;
 using Common.Util;
 using Common.Exceptions;
 
 namespace CommonWin.Controls
 {
-    public class ExecuteProgramButton : ButtonBase
+    public class ExecuteProgramButton : CommonWin.Controls.Standard.ButtonBase
     {
         private string m_programFilePath;
         private string m_programParameters;
@@ -33,7 +32,7 @@ namespace CommonWin.Controls
             base.OnClick(e);
 
             Exception ex = null;
-            bool executed = ProcessHelper.ExecuteProcess(ProgramFilePath, ProgramParameters, out ex);
+            bool executed = ProcessHelper.ExecuteProcess(ProgramFilePath, ProgramParameters, ref ex);
 
             if (!executed)
             {

@@ -1,15 +1,11 @@
 using System;
 using System.Windows.Forms; 
 using Common.BaseClasses;
-using Common.Diagnostics;
 using Common.Util;
 using Common.Logging;
-using Common.Attributes; 
-using CommonWin.Attributes; 
 using CommonWin.Forms.MultiPaneForms.MultiPaneSets; 
 using CommonWin.Forms.MultiPaneForms.ParentForms; 
 using CommonWin.Forms.MultiPaneForms.ChildForms.NavigationPanes; 
-using CommonWin.Forms.Navigator; 
 
 namespace CommonWin.Forms.MultiPaneForms.ChildForms
 {

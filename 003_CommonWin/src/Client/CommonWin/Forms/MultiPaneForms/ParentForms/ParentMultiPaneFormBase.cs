@@ -4,16 +4,11 @@ using System.Windows.Forms;
 using Common;
 using Common.Util;
 using Common.Logging;
-using Common.Diagnostics;
-using Common.Attributes; 
 using CommonWin.Util;
-using CommonWin.Attributes; 
 using CommonWin.Definitions; 
-using CommonWin.Exceptions;
 using CommonWin.Forms.MultiPaneForms.MultiPaneSets; 
 using CommonWin.Forms.MultiPaneForms.ChildForms; 
 using CommonWin.Forms.MultiPaneForms.ChildForms.NavigationPanes;  
-using CommonWin.Forms.Navigator; 
 
 namespace CommonWin.Forms.MultiPaneForms.ParentForms
 {

@@ -8,7 +8,6 @@ using Common.BaseClasses;
 using Common.Logging;
 using Common.Logging.Logs;
 using Common.Util;
-using Common.ValueRanges;
 
 namespace CommonWin.Controls.Standard
 {
@@ -81,15 +80,15 @@ namespace CommonWin.Controls.Standard
 		{
 			switch(mode)
 			{
-				case VisualMode.Enabled:
+				case VisualMode.EDIT:
 					Visible = true;
 					Enabled = true;
 					break;
-				case VisualMode.Hidden:
+				case VisualMode.INVISIBLE:
 					Visible = false;
 					Enabled = false;
 					break;
-				case VisualMode.ViewOnly:
+				case VisualMode.VIEW:
 					Visible = true;
 					Enabled = false;
 					break;

@@ -6,10 +6,8 @@ using Common.BaseClasses;
 using Common.Logging;
 using Common.Logging.Logs;
 using Common.Util;
-using Common.ValueRanges;
 
 using CommonWin.ColorSets;
-using CommonWin.Controls.Delegates;
 using CommonWin.Forms;
 using CommonWin.Util;
 
@@ -85,15 +83,15 @@ namespace CommonWin.Controls.Standard
 		{
 			switch(mode)
 			{
-				case VisualMode.Enabled:
+				case VisualMode.EDIT:
 					Visible = true;
 					Enabled = true;
 					break;
-				case VisualMode.Hidden:
+				case VisualMode.INVISIBLE:
 					Visible = false;
 					Enabled = false;
 					break;
-				case VisualMode.ViewOnly:
+				case VisualMode.VIEW:
 					Visible = true;
 					Enabled = false;
 					break;

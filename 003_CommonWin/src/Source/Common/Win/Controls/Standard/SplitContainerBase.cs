@@ -170,15 +170,15 @@ namespace CommonWin.Controls.Standard
     {
       switch ( mode )
       {
-        case VisualMode.DisabledControl:
+        case VisualMode.VIEW:
           this.Visible = true;
           this.Enabled = true;
           break;
-        case VisualMode.HiddenControl:
+        case VisualMode.INVISIBLE:
           this.Visible = false;
           this.Enabled = false;
           break;
-        case VisualMode.DisplayedControl:
+        case VisualMode.EDIT:
           this.Visible = true;
           this.Enabled = true;
           break;

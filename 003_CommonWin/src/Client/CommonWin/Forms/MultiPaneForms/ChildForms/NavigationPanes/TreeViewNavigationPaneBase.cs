@@ -3,14 +3,9 @@ using System.Windows.Forms;
 using Common;
 using Common.Util;
 using Common.Logging;
-using Common.Diagnostics;
-using Common.Attributes; 
 using CommonWin.Util;
-using CommonWin.Attributes; 
-using CommonWin.Exceptions; 
 using CommonWin.Forms.MultiPaneForms.MultiPaneSets;
 using CommonWin.Forms.MultiPaneForms.ParentForms;
-using CommonWin.Forms.Navigator; 
 
 namespace CommonWin.Forms.MultiPaneForms.ChildForms.NavigationPanes
 {

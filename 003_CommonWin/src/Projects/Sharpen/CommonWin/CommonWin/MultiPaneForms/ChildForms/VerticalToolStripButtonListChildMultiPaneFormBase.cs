@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using Common;
 using Common.Logging;
 using Common.Util;
-using Common.Util.Collections;
-using Common.Security;
 using CommonWin.Controls;
 using CommonWin.Controls.Standard;
 using CommonWin.Forms.MultiPaneForms;

@@ -4,13 +4,10 @@ using System.Windows.Forms;
 
 using Common;
 using Common.Util;
-using Common.Util.Collections;
 using Common.Logging;
-using Common.Security;
 using CommonWin.Controls;
 using CommonWin.Forms.MultiPaneForms;
 using CommonWin.Forms.MultiPaneForms.ChildForms;
-using CommonWin.Forms.MultiPaneForms.ChildForms.DerivedPanes;
 using CommonWin.Forms.MultiPaneForms.MultiPaneSets;
 
 namespace CommonWin.Forms.MultiPaneForms.ChildForms.NavigationPanes

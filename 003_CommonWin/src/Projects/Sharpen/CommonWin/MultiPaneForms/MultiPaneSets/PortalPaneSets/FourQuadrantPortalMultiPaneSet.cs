@@ -1,7 +1,6 @@
 using Common.Util;
 using Common.Logging;
 using CommonWin.Forms.MultiPaneForms.ChildForms;
-using CommonWin.Forms.MultiPaneForms.ChildForms.DerivedPanes;
 
 namespace CommonWin.Forms.MultiPaneForms.MultiPaneSets.PortalPaneSets
 {

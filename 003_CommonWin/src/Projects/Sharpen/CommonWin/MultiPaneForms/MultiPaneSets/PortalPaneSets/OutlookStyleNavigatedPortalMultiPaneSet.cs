@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 
 using Common.Util;
-using Common.Util.Collections;
 using Common.Logging;
-using Common.Reflection;
 using CommonWin.Forms.MultiPaneForms.ChildForms;
 using CommonWin.Forms.MultiPaneForms.ChildForms.NavigationPanes;
 
