@@ -386,10 +386,17 @@ namespace CommonWin.Forms.MultiPaneForms.MultiPaneSets
 		public virtual void OnPreOnCreateControl(ChildMultiPaneFormBase pane) { }
 		public virtual void OnPostOnCreateControl(ChildMultiPaneFormBase pane) { }
 		public virtual void OnPreOnLoad(ChildMultiPaneFormBase pane) { }
-		public virtual void OnPostOnLoad(ChildMultiPaneFormBase pane) { }
 		public virtual void OnPreOnClosing(ChildMultiPaneFormBase pane) { }
 		public virtual void OnPostOnClosing(ChildMultiPaneFormBase pane) { }
 		public virtual void OnPreOnClosed(ChildMultiPaneFormBase pane) { }
+
+		/// <summary>
+		/// A pane shown the first time was put where its window opened: it is fitted again.
+		/// </summary>
+		public virtual void OnPostOnLoad(ChildMultiPaneFormBase pane)
+		{
+			if (m_parentForm != null) MovePanesToFitWithinExcept(m_parentForm, null);
+		}
 
 		/// <summary>
 		/// A closed pane leaves the set.
