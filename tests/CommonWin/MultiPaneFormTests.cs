@@ -15,6 +15,11 @@ namespace Tests.CommonWin
 			public ParentForm(params MultiPaneSetBase[] sets) : base(sets) { }
 		}
 
+		class SeparablePane : ChildMultiPaneFormBase
+		{
+			public void Separate() { SeparateFromFrame(); }
+		}
+
 		static ChildMultiPaneFormBase Pane(string title)
 		{
 			ChildMultiPaneFormBase pane = new ChildMultiPaneFormBase();
@@ -75,6 +80,38 @@ namespace Tests.CommonWin
 				Assert.False(first.Dominant());
 				Assert.False(a.IsDominant());
 				Assert.Same(b, parent.GetDominantPane());
+			}
+			finally
+			{
+				parent.Close();
+				parent.Dispose();
+			}
+		}
+
+		[Fact]
+		public void SeparatedPaneLeavesTheFrameAndMergesBackIntoItsPlace()
+		{
+			ChildMultiPaneFormBase left = Pane("Left");
+			SeparablePane right = new SeparablePane();
+			right.Text = "Right";
+			ParentForm parent = new ParentForm(new TwoQuadrantMultiPaneSet("Set", left, right));
+			try
+			{
+				parent.ClientSize = new Size(800, 600);
+				parent.Show();
+				Application.DoEvents();
+				right.Separate();
+				Assert.True(parent.HasSeparatedPanes());
+				Assert.Equal(new ChildMultiPaneFormBase[] { right }, parent.SeparatedPanes());
+				Assert.Null(right.MdiParent);
+				Assert.IsType<SeparatedChildPanePlaceHolderPane>(parent.GetPane("Set", "Right"));
+
+				parent.OnRemergePanesToFrame();
+				Application.DoEvents();
+				Assert.False(parent.HasSeparatedPanes());
+				Assert.Same(right, parent.GetPane("Set", "Right"));
+				Assert.Same(parent, right.MdiParent);
+				AssertTwoQuadrants(parent, left, right);
 			}
 			finally
 			{
