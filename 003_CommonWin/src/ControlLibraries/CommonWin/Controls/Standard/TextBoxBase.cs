@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Common.BaseClasses;
-using Common.Descriptors;
 using Common.Util;
 using Common.Logging;
 
@@ -10,18 +9,13 @@ using CommonWin.ColorSets;
 
 namespace CommonWin.Controls.Standard
 {
+	/// <summary>
+	/// The standard text box: color sets, visual modes and dumps, like <see cref="MaskedTextBoxBase"/>.
+	/// </summary>
 	public class TextBoxBase : TextBox, CommonWin.Util.IControlBase, Common.Util.IVisualModeUser, Common.Logging.IDumpInterface
 	{
 		#region Extended properties
 		private CommonWin.ColorSets.ColorSetType m_colorSetType    = ColorSetType.Default;
-
-		private char    m_shortCutKey   = '^';
-		[Category("Extended Properties")]
-		public char shortCutKey
-		{
-			set { m_shortCutKey		= value; }
-			get { return m_shortCutKey; }
-		}
 		#endregion
 
 		#region Component Designer generated code
@@ -70,16 +64,6 @@ namespace CommonWin.Controls.Standard
 		#endregion
 
 		#region Override methods
-		protected override bool ProcessMnemonic(char charCode)
-		{
-			return CommonWin.Util.ControlHelper.ProcessMnemonic(this, m_shortCutKey, charCode);
-		}
-
-		protected virtual Form GetParentForm()
-		{
-			return CommonWin.Util.FormHelper.GetParentForm(this);
-		}
-
 		protected virtual CommonWin.Forms.FormBase GetParentFormBase()
 		{
 			return CommonWin.Util.FormHelper.GetParentFormBase(this);
