@@ -2849,7 +2849,8 @@ namespace CommonData.Util
 				}
 				else
 				{
-					strFilter1 = unfilteredSQLString;
+					strFilter1 = unfilteredSQLString + " ";
+					strFilter2 = "1=1";
 				}
 
 				strFilter1 = strFilter1 + "WHERE ";
