@@ -47,6 +47,7 @@ namespace CommonData.Converter.Spokes
 			Logs.Dbg.Log(m_connection, this, "OpenConnection", "No connection available");
 			if(m_connection != null && m_connection.State != ConnectionState.Open)
 			{
+				m_connection.Open();
 				transaction										= m_connection.BeginTransaction();
 			}
 
@@ -63,14 +64,16 @@ namespace CommonData.Converter.Spokes
 
 		protected override void InsertRecord(string tableName, ParameterSet[] parameters, IDbTransaction transaction)
 		{
-			QueryHelper.InsertRecord(m_connection, tableName, parameters);
+			QueryHelper.InsertRecord(m_connection, tableName, parameters, transaction);
 		}
 
 		protected override int UpdateRecord(string tableName, ParameterSet[] parameters, string whereClause,
 			bool dontLogExceptions, IDbTransaction transaction)
 		{
+			// ODBC binds '?' markers only: the unique key's value is bound as the WHERE parameter
+			ParameterSet key									= new ParameterSetCollection(parameters)[GetUniqueFieldName()];
 			int recordsUpdated									= 
-				QueryHelper.UpdateRecord(m_connection, tableName, parameters, whereClause, dontLogExceptions, transaction);
+				QueryHelper.UpdateRecord(m_connection, tableName, parameters, new ParameterSet[] { new ParameterSet(GetUniqueFieldName(), key != null ? key.Value : null) }, dontLogExceptions, transaction);
 
 			return recordsUpdated;
 		}
