@@ -17,7 +17,7 @@ namespace CommonData.BusinessObjectSets
 	/// A list over the rows of the first table of a business object set,
 	/// handing out each row as a business object.
 	/// </summary>
-	public class BusinessObjectList : BaseClass, IList
+	public class BusinessObjectList : BaseClass, IList, IEnumerator
 	{
 		public BusinessObjectList(BusinessObjectSet parent, Type typeOfBusinessObject)
 		{
@@ -204,7 +204,7 @@ namespace CommonData.BusinessObjectSets
 
 					if (row != null)
 					{
-						contains		= rows.Contains(row);
+						contains		= rows.IndexOf(row) >= 0;
 					}
 				}
 			}
@@ -330,12 +330,13 @@ namespace CommonData.BusinessObjectSets
 
 		protected BusinessObjectBase GetBusinessObjectFrom(DataRow row)
 		{
-			return (BusinessObjectBase) TypeHelper.Construct(m_typeOfBusinessObject, new Object [] {m_parent, row});
+			return (BusinessObjectBase) Activator.CreateInstance(m_typeOfBusinessObject, new Object [] {m_parent, row});
 		}
 
 		public IEnumerator GetEnumerator()
 		{
-			return new EnumeratorBase(this);
+			Reset();
+			return this;
 		}
 
 

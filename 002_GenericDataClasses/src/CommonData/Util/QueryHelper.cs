@@ -2588,7 +2588,7 @@ namespace CommonData.Util
 				switch ( connectionType )
 				{
 					case ConnectionType.Odbc:
-						command = ( (OdbcCommandBuilder)commandBuilder ).GetDeleteCommand();
+						command = (IDbCommand)( (ICloneable)( (OdbcCommandBuilder)commandBuilder ).GetDeleteCommand() ).Clone();
 						break;
 
 					case ConnectionType.OleDb:
@@ -2629,7 +2629,7 @@ namespace CommonData.Util
 				switch ( connectionType )
 				{
 					case ConnectionType.Odbc:
-						command = ( (OdbcCommandBuilder)commandBuilder ).GetInsertCommand();
+						command = (IDbCommand)( (ICloneable)( (OdbcCommandBuilder)commandBuilder ).GetInsertCommand() ).Clone();
 						break;
 
 					case ConnectionType.OleDb:
@@ -2670,7 +2670,7 @@ namespace CommonData.Util
 				switch ( connectionType )
 				{
 					case ConnectionType.Odbc:
-						command = ( (OdbcCommandBuilder)commandBuilder ).GetUpdateCommand();
+						command = (IDbCommand)( (ICloneable)( (OdbcCommandBuilder)commandBuilder ).GetUpdateCommand() ).Clone();
 						break;
 
 					case ConnectionType.OleDb:

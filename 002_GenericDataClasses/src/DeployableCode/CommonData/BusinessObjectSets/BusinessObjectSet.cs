@@ -773,7 +773,7 @@ namespace CommonData.BusinessObjectSets
                 // Send the connection and transaction to the overload
                 HandlePersistChanges(connection, transaction);
             }
-            if (transaction != null)
+            if (transaction != null && transaction.Connection != null)
             {
                 transaction.Commit();
             }
@@ -1017,9 +1017,6 @@ namespace CommonData.BusinessObjectSets
                     {
                         // Remove it from the dataset
                         row.Delete();
-
-                        // Remove it from the data set's physical cache betters (which don't really do anything strippable)
-                        table.Rows.Remove(row);
                     }
                 }
                 catch (System.Exception e)

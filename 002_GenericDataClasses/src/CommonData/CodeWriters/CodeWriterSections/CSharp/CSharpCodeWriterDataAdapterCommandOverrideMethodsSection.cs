@@ -80,9 +80,9 @@ namespace CommonData.CodeWriters.CodeWriterSections.CSharp
 								new System.Data.Odbc.OdbcDataAdapter(odbcQueryString, odbcConnection);
 							System.Data.Odbc.OdbcCommandBuilder builder			=
 								new System.Data.Odbc.OdbcCommandBuilder(odbcDataAdapter);
-							insertCommand										= builder.GetInsertCommand();
-							deleteCommand										= builder.GetDeleteCommand();
-							updateCommand										= builder.GetUpdateCommand();
+							insertCommand										= (IDbCommand)((ICloneable)builder.GetInsertCommand()).Clone();
+							deleteCommand										= (IDbCommand)((ICloneable)builder.GetDeleteCommand()).Clone();
+							updateCommand										= (IDbCommand)((ICloneable)builder.GetUpdateCommand()).Clone();
 
 							builder.Dispose();
 
