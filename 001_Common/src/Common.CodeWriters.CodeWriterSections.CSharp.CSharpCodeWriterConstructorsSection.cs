@@ -25,9 +25,12 @@ namespace Common.CodeWriters.CodeWriterSections.CSharp
 			// Start with something we know we will have
 			string strBody = null;
 			strBody += Common.BaseClasses.BaseClass.NL;
-			strBody += GetIndentation() + GetVisibilityPhrase() + " " + GetClassName() + "() : base()" + Common.BaseClasses.BaseClass.NL;
-			strBody += GetIndentation() + "{" + Common.BaseClasses.BaseClass.NL;
-			strBody += GetIndentation() + "}" + Common.BaseClasses.BaseClass.NL;
+			if (ShouldGenerateCode())
+			{
+				strBody += GetIndentation() + GetVisibilityPhrase() + " " + GetClassName() + "() : base()" + Common.BaseClasses.BaseClass.NL;
+				strBody += GetIndentation() + "{" + Common.BaseClasses.BaseClass.NL;
+				strBody += GetIndentation() + "}" + Common.BaseClasses.BaseClass.NL;
+			}
 			return strBody;
 		}
 		#endregion

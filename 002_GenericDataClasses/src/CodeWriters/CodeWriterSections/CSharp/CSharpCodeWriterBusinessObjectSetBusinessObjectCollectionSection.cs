@@ -232,6 +232,7 @@ namespace CommonData.CodeWriters.CodeWriterSections.CSharp
 				result += this.GetIndentation() + "\t\ttry" + Environment.NewLine;
 				result += this.GetIndentation() + "\t\t{" + Environment.NewLine;
 				result += setFieldValues;
+				result += this.GetIndentation() + "\t\t\tresult = new " + GetBusinessObjectName() + "(this, ref row);" + Environment.NewLine;
 				result += this.GetIndentation() + "\t\t}" + Environment.NewLine;
 				result += this.GetIndentation() + "\t\tcatch (Exception ex)" + Environment.NewLine;
 				result += this.GetIndentation() + "\t\t{" + Environment.NewLine;

@@ -56,7 +56,7 @@ namespace CommonData.CodeWriters.CodeWriterSections.CSharp
 				result += this.GetIndentation() + "\tHandleSelectAllWhere( new ParameterSet[] { new ParameterSet( \"" + GetDataColumnName() + "\", " + GetParameterName() + " ) }, \"" + GetOrderByColumnName();
 				if ( GetDescending() == true )
 				{
-					result += " DESCENDING";
+					result += " DESC";
 				}
 				result += "\" );" + Environment.NewLine;
 				result += this.GetIndentation() + "}" + Environment.NewLine;
