@@ -137,12 +137,15 @@ namespace Tests.CommonData
 				{
 					names += fruit.Name + " ";
 				}
+				Fruit copy = (Fruit)((Fruit)list[1]).Clone();
+				copy.Name = "nashi";
+				copy.HandleGetDataRow()["id"] = 3;
 				set.HandlePersistChanges();
 
-				Assert.Equal(2, list.Count);
+				Assert.Equal(3, list.Count);
 				Assert.True(list.Contains(first));
 				Assert.Equal("quince pear ", names);
-				Assert.Equal("1:quince 2:pear", Names(db));
+				Assert.Equal("1:quince 2:pear 3:nashi", Names(db));
 			}
 		}
 	}

@@ -78,6 +78,11 @@ namespace Tests.CommonData
 				ConnectionHelper.ExecuteFullQuery(connection, "INSERT INTO fruit (name, qty) VALUES (?, ?)",
 					new[] { new NameValuePair("name", "fig"), new NameValuePair("qty", 7) }, transaction);
 				QueryHelper.InsertRecord(connection, "fruit", new[] { new ParameterSet("name", "kiwi") }, transaction);
+				IDbCommand parsed = QueryHelper.GetCommandWithParameters(connection, "UPDATE fruit SET qty = ? WHERE name = ?", transaction);
+				((IDataParameter)parsed.Parameters[0]).Value = 8;
+				((IDataParameter)parsed.Parameters[1]).Value = "kiwi";
+				Assert.Equal(1, parsed.ExecuteNonQuery());
+				Assert.Equal(8L, Convert.ToInt64(ConnectionHelper.ExecuteQuery(connection, "SELECT qty FROM fruit WHERE name = 'kiwi'", transaction).Rows[0][0]));
 				Assert.Equal(2, ConnectionHelper.ExecuteQuery(connection, "SELECT * FROM fruit", transaction).Rows.Count);
 				transaction.Rollback();
 				connection.Close();

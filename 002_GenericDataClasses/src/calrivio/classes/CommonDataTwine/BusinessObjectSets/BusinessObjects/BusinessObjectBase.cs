@@ -49,6 +49,7 @@ namespace CommonData.BusinessObjectSets
 					if (newRow != null)
 					{
 						newRow.ItemArray = m_row.ItemArray;
+						newObject = Activator.CreateInstance(GetType(), new object[] { m_parent, newRow });
 					}
 				}
 			}
