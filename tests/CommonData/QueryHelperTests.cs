@@ -41,11 +41,12 @@ namespace Tests.CommonData
 				IDbConnection connection = db.Connect();
 				int qty = 0;
 				ParameterSetCollection set = new ParameterSetCollection(new ParameterSet[] { new DelegatedParameterSet("qty", () => qty + 10), new ParameterSet("name", "pear") });
+				qty = 10;
 				int updated = QueryHelper.UpdateRecord(connection, "fruit", new[] { set["qty"] }, new[] { set["name"] }, false, null);
 				QueryHelper.DeleteRecord(connection, "fruit", new ParameterSet("name", "apple"));
 
 				connection.Open();
-				IDbCommand select = QueryHelper.GetSelectCommand(connection, "SELECT name, qty FROM fruit", new[] { new ParameterSet("qty", 10) }, "name");
+				IDbCommand select = QueryHelper.GetSelectCommand(connection, "SELECT name, qty FROM fruit", new[] { new ParameterSet("qty", 20) }, "name");
 				using (IDataReader reader = select.ExecuteReader())
 				{
 					Assert.True(QueryHelper.HasRows(reader));
@@ -59,10 +60,12 @@ namespace Tests.CommonData
 					Assert.False(QueryHelper.HasRows(reader));
 				}
 				connection.Close();
+				set.Remove("qty");
+				Assert.Equal(new[] { "name" }, Array.ConvertAll(set.AsArray(), p => p.Name));
 				DataTable rows = ConnectionHelper.ExecuteQuery(connection, "SELECT name, qty FROM fruit ORDER BY name");
 				Assert.Equal(1, updated);
 				Assert.Equal(new[] { "pear", "plum" }, new[] { rows.Rows[0]["name"], rows.Rows[1]["name"] });
-				Assert.Equal(new[] { 10L, 3L }, new[] { Convert.ToInt64(rows.Rows[0]["qty"]), Convert.ToInt64(rows.Rows[1]["qty"]) });
+				Assert.Equal(new[] { 20L, 3L }, new[] { Convert.ToInt64(rows.Rows[0]["qty"]), Convert.ToInt64(rows.Rows[1]["qty"]) });
 			}
 		}
 
@@ -88,6 +91,27 @@ namespace Tests.CommonData
 				connection.Close();
 
 				Assert.Equal(0, ConnectionHelper.ExecuteQuery(connection, "SELECT * FROM fruit").Rows.Count);
+			}
+		}
+
+		[Fact]
+		public void OdbcTypeMapTypesACallersParameters()
+		{
+			using (OdbcDatabase db = new OdbcDatabase())
+			{
+				db.Execute("CREATE TABLE fruit (name VARCHAR(20), qty INTEGER, picked TIMESTAMP)");
+				IDbConnection connection = db.Connect();
+				connection.Open();
+				OdbcCommand insert = (OdbcCommand)QueryHelper.GetCommand(connection, "INSERT INTO fruit VALUES (?, ?, ?)");
+				insert.Parameters.Add("name", ConnectionHelper.GetOdbcTypeFromDbType(DbType.String)).Value = "fig";
+				insert.Parameters.Add("qty", ConnectionHelper.GetOdbcTypeFromDbType(DbType.Int32)).Value = 4;
+				insert.Parameters.Add("picked", ConnectionHelper.GetOdbcTypeFromDbType(DbType.DateTime)).Value = new DateTime(2022, 1, 2, 3, 4, 5);
+				insert.ExecuteNonQuery();
+				connection.Close();
+
+				DataRow row = ConnectionHelper.ExecuteQuery(connection, "SELECT * FROM fruit").Rows[0];
+				Assert.Equal(new object[] { "fig", 4, new DateTime(2022, 1, 2, 3, 4, 5) }, row.ItemArray);
+				Assert.Equal("Odbc", ConnectionHelper.GetConnectionTypePrefix(ConnectionHelper.GetConnectionType(connection)));
 			}
 		}
 
