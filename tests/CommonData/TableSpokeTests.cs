@@ -21,10 +21,13 @@ namespace Tests.CommonData
 			return lines;
 		}
 
-		private static bool Convert(OdbcDatabase db, TableWritingSpoke.UpdateType updateType, ref int converted, ref int failed)
+		private static bool Convert(OdbcDatabase db, TableWritingSpoke.UpdateType updateType, ref int converted, ref int failed, params string[] more)
 		{
-			OdbcTableReadingSpoke input = new OdbcTableReadingSpoke(db.ConnectionString, "fruit", new[] { "name", "qty" }, "qty > 0", "name");
-			OdbcTableWritingSpoke output = new OdbcTableWritingSpoke(db.ConnectionString, "stock", updateType, "name", new[] { "name", "qty" }, false, false);
+			string[] fields = new[] { "name", "qty" };
+			Array.Resize(ref fields, 2 + more.Length);
+			more.CopyTo(fields, 2);
+			OdbcTableReadingSpoke input = new OdbcTableReadingSpoke(db.ConnectionString, "fruit", fields, "qty > 0", "name");
+			OdbcTableWritingSpoke output = new OdbcTableWritingSpoke(db.ConnectionString, "stock", updateType, "name", fields, false, false);
 			return new ConversionHub(input, output).ConvertAll(ref converted, ref failed, true);
 		}
 
@@ -33,15 +36,16 @@ namespace Tests.CommonData
 		{
 			using (OdbcDatabase db = new OdbcDatabase())
 			{
-				db.Execute("CREATE TABLE fruit (name TEXT, qty INTEGER)", "CREATE TABLE stock (name TEXT, qty INTEGER)",
-					"INSERT INTO fruit VALUES ('pear', 5)", "INSERT INTO fruit VALUES ('apple', 3)", "INSERT INTO fruit VALUES ('fig', 0)",
-					"INSERT INTO stock VALUES ('apple', 1)", "INSERT INTO stock VALUES ('plum', 2)");
+				db.Execute("CREATE TABLE fruit (name TEXT, qty INTEGER, picked TIMESTAMP)", "CREATE TABLE stock (name TEXT, qty INTEGER, picked TIMESTAMP)",
+					"INSERT INTO fruit VALUES ('pear', 5, '2020-03-04 05:06:07')", "INSERT INTO fruit VALUES ('apple', 3, NULL)", "INSERT INTO fruit VALUES ('fig', 0, NULL)",
+					"INSERT INTO stock VALUES ('apple', 1, NULL)", "INSERT INTO stock VALUES ('plum', 2, NULL)");
 				int converted = 0, failed = 0;
-				bool ok = Convert(db, TableWritingSpoke.UpdateType.UPDATE_INSERT, ref converted, ref failed);
+				bool ok = Convert(db, TableWritingSpoke.UpdateType.UPDATE_INSERT, ref converted, ref failed, "picked");
 
 				Assert.True(ok);
 				Assert.Equal(new[] { 2, 0 }, new[] { converted, failed });
 				Assert.Equal(new[] { "apple=3", "pear=5", "plum=2" }, Stock(db));
+				Assert.Equal(new DateTime(2020, 3, 4, 5, 6, 7), ConnectionHelper.ExecuteQuery(db.Connect(), "SELECT picked FROM stock WHERE name = 'pear'").Rows[0][0]);
 			}
 		}
 
