@@ -105,6 +105,21 @@ namespace Tests.CommonData
 		}
 
 		[Fact]
+		public void RowAddedToAnUnfilledSetIsInserted()
+		{
+			using (OdbcDatabase db = Orchard())
+			{
+				FruitSet set = new FruitSet(db.ConnectionString);
+				DataRow row = set.HandleAddRow(new NameValuePair("id", 3), new NameValuePair("name", "fig"), new NameValuePair("qty", ""));
+				set.HandlePersistChanges();
+
+				Assert.Equal(1, set.HandleGetResultsCount());
+				Assert.Equal(DBNull.Value, row["qty"]);
+				Assert.Equal("1:apple 2:pear 3:fig", Names(db));
+			}
+		}
+
+		[Fact]
 		public void FailedPersistRollsBackAndReportsTheError()
 		{
 			using (OdbcDatabase db = Orchard())
