@@ -137,11 +137,11 @@ namespace Common.Converter.Hubs
 				}
 			}
 
-			if(ok)
+			if(ok && convertedLine != null)
 			{
 				NotifyListenersOfConvertedRecord( ++convertedRecordCount );
 			}
-			else
+			else if(!ok)
 			{
 				NotifyListenersOfFailedRecordConversion( ++failedRecordCount );
 			}

@@ -46,6 +46,7 @@ namespace Common.Converter.Spokes
 		public override bool OpenOutput()
 		{
 			m_document = new XmlDocument ();
+			m_rootElement = null;
 			m_open = true;
 			return true;
 		} // end OpenOutput()
@@ -122,7 +123,7 @@ namespace Common.Converter.Spokes
 		public override bool CloseOutput ( bool conversionSuccessful )
 		{
 			FlushOutput ();
-			ResetOutput ();
+			m_open = false;
 			if ( conversionSuccessful )
 			{
 				OnSuccessfulConversionOutput ();
@@ -142,6 +143,7 @@ namespace Common.Converter.Spokes
 		public override void ResetOutput ()
 		{
 			m_document = null;
+			m_open = false;
 		} // end ResetOutput()
 	} // end class XmlWritingSpoke
 } // end namespace
