@@ -94,7 +94,7 @@ namespace Common.Logging.LogWriters
 		//-----------------------------------------------------
 		protected string GetFilePath()
 		{
-			return m_path + "\\" + m_fileName;
+			return Path.Combine(m_path, m_fileName);
 		}
 
 		//-----------------------------------------------------

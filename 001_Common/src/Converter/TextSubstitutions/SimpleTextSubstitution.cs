@@ -84,7 +84,7 @@ namespace Common.TextSubstituters
 
 		public override string RestoreValues(string src)
 		{
-			string ret = null;
+			string ret = src;
 
 			Dbg.Log((src == null), this, "RestoreValues", "No source string provided");
 			if (src != null)
