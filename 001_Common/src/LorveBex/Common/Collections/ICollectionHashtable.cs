@@ -35,7 +35,7 @@ namespace Common.Collections
 		public virtual ICollection[] ToArray()
 		{
 			ICollection[] retVal = new ICollection[ this.Count ];
-			CopyTo ( retVal, 0 );
+			Values.CopyTo ( retVal, 0 );
 			return retVal;
 		} // end ToArray()
 

@@ -84,7 +84,7 @@ namespace Common.Collections
 		public ValuePair[] ToArray()
 		{
 			ValuePair[] array = new ValuePair[ this.Count ];
-			this.CopyTo( array, 0 );
+			this.Values.CopyTo( array, 0 );
 			return array;
 		}
 
