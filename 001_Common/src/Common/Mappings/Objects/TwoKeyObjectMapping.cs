@@ -17,9 +17,10 @@ namespace Common.Mappings.Objects
 
       public virtual void Add( object key1, object key2, object val )
       {
-         OneKeyObjectMapping newMapping = new OneKeyObjectMapping( key1 );
+         OneKeyMappingBase newMapping = GetMapping( key1 );
+         if (newMapping == null)
+            Add( newMapping = new OneKeyObjectMapping( key1 ) );
          newMapping.Add( key2, val );
-         Add( newMapping );
       }
 
       public virtual void Set( object key1, object key2, object val )

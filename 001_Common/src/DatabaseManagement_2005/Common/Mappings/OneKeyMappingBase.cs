@@ -102,7 +102,7 @@ namespace Common.Mappings
 				Logs.Dbg.Log(stringKey, this, "GetValue", "No key string found");
 				if(stringKey != null)
 				{
-					val = base.GetValue(stringKey);
+					val = base.GetValue(key) ?? base.GetValue(stringKey);
 				}
 			}
 			return (val);
