@@ -81,7 +81,7 @@ namespace Common.Parsers.Implementations.DDL.Functions
 
 		protected void Add(NameValuePair obj)
 		{
-			if (Common.Logging.Logs.Dbg.VerifiedClassTypeAndNonNull(this, "Add", typeof(DDLParameterBase.TypeOfParameter), obj, true))
+			if (Common.Logging.Logs.Dbg.VerifiedClassTypeAndNonNull(this, "Add", typeof(DDLParameterBase.TypeOfParameter), obj.Val, true))
 			{
 				List.Add(obj);
 			}

@@ -2956,7 +2956,7 @@ namespace Common.Util
 						{
 							if (lastCharWasWhiteSpace)
 							{
-								sb.Remove (sb.Length - 2, 1);
+								sb.Remove (sb.Length - 1, 1);
 							}
 
 							sb.Append (StringHelper.NL);

@@ -237,7 +237,7 @@ namespace Common.Parsers.Implementations.DDL.Functions {
             if ( !EmptyObject(parameterPhrase) ) {
                 String stringFound = null;
                 int firstPosition = -1;
-                StringHelper.FirstStringFoundIn(parameterPhrase, new String[] { "IN", "OUT", "IN OUT", "INOUT", "in", "out", "in out", "inout" }, out stringFound, out firstPosition);
+                StringHelper.FirstStringFoundIn(parameterPhrase, new String[] { "IN OUT", "INOUT", "IN", "OUT", "in out", "inout", "in", "out" }, out stringFound, out firstPosition);
 
                 firstPosition = StringHelper.FirstWhiteSpacePositionIn(parameterPhrase);
                 if(firstPosition > 0) {

@@ -177,13 +177,13 @@ namespace Common.Parsers.Implementations.DDL.Packages {
 				int firstSpacePos = StringHelper.FirstWhiteSpacePositionIn(phrase);
 				// Special feature: instances not using a keyword for their bodies
 				if (firstSpacePos < 0) {
-					firstSpacePos = phrase.Length-1;
+					firstSpacePos = phrase.Length;
 				}
 				packageName = phrase.Substring(0, firstSpacePos);
 				packageName = packageName.Trim();
 				packageBody = phrase.Substring(firstSpacePos);
 				if (packageBody != null) {
-					packageBody = packageBody.Trim();
+					packageBody = packageBody.TrimEnd();
 				}
 			}
 		}

@@ -96,7 +96,7 @@ namespace Common.Parsers.Implementations.DDL.Procedures {
 		/// </summary>
 		/// <param name="obj">Common.Collections.NameValuePair to add</param>
 		protected void Add(Common.Collections.NameValuePair obj) {
-			if (Common.Logging.Logs.Dbg.VerifiedClassTypeAndNonNull(this, "Add", typeof(DDLParameterBase.TypeOfParameter), obj, true)) {
+			if (Common.Logging.Logs.Dbg.VerifiedClassTypeAndNonNull(this, "Add", typeof(DDLParameterBase.TypeOfParameter), obj.Val, true)) {
 				List.Add(obj);
 			}
 		} // End Add(Common.Collections.NameValuePair)

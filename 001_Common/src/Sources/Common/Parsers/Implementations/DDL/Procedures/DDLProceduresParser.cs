@@ -219,14 +219,14 @@ namespace Common.Parsers.Implementations.DDL.Procedures
 								parameterPhrase,
 								new string[]
 								{
-									"IN",
-									"OUT",
 									"IN OUT",
 									"INOUT",
-									"in",
-									"out",
+									"IN",
+									"OUT",
 									"in out",
-									"inout"
+									"inout",
+									"in",
+									"out"
 								},
 								out value_type_phrase_word,
 								out value_type_start
