@@ -31,7 +31,7 @@ namespace Common.CodeWriters.CodeWriterSections.CSharp
 
          if (this.ShouldGenerateCode())
          {
-            result = NL + this.GetIndentation() + this.GetNamedValue( VISIBILITY ) + this.GetNamedValue( TYPE_NAME ) + " " + this.GetName() + " = " + this.GetNamedValue( VALUE ) + NL;
+            result = NL + this.GetIndentation() + this.GetNamedValue( VISIBILITY ) + " " + this.GetNamedValue( TYPE_NAME ) + " " + this.GetName() + " = " + this.GetNamedValue( VALUE ) + NL;
          }
 
          return result;

@@ -20,7 +20,10 @@ namespace Common.CodeWriters.CodeWriterSections.CSharp
 		/// Constructor.
 		/// </summary>
 		/// <param name="name">name of the section.</param>
-		public CSharpCodeWriterSectionCollectionSection(string name) : base(name) {}
+		public CSharpCodeWriterSectionCollectionSection(string name) : base(name)
+		{
+			Add(new CSharpCodeWriterNamedValueSection(GENERATE, true.ToString(), GetIndentation()));
+		}
 
 		/// <summary>
 		/// Based on the state of the section, provide whether any code should be generated
