@@ -329,7 +329,7 @@ namespace Common.Scheduling {
             bool retVal = false;
             switch (this.RangeOfRecurrence) {
                 case Common.Util.ScheduledRangeOfRecurrence.EndAfterNOccurrences:
-                    if ((indexOfReccurrenceSinceTheStart > this.EndAfterOccurrences)) {
+                    if ((indexOfReccurrenceSinceTheStart >= this.EndAfterOccurrences)) {
                         retVal = true;
                     }
                     break;
@@ -381,7 +381,7 @@ namespace Common.Scheduling {
                     while ((tempDTM <= dateTime)) {
                         tempDTM = tempDTM + System.TimeSpan.FromDays(this.DailyRecurrenceRecurEveryDays);
                     }
-                    retVal = new ScheduledEvent(this, tempDTM);
+                    retVal = ((ScheduledEvent)(this.GetNewScheduledEvent(tempDTM, this.EventDuration)));
                     break;
                 case Common.Util.ScheduledDailyRecurrencePattern.EveryWeekday:
                     System.DateTime weekdaysTempDTM = this.StartingDateTime;
@@ -391,7 +391,7 @@ namespace Common.Scheduling {
                     while ((weekdaysTempDTM <= dateTime)) {
                         weekdaysTempDTM = Common.Util.DateTimeHelper.GetNextWeekdayFollowing(weekdaysTempDTM);
                     }
-                    retVal = new ScheduledEvent(this, weekdaysTempDTM);
+                    retVal = ((ScheduledEvent)(this.GetNewScheduledEvent(weekdaysTempDTM, this.EventDuration)));
                     break;
                 default:
                     Common.Logging.Logs.Dbg.Log(this, "GetNextDailyScheduledEventAfter", ("Unknown pattern type: " + this.DailyRecurrencePatternType.ToString()));
@@ -406,10 +406,10 @@ namespace Common.Scheduling {
                 tempDTM = dateTime;
             }
             System.TimeSpan maxWindow = System.TimeSpan.FromDays((this.WeeklyRecurrenceRecurEveryWeeks * 7));
-            while ((tempDTM <= (dateTime + maxWindow))) {
+            do {
                 tempDTM = Common.Util.DateTimeHelper.GetNextDayOfWeekFollowing(tempDTM, this.WeeklyRecurrenceDaysOfWeek);
-            }
-            return new ScheduledEvent(this, tempDTM);
+            } while (((tempDTM <= dateTime) || ((((int)((tempDTM - this.StartingDateTime).TotalDays / 7)) % this.WeeklyRecurrenceRecurEveryWeeks) != 0)));
+            return ((ScheduledEvent)(this.GetNewScheduledEvent(tempDTM, this.EventDuration)));
         }
         
         protected ScheduledEvent GetNextMonthlyScheduledEventAfter(System.DateTime dateTime, bool dateTimeIsAnEventDateTime) {
@@ -432,7 +432,7 @@ namespace Common.Scheduling {
                             tempDTM = Common.Util.DateTimeHelper.GetSameDayAMonthAfter(tempDTM);
                         }
                     }
-                    retVal = new ScheduledEvent(this, tempDTM);
+                    retVal = ((ScheduledEvent)(this.GetNewScheduledEvent(tempDTM, this.EventDuration)));
                     break;
                 case Common.Util.ScheduledMonthlyRecurrencePattern.TheNthDayOfWeekOfEveryNMonths:
                     System.DateTime weeksTempDTM = this.StartingDateTime;
@@ -456,7 +456,7 @@ namespace Common.Scheduling {
                             weeksTempDTM = Common.Util.DateTimeHelper.GetNthDayOfWeekDateTimeInMonthFrom(weeksTempDTM, week, dow);
                         }
                     }
-                    retVal = new ScheduledEvent(this, weeksTempDTM);
+                    retVal = ((ScheduledEvent)(this.GetNewScheduledEvent(weeksTempDTM, this.EventDuration)));
                     break;
                 default:
                     Common.Logging.Logs.Dbg.Log(this, "GetNextMonthlyScheduledEventAfter", ("Unknown pattern type: " + this.MonthlyRecurrencePatternType.ToString()));
@@ -486,7 +486,7 @@ namespace Common.Scheduling {
                     while ((tempDTM <= dateTime)) {
                         tempDTM = new DateTime((tempDTM.Year + 1), tempDTM.Month, tempDTM.Day, tempDTM.Hour, tempDTM.Minute, tempDTM.Second);
                     }
-                    retVal = new ScheduledEvent(this, tempDTM);
+                    retVal = ((ScheduledEvent)(this.GetNewScheduledEvent(tempDTM, this.EventDuration)));
                     break;
                 case Common.Util.ScheduledYearlyRecurrencePattern.TheNthDayOfWeekOfNMonth:
                     System.DateTime weeksTempDTM = DateTime.MaxValue;
@@ -511,7 +511,7 @@ namespace Common.Scheduling {
                         weeksTempDTM = new DateTime((weeksTempDTM.Year + 1), weeksTempDTM.Month, weeksTempDTM.Day, weeksTempDTM.Hour, weeksTempDTM.Minute, weeksTempDTM.Second);
                         weeksTempDTM = Common.Util.DateTimeHelper.GetNthDayOfWeekDateTimeInMonthFrom(weeksTempDTM, week, dow);
                     }
-                    retVal = new ScheduledEvent(this, weeksTempDTM);
+                    retVal = ((ScheduledEvent)(this.GetNewScheduledEvent(weeksTempDTM, this.EventDuration)));
                     break;
                 default:
                     Common.Logging.Logs.Dbg.Log(this, "GetNextYearlyScheduledEventAfter", ("Unknown pattern type: " + this.YearlyRecurrencePatternType.ToString()));
