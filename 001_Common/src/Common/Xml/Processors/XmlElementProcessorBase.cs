@@ -151,9 +151,6 @@ namespace Common.Xml.Processors {
 					} // End if we should NOT stop processing
 				} // End if I have an element
 									
-				// Still processing?  Allow child element processing
-				// to do it's thing... if we have a current element
-				if (processingResult) { processingResult = ProcessChildNodes(parent, ref element); }
 				
 			} // End if we can process
 
