@@ -104,7 +104,7 @@ namespace Common.Caches
 						{
 							// Now get the wrapper because we need to remove it
 							CacheableItemWrapper wrapper = m_collection.GetWrapperAt(oc);
-							m_collection.Remove(wrapper);
+							Remove(wrapper);
 							break;
 						}
 					}

@@ -65,7 +65,9 @@ namespace Common.CheckPoints
 			if ( m_obj != null )
 			{
 				m_stream.Position = 0;
-				m_obj = ( ISerializable )m_formatter.Deserialize( m_stream );
+				ISerializable copy = ( ISerializable )m_formatter.Deserialize( m_stream );
+				System.Reflection.MemberInfo[] members = FormatterServices.GetSerializableMembers( m_obj.GetType() );
+				FormatterServices.PopulateObjectMembers( m_obj, members, FormatterServices.GetObjectData( copy, members ) );
 			}
 		}
 
