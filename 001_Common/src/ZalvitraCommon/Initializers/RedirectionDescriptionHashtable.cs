@@ -41,7 +41,7 @@ namespace Common.Redirectors
         public virtual RedirectionDescription[] ToArray ()
         {
             RedirectionDescription[] realArray = new RedirectionDescription [ this.Count ] ;
-            base.CopyTo( realArray, 0 ) ;
+            base.Values.CopyTo( realArray, 0 ) ;
             return realArray ;
         }
 

@@ -63,7 +63,7 @@ namespace Common.CommandResponse.Responses
 			else
 				s += "FAILED: '";
 			
-			s += Message;
+			s += Message + "'";
 			return s;
 		}
 

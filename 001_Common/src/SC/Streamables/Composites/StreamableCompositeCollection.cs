@@ -153,7 +153,7 @@ namespace Common.Streamables.Composites {
 			for (int i=0, iLen=Count; i<iLen; i++) {
 				IStreamableCompositeInterface streamable = this[i];
 				Logs.Dbg.Log(streamable, this, "GetReadErrors", "No child at "+i);				
-				SetReadError("GetReadErrors", "No child found at "+i);
+				if (streamable == null) { SetReadError("GetReadErrors", "No child found at "+i); }
 				if (streamable != null) {
 					readErrors += streamable.GetReadErrors();
 				}
@@ -173,7 +173,7 @@ namespace Common.Streamables.Composites {
 				for (int i=0, iLen=Count; i<iLen; i++) {
 					IStreamableCompositeInterface streamable = this[i];
 					Logs.Dbg.Log(streamable, this, "WriteTo", "No child at "+i);
-					SetWriteError("WriteTo", "No child found at "+i);
+					if (streamable == null) { SetWriteError("WriteTo", "No child found at "+i); }
 					if (streamable != null) {						
 						streamable.WriteTo(writer);
 					}
@@ -191,7 +191,7 @@ namespace Common.Streamables.Composites {
 			for (int i=0, iLen=Count; i<iLen; i++) {
 				IStreamableCompositeInterface streamable = this[i];
 				Logs.Dbg.Log(streamable, this, "GetWriteErrors", "No child at "+i);
-				SetWriteError("GetWriteErrors", "No child found at "+i);
+				if (streamable == null) { SetWriteError("GetWriteErrors", "No child found at "+i); }
 				if (streamable != null) {
 					writeErrors += streamable.GetWriteErrors();
 				}

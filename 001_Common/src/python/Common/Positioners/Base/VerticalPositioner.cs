@@ -19,6 +19,8 @@ namespace Common.Positioners {
 		
 		public override void SetPosition(int requestedX, int requestedY, int maxAvailableX, int maxAvailableY) {
 			int	currentRequestedY	=	requestedY;
+			CurrentX = MaximumX = requestedX;
+			CurrentY = MaximumY = requestedY;
 			for (int i=0; i<Count; i++) {
 				IPositioner	positioner	=	(IPositioner) this[i];
 				Logs.Dbg.Log(positioner, this, "SetPosition", "No IPositioner at " + i);
@@ -31,6 +33,8 @@ namespace Common.Positioners {
 					int	currentMaxX	=	-1;
 					int	currentMaxY	=	-1;
 					positioner.GetCurrentPosition(out currentMinX, out currentMinY, out currentMaxX, out currentMaxY);
+					MaximumX = System.Math.Max(MaximumX, currentMaxX);
+					MaximumY = System.Math.Max(MaximumY, currentMaxY);
 					
 					if (currentMaxY > currentRequestedY) {
 						// update our current y
