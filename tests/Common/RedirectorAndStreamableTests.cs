@@ -115,7 +115,9 @@ namespace Tests.Common
 			Assert.Same(root, docs.GetParent());
 			Assert.Equal(0, root.IndexOfChild(docs));
 			Assert.Same(docs, root[0]);
-			Assert.Equal("", new StreamableCompositeCollection(root) { docs }.GetWriteErrors());
+			StreamableCompositeCollection children = new StreamableCompositeCollection(root) { docs };
+			Assert.True(children.WriteTo(new StringWriter()));
+			Assert.Equal("", children.GetWriteErrors());
 			root.RemoveChild(docs);
 			Assert.False(root.ContainsChild(docs));
 		}
