@@ -159,6 +159,31 @@ namespace Tests.Common
 			Assert.True(File.Exists(created));
 		}
 
+		// A value-line reader as a caller derives one: one CSV record a read, null at the end.
+		class CsvLines : ValueLineReaderBase
+		{
+			readonly string[] m_lines; int m_next;
+			public CsvLines(params string[] lines) { m_lines = lines; }
+			public override ValueLine Read()
+			{
+				if (!Opened() || m_next >= m_lines.Length)
+					return null;
+				return new CommaSeparatedValueLine(m_lines[m_next++]);
+			}
+		}
+
+		[Fact]
+		public void ValueLineReaderReadsOnlyWhileOpen()
+		{
+			CsvLines reader = new CsvLines("a,b", "c");
+			Assert.Null(reader.Read());
+			Assert.True(reader.Open());
+			Assert.Equal(new[] { "a", "b" }, reader.Read().GetValueStringArray());
+			reader.Abort();
+			Assert.True(reader.Closed());
+			Assert.Null(reader.Read());
+		}
+
 		[Fact]
 		public void StringTextWriterCollectsWhatIsWritten()
 		{

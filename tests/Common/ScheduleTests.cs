@@ -81,6 +81,13 @@ namespace Tests.Common
 			yearly.YearlyRecurrenceRecurEveryMonthDayOfMonth = 3;
 			Assert.Equal(new[] { "2024-03-03 09:30", "2025-03-03 09:30" },
 				Times(yearly.GetScheduledEventsBetween(Start, Start.AddYears(5), 2)));
+
+			yearly.YearlyRecurrencePatternType = ScheduledYearlyRecurrencePattern.TheNthDayOfWeekOfNMonth;
+			yearly.YearlyRecurrenceTheNthWeek = NthWeekOfMonth.Second;
+			yearly.YearlyRecurrenceTheNthWeekDayOfWeek = DaysOfWeek.Monday;
+			yearly.YearlyRecurrenceTheNthWeekMonth = Months.March;
+			Assert.Equal(new[] { "2024-03-11 09:30", "2025-03-10 09:30" },
+				Times(yearly.GetScheduledEventsBetween(Start, Start.AddYears(5), 2)));
 		}
 
 		[Fact]
