@@ -54,11 +54,14 @@ namespace Tests.Common
 			CSharpCodeWriterConstantSection hidden = new CSharpCodeWriterConstantSection("HIDDEN", "const", "int", "1;");
 			hidden.SetShouldGenerateCode(false);
 			writer.Add(hidden);
+			writer.Add(new CSharpCodeWriterMethodSection("Draft", "public", "void", "Draft", false));
 			((CSharpCodeWriterAttributesSection)writer.GetSectionNamed(CSharpCodeWriterAttributesSection.NAME)).SetShouldGenerateCode(false);
 			string code = writer.GetCode();
 			Assert.Contains("// [HIDDEN] DO NOT EDIT THIS SECTION!", code);
 			Assert.DoesNotContain("const int HIDDEN", code);
 			Assert.DoesNotContain("m_total", code);
+			Assert.Contains("// [Draft] DO NOT EDIT THIS SECTION!", code);
+			Assert.DoesNotContain("void Draft()", code);
 			Assert.Contains("public const int MAX_LINES = 10;", code);
 		}
 

@@ -15,6 +15,7 @@ namespace Common.CodeWriters.CodeWriterSections.CSharp
 			Add(new CSharpCodeWriterNamedValueSection(VISIBILITY,  visibilityPhrase, GetIndentation()));
 			Add(new CSharpCodeWriterNamedValueSection(TYPE_NAME,   typeName,         GetIndentation()));
 			Add(new CSharpCodeWriterNamedValueSection(METHOD_NAME, methodName,       GetIndentation()));
+			SetShouldGenerateCode(generate);
 		}
 
 		/// <summary>
