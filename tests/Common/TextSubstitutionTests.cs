@@ -81,10 +81,10 @@ namespace Tests.Common
 					renamed, true);
 
 				Assert.True(sub.ReplaceValues());
-				Assert.Equal("user=ann\nhome=/home/ann\n", File.ReadAllText(substituted).Replace("\r", "").TrimEnd('\n') + "\n");
+				Assert.Equal("user=ann" + Environment.NewLine + "home=/home/ann" + Environment.NewLine, File.ReadAllText(substituted));
 
 				Assert.True(sub.RestoreValues());
-				Assert.Equal("user=$USER$\nhome=$HOME$\n", File.ReadAllText(source).Replace("\r", "").TrimEnd('\n') + "\n");
+				Assert.Equal("user=$USER$" + Environment.NewLine + "home=$HOME$" + Environment.NewLine, File.ReadAllText(source));
 				Assert.Equal("user=$USER$\nhome=$HOME$\n", File.ReadAllText(renamed));
 				Assert.False(File.Exists(substituted));
 			}

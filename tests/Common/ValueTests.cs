@@ -39,6 +39,9 @@ namespace Tests.Common
 			Assert.Equal("", line.GetStringAt(1));
 			Assert.Equal(30, line.GetValue("age").AsInt());
 			line.SetStringAt("Perth", "town");
+			line.Insert(0, "Mr");
+			Assert.Equal("Mr", line.GetStringAt(0));
+			line.RemoveAt(0);
 
 			PropertyDescriptorCollection props = ((ITypedList)line).GetItemProperties(null);
 			Assert.Equal(new[] { "name", "town", "age" }, new[] { props[0].Name, props[1].Name, props[2].Name });

@@ -66,7 +66,7 @@ namespace Common.TextSubstituters
 								string readValue = m_substitutionReader.Read();
 								if (readValue != null)
 								{
-									sourceDocument += readValue + NL;
+									sourceDocument += ((sourceDocument != null) ? NL : "") + readValue;
 								}
 								else
 								{
@@ -130,7 +130,7 @@ namespace Common.TextSubstituters
 								string readValue = m_restoreReader.Read();
 								if (readValue != null)
 								{
-									sourceDocument += readValue + NL;
+									sourceDocument += ((sourceDocument != null) ? NL : "") + readValue;
 								}
 								else
 								{

@@ -228,7 +228,7 @@ namespace Common.Converter.Collections {
 		}
 		public void Insert(int index, object val) {
 			if ( val is string || val is Value ) {
-				List.Insert(index, val) ;
+				List.Insert(index, (val is string) ? new Value((string)val) : val) ;
 			} else {
 				Dbg.Log( this,  "Insert", 
 						"Value to insert is of the wrong type (" + val.GetType().ToString() + ")") ;
