@@ -32,6 +32,7 @@ namespace Tests.Common
 				"  procedure add_emp(p_name IN VARCHAR2, p_salary IN NUMBER, p_id OUT NUMBER); -- adds",
 				"  PROCEDURE move_emp(p_id in out NUMBER, p_when IN DATE);",
 				"  FUNCTION count_emps(p_dept IN VARCHAR2) RETURN NUMBER;",
+				"  function last_login RETURN DATE;",
 				"end emp_api;",
 				"PACKAGE empty_pkg",
 				"IS",
@@ -58,6 +59,8 @@ namespace Tests.Common
 			Assert.Equal("count_emps", function.RawName);
 			Assert.Equal(BasicValueType.NUMERIC, function.ReturnType);
 			Assert.Equal("p_dept IN STRING", Describe(function.Parameters[function.Parameters.Length - 1]));
+			Assert.Equal("last_login", package.Functions[1].RawName);
+			Assert.Equal(new[] { "retVal RETURN_VALUE DATETIME" }, Array.ConvertAll(package.Functions[1].Parameters, Describe));
 
 			DDLPackage empty = (DDLPackage)results[1];
 			Assert.Equal("EMPTY_PKG", empty.PackageName);
