@@ -79,7 +79,11 @@ namespace Tests.Common
 			Assert.Contains("using System.Linq;" + Environment.NewLine + "// [/USER_USING]", regenerated);
 			Assert.Contains("\t\tpublic void Print() {}" + Environment.NewLine + "\t\t// [/User Methods]", regenerated);
 			Assert.Contains("namespace Shop" + Environment.NewLine, regenerated);
-			Assert.Contains("using System;", regenerated);
+			Assert.Equal("using System;", again.GetCodeWriterUsingBody().Trim());
+
+			CSharpClassWriter third = new CSharpClassWriter();
+			third.LoadCode(regenerated);
+			Assert.Equal(regenerated, third.GetCode());
 		}
 	}
 }

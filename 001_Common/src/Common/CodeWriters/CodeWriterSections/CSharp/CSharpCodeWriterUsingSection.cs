@@ -15,11 +15,11 @@ namespace Common.CodeWriters.CodeWriterSections.CSharp
 		{
 		}
 
-		/// <summary>Override this to set the body of this code section</summary>
-		/// <returns>the body of this code section</returns>
-		public override string GetBody()
+		/// <summary>The full heading, with a new line before the body of this code section</summary>
+		/// <returns>the full heading of this code section</returns>
+		public override string GetFullHeading()
 		{
-			return NL + base.GetBody();
+			return base.GetFullHeading() + NL;
 		}
 
 		/// <summary>
