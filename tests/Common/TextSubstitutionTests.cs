@@ -87,6 +87,11 @@ namespace Tests.Common
 				Assert.Equal("user=$USER$" + Environment.NewLine + "home=$HOME$" + Environment.NewLine, File.ReadAllText(source));
 				Assert.Equal("user=$USER$\nhome=$HOME$\n", File.ReadAllText(renamed));
 				Assert.False(File.Exists(substituted));
+
+				Assert.True(sub.ReplaceValues());
+				Assert.True(sub.RestoreValues());
+				Assert.Equal("user=$USER$\nhome=$HOME$\n", File.ReadAllText(Path.Combine(dir, "template_1.bak")));
+				Assert.True(File.Exists(source));
 			}
 			finally
 			{

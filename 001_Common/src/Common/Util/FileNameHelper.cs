@@ -234,8 +234,8 @@ namespace Common.Util
 					
 					do
 					{
-						ret		= drive + path + 
-							rootFileName + "_" + (num++) + extension;
+						ret		= Path.Combine(Path.GetDirectoryName(Path.GetFullPath(filePath)), 
+							rootFileName + "_" + (num++) + extension);
 					}
 					while(File.Exists(ret));
 				}
