@@ -46,11 +46,11 @@ namespace Common.Logging.LogWriters
 			string file = filePath;
 
 			// Now check to see if this contains the drive, '.\', or the path stuff
-			if  (filePath.IndexOf("\\") >= 0) 
+			if  (filePath.IndexOf(Path.DirectorySeparatorChar) >= 0) 
 			{
 				// See if we can pull out the path using the directory slashes
-				path = StringHelper.SubStringBeforeLastInstanceOf(filePath, "\\");
-				file = StringHelper.SubStringAfterLastInstanceOf (filePath, "\\");
+				path = StringHelper.SubStringBeforeLastInstanceOf(filePath, "" + Path.DirectorySeparatorChar);
+				file = StringHelper.SubStringAfterLastInstanceOf (filePath, "" + Path.DirectorySeparatorChar);
 			}
 
 			SetFilePathAndName(path, file);
@@ -59,9 +59,9 @@ namespace Common.Logging.LogWriters
 		//-----------------------------------------------------
 		protected void SetFilePathAndName(string path, string fileName)
 		{
-			if (StringHelper.EndingMatches(path, "\\"))
+			if (StringHelper.EndingMatches(path, "" + Path.DirectorySeparatorChar))
 			{
-				path = StringHelper.SubStringBeforeLastInstanceOf(path, "\\");
+				path = StringHelper.SubStringBeforeLastInstanceOf(path, "" + Path.DirectorySeparatorChar);
 			}
 			m_path			= NewString(path);
 			m_fileName		= NewString(fileName);
@@ -94,7 +94,7 @@ namespace Common.Logging.LogWriters
 		//-----------------------------------------------------
 		protected string GetFilePath()
 		{
-			return m_path + "\\" + m_fileName;
+			return Path.Combine(m_path, m_fileName);
 		}
 
 		//-----------------------------------------------------

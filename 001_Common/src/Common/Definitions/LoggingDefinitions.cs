@@ -12,12 +12,12 @@ namespace Common.Definitions
          * you choose to use the TCPIPLogWindowWriter to write log messages.
          * */
 
-        public const int    TCPIP_LOG_OUTPUT_PORT = 13000;
+        public static int    TCPIP_LOG_OUTPUT_PORT = 13000;
 
         // Set IP address to be 127.0.0.1 to indicate the local computer...
-        public const string TCPIP_LOG_IP_ADDRESS = "127.0.0.1";
+        public static string TCPIP_LOG_IP_ADDRESS = "127.0.0.1";
 
-        public const string TCPIP_LOG_OUTPUT_SERVER_EXE_LOCATION = "C:\\Projects\\TCPIPLogWindowServer\\bin\\Debug\\TCPIPLogWindowServer.exe";
+        public static string TCPIP_LOG_OUTPUT_SERVER_EXE_LOCATION = "C:\\Projects\\TCPIPLogWindowServer\\bin\\Debug\\TCPIPLogWindowServer.exe";
 
         #region Core Items
         public LoggingDefinitions()

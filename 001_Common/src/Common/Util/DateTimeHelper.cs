@@ -625,8 +625,8 @@ namespace Common.Util {
 			string retVal = rootPath;
 
 			if (!EmptyString(retVal)) {
-				if (!StringHelper.EndingMatches(retVal, @"\")) {
-					retVal += @"\";
+				if (!StringHelper.EndingMatches(retVal, "" + System.IO.Path.DirectorySeparatorChar)) {
+					retVal += System.IO.Path.DirectorySeparatorChar;
 				}
 			}
 			
@@ -644,11 +644,11 @@ namespace Common.Util {
 				break;
 				
 			case SplitPathCategory.BY_YEAR_AND_MONTH:
-				retVal += "" + today.Year + "\\" + monthString;
+				retVal += "" + today.Year + System.IO.Path.DirectorySeparatorChar + monthString;
 				break;
 
 			case SplitPathCategory.BY_YEAR_AND_MONTH_AND_DAY:
-				retVal += "" + today.Year + "\\" + monthString + "\\" + StringHelper.PadFrontWith("" + today.Day, "0", 2);
+				retVal += "" + today.Year + System.IO.Path.DirectorySeparatorChar + monthString + System.IO.Path.DirectorySeparatorChar + StringHelper.PadFrontWith("" + today.Day, "0", 2);
 				break;
 
 			case SplitPathCategory.DONT_SPLIT:

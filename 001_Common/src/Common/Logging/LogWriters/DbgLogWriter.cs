@@ -38,6 +38,7 @@ namespace Common.Logging.LogWriters
 
 		public override bool Write(LogDataObjects.LogData data)
 		{
+			Debug.WriteLine(data.MessageFromFormatter) ;
 			return true ;
 		}
 

@@ -41,11 +41,11 @@ namespace Common.Logging.LogWriters
 			{
 				if (!m_serverCreated)
 				{
-					ProcessHelper.ExecuteProcess("C:\\Projects\\TCPIPLogWindowServer\\bin\\Debug\\TCPIPLogWindowServer.exe", null);
+					ProcessHelper.ExecuteProcess(LoggingDefinitions.TCPIP_LOG_OUTPUT_SERVER_EXE_LOCATION, null);
 					m_serverCreated = true;
 				}
 
-				TcpClient				tcpipClient = new TcpClient("127.0.0.1", 13000);
+				TcpClient				tcpipClient = new TcpClient(LoggingDefinitions.TCPIP_LOG_IP_ADDRESS, LoggingDefinitions.TCPIP_LOG_OUTPUT_PORT);
 
 				Byte[]					dataBuffer = Encoding.ASCII.GetBytes(data.MessageFromFormatter);
 
