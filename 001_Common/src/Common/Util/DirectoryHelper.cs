@@ -13,7 +13,7 @@ namespace Common.Util {
 			string retVal = NewString(path);
 			
 			// Append a trailing slash if we need one
-			if (!StringHelper.EndingMatches(retVal, @"\")) { retVal += @"\"; }
+			if (!StringHelper.EndingMatches(retVal, "" + System.IO.Path.DirectorySeparatorChar)) { retVal += System.IO.Path.DirectorySeparatorChar; }
 			
 			return retVal;
 			
@@ -29,7 +29,7 @@ namespace Common.Util {
 			string retVal = NewString(path);
 			
 			// Remove any trailing slashes
-			while(StringHelper.EndingMatches(retVal, @"\")) { retVal = retVal.Substring(0, retVal.Length - 1); }
+			while(StringHelper.EndingMatches(retVal, "" + System.IO.Path.DirectorySeparatorChar)) { retVal = retVal.Substring(0, retVal.Length - 1); }
 			
 			return retVal;
 			

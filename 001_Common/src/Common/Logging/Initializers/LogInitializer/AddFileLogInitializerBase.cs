@@ -25,9 +25,9 @@ namespace Common.Initializers.Logging
 			string path = EnvironmentHelper.CurrentDirectory();
 
 			// Be sure the path always ends with a '\'...
-			if (!StringHelper.EndingMatches(path, @"\"))
+			if (!StringHelper.EndingMatches(path, "" + System.IO.Path.DirectorySeparatorChar))
 			{
-				path += @"\";
+				path += System.IO.Path.DirectorySeparatorChar;
 			}
 
 			// And then add the 'Logs' directory...
@@ -41,6 +41,6 @@ namespace Common.Initializers.Logging
 		// Members
 		// -------
 
-		private const string		ROOT_FILEPATH	= @"Logs\";
+		private static readonly string		ROOT_FILEPATH	= "Logs" + System.IO.Path.DirectorySeparatorChar;
 	}
 }
