@@ -1,5 +1,11 @@
 using System;
+using System.Collections;
+using System.Diagnostics;
+using System.Linq;
+using Common.BaseClasses;
 using Common.Collections;
+using Common.Logging;
+using Common.Util;
 using Xunit;
 
 namespace Tests.Common
@@ -13,5 +19,60 @@ namespace Tests.Common
 			string[] lines = dump.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
 			Assert.Equal(new[] { "Common.Collections.NameValuePair", "   Item 1: colour", "   Item 2: red", "   Name: colour", "   Value: red", "" }, lines);
 		}
+
+		[Fact]
+		public void EveryDumpableOfTheseAreasNamesItselfOnItsFirstLine()
+		{
+			string[] areas = { "BaseClasses", "Config", "Factories", "FormatProviders", "Initializers", "LicenseKeys", "Logging",
+				"Notifiers", "PropertySets", "Refreshers", "Rights", "ServiceImplementations", "Threads", "UnitTestBaseClasses", "Util" };
+			Type[] types = typeof(IDumpInterface).Assembly.GetTypes().Where(t => typeof(IDumpInterface).IsAssignableFrom(t)
+				&& !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters && t.GetConstructor(Type.EmptyTypes) != null
+				&& areas.Contains(t.Namespace.Split('.')[1])).ToArray();
+			Assert.True(types.Length > 40);
+			foreach (Type type in types)
+			{
+				string dump = ((IDumpInterface)Activator.CreateInstance(type)).Dump(new Indentation(), "p");
+				Assert.Contains(type.Name, dump.Split('\n')[0]);
+			}
+		}
+
+		[Fact]
+		public void HelperDumpsArraysTablesAndNulls()
+		{
+			Hashtable table = new Hashtable();
+			table["k"] = 5;
+			Assert.Equal("x: [null]" + Environment.NewLine, LoggingHelper.Dump(null, "x"));
+			Assert.Contains("k", LoggingHelper.Dump(table, "t"));
+			string[] lines = LoggingHelper.Dump(new[] { "a", "b" }, "s").Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+			Assert.Equal(new[] { "s: ", "   [0]: a", "   [1]: b", "" }, lines);
+		}
+
+		[Fact]
+		public void UsefulDescriptionNamesMessageTypeDetailsAndInnerException()
+		{
+			Exception caught = null;
+			try { throw new ArgumentOutOfRangeException("count", 7, "too many"); }
+			catch (Exception e) { caught = e; }
+			string[] lines = ExceptionHelper.GetUsefulDescription(caught).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+			Assert.Equal(new[] { "   Exception Type:", "      System.ArgumentOutOfRangeException", "   Parameter Name:", "      count", "   Actual Value:", "      7", "   Source:", "      Tests" },
+				lines.Skip(3).Take(8));
+			string outer = ExceptionHelper.GetUsefulDescription(new ApplicationException("outer", new ArgumentException("inner")));
+			Assert.Contains("   Inner Exception:" + Environment.NewLine + "      System.ArgumentException: inner", outer);
+			Assert.Equal("<Null Exception>", ExceptionHelper.GetUsefulDescription(null));
+		}
+
+		[Fact]
+		public void StackTraceHelperListsTheFramesOfAnException()
+		{
+			Exception caught = null;
+			try { Thrower(); }
+			catch (Exception e) { caught = e; }
+			StackTraceLine[] lines = StackTraceHelper.GetStackTraceLinesFrom(caught);
+			Assert.Equal(new[] { "Thrower", "StackTraceHelperListsTheFramesOfAnException" }, lines.Select(l => l.Method.Name));
+			Assert.Null(StackTraceHelper.GetStackTraceLinesFrom((Exception)null));
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		static void Thrower() { throw new InvalidOperationException("deep"); }
 	}
 }

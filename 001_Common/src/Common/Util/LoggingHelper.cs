@@ -1741,6 +1741,7 @@ namespace Common.Util {
 			) {
 			string ret = BasicDumpWithoutName(indenter,prefix);
 			if (objectToDump != null) {
+				ret += NL;
 				string[] objArray = (string[]) objectToDump;
 				int objArrayLength = objArray.Length;
 				indenter.Indent();
