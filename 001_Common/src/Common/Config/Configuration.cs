@@ -183,7 +183,7 @@ namespace Common.Config
 		
 		public void ReLoadAllValues()
 		{
-			Instance().ReLoadAllValues();
+			Instance().InstanceReLoadAllValues();
 		}	
 	}
 }

@@ -21,6 +21,7 @@ namespace Common.Config.Adapters
 		{
 			Logs.Dbg.Log(EmptyObject(password), this, "Constructor", "No password provided");
 			m_password = NewString(password);
+			ReadDocument();
 		}
 
 		/// <summary>Handles Initial Reading of the xml file provided</summary>
@@ -45,7 +46,7 @@ namespace Common.Config.Adapters
 			{
 				string path = GetFilePath();
 				Uri uri     = new Uri(GetFilePath());
-				FileHelper.InsureFullPathExists(uri.AbsolutePath);
+				FileHelper.InsureFullPathExists(FileNameHelper.GetPathFrom(path));
 				FileHelper.SetAttributes(path, System.IO.FileAttributes.Normal);
 				XmlDocumentHelper.WriteEncryptedXmlFile(uri, doc, m_password);
 			}

@@ -17,7 +17,9 @@ public class TreeConfigurationAdapter : ConfigurationAdapterBase
 
 	public override string GetLocalMachineKeyData(string subKey, string keyName, ref bool existed)
 	{
-		return (string)m_tree.GetValue(LOCAL_MACHINE, subKey, keyName);
+		string value = (string)m_tree.GetValue(LOCAL_MACHINE, subKey, keyName);
+		existed = value != null;
+		return value;
 	}
 
 	public override void SetLocalMachineKeyData(string subKey, 
@@ -34,7 +36,9 @@ public class TreeConfigurationAdapter : ConfigurationAdapterBase
 
 	public override string GetCurrentUserKeyData(string subKey, string keyName, ref bool existed)
 	{
-		return (string)m_tree.GetValue(CURRENT_USER, subKey, keyName);
+		string value = (string)m_tree.GetValue(CURRENT_USER, subKey, keyName);
+		existed = value != null;
+		return value;
 	}
 
 	public override void SetCurrentUserKeyData(string subKey,
