@@ -4,6 +4,8 @@ using System.Linq;
 using System.Xml;
 using Common.Config;
 using Common.Config.Adapters;
+using Common.Config.Items;
+using Common.Config.Projects;
 using Xunit;
 
 namespace Tests.Common
@@ -117,6 +119,20 @@ namespace Tests.Common
 				Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(section, false);
 				Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(section, false);
 			}
+		}
+	
+		[Fact]
+		public void ProjectItemsLiveUnderTheProjectKeyOfItsFile()
+		{
+			string file = TempFile("project.xml");
+			ProjectConfigurationItemSet set = new ProjectConfigurationItemSet(new ProjectConfiguration(new Uri(file)));
+			set.Add(new StringConfigurationItem("Db", ConfigSettingType.BEST_AVAILABLE, "Elsewhere", "Db", "local"));
+			Assert.Equal("local", set.GetValue("Db"));
+			set.SetValue("Db", "remote");
+			set.PersistAllNow();
+			ProjectConfiguration again = new ProjectConfiguration(new Uri(file));
+			Assert.Equal("remote", again.InstanceGetBestKeyData("Project", "Db", "none"));
+			Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(file)), true);
 		}
 	}
 }

@@ -40,7 +40,7 @@ namespace Common.ColorSets
 		public virtual ColorSet[] ToArray()
 		{
 			ColorSet[] retValue = new ColorSet[Count];
-			CopyTo(retValue, 0);
+			Values.CopyTo(retValue, 0);
 			return retValue;
 		}
 		

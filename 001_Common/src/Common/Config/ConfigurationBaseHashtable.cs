@@ -58,7 +58,7 @@ namespace Common.Config
 		public ConfigurationBase[] ToArray()
 		{
 			ConfigurationBase[] retValue = new ConfigurationBase[Count];
-			CopyTo(retValue, 0);
+			Values.CopyTo(retValue, 0);
 			return retValue;
 		}
 		

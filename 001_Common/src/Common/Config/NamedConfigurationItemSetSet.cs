@@ -204,7 +204,7 @@ namespace Common.Config
 		public ConfigurationItemSet[] ToArray()
 		{
 			ConfigurationItemSet[] ret = new ConfigurationItemSet[Count];
-			CopyTo(ret, 0);
+			Values.CopyTo(ret, 0);
 			return ret;
 		}
 

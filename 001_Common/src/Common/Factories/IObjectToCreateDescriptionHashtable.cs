@@ -24,7 +24,7 @@ namespace Common.Factories
       public virtual IObjectToCreateDescription[] ToArray()
       {
          IObjectToCreateDescription[] result = new IObjectToCreateDescription[ this.Count ];
-         this.CopyTo( result, 0 );
+         this.Values.CopyTo( result, 0 );
          return result;
       }
 

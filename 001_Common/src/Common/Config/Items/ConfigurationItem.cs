@@ -414,7 +414,7 @@ namespace Common.Config.Items
 
 			if (m_type == ConfigItemType.INT_COLLECTION)
 			{
-				strArray = this.GetStringArrayValue();
+				strArray = this.GetConfigurationValues();
 				if (Common.Util.HelperClassBase.EmptyArray(strArray) == false)
 				{
 					int count=strArray.Length;

@@ -10,15 +10,15 @@ namespace Common.Config.Adapters.AdapterFactories {
 
         public NamedByConfigNameXmlFileConfigurationAdapterFactory(string filePathRoot) {
             m_filePathRoot = filePathRoot;
-            if (!Util.StringHelper.EndingMatches(m_filePathRoot, "\\")) {
-                m_filePathRoot += "\\";
+            if (!Util.StringHelper.EndingMatches(m_filePathRoot, "" + System.IO.Path.DirectorySeparatorChar)) {
+                m_filePathRoot += System.IO.Path.DirectorySeparatorChar;
             }
         }
 
         public NamedByConfigNameXmlFileConfigurationAdapterFactory(string filePathRoot, string fileExtension) {
             m_filePathRoot = NewString(filePathRoot);
-            if (!Util.StringHelper.EndingMatches(m_filePathRoot, "\\")) {
-                m_filePathRoot += "\\";
+            if (!Util.StringHelper.EndingMatches(m_filePathRoot, "" + System.IO.Path.DirectorySeparatorChar)) {
+                m_filePathRoot += System.IO.Path.DirectorySeparatorChar;
             }
             m_extension = NewString(fileExtension);
         }

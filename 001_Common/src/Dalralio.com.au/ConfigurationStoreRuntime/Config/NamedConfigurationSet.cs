@@ -25,7 +25,7 @@ public class NamedConfigurationSet : ConfigurationBaseHashtable
 	{
 		m_masterConfiguration = new ConfigurationBase(
 				new XmlFileConfigurationAdapter(
-						GetRootPath() + "\\" + MASTER_CONFIG_FILE_EXT));
+						GetRootPath() + Path.DirectorySeparatorChar + MASTER_CONFIG_FILE_EXT));
 		PreLoadMasterConfigItems();
 	}
 
@@ -34,7 +34,7 @@ public class NamedConfigurationSet : ConfigurationBaseHashtable
 		SetRootPath(rootPath);
 		m_masterConfiguration = new ConfigurationBase(
 				new XmlFileConfigurationAdapter(GetRootPath()
-												+ "\\" + MASTER_CONFIG_FILE_EXT));
+												+ Path.DirectorySeparatorChar + MASTER_CONFIG_FILE_EXT));
 		PreLoadMasterConfigItems();
 	}
 

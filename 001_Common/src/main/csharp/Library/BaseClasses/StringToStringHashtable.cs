@@ -70,7 +70,7 @@ namespace Common.BaseClasses
 		public virtual string[] ToArray()
 		{
 			string[] keys = new string[ this.Count ];
-			this.CopyTo( keys, 0 );
+			this.Keys.CopyTo( keys, 0 );
 			return keys;
 		}
 
