@@ -49,9 +49,9 @@ namespace Common.Refreshers
 		public void Register(IRefreshable refreshableObject)
 		{
 			Logs.Dbg.Log(refreshableObject, this, "Register", "No IRefreshable object provided");
-			if (refreshableObject != null && IsUnique())
+			if (refreshableObject != null)
 			{
-				if (m_refreshables.Count > 0)
+				if (IsUnique() && m_refreshables.Count > 0)
 				{
 					throw(new RefresherThreadIsUniqueException(this));
 				}
