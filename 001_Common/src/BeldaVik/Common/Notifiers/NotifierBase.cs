@@ -51,7 +51,7 @@ namespace Common.Notifiers
 		protected virtual void NotifyRecipientsOfChange()
 		{
 			// called by extended classes to notify all recipients that something about this class has changed
-			OnNotificationReceived( this, NotificationType.STATE_CHANGED );
+			NotificationHelper.OnNotificationReceived( this, NotificationType.STATE_CHANGED );
 		}
 
 		#endregion
