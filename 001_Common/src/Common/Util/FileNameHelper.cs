@@ -269,7 +269,7 @@ namespace Common.Util
 					FileNameHelper.GetFilePathAttributes(filePath, 
 						ref drive, ref path, ref rootFileName, ref extension);
 					
-					ret		= drive + ":" + path + "\\" + prefix + 
+					ret		= drive + Path.VolumeSeparatorChar + path + Path.DirectorySeparatorChar + prefix + 
 						rootFileName + "." + extension;
 				}
 				else
@@ -303,7 +303,7 @@ namespace Common.Util
 					FileNameHelper.GetFilePathAttributes(filePath, 
 						ref drive, ref path, ref rootFileName, ref extension);
 					
-					ret		= drive + ":" + path + "\\" + 
+					ret		= drive + Path.VolumeSeparatorChar + path + Path.DirectorySeparatorChar + 
 						rootFileName + suffix + "." + extension;
 				}
 				else

@@ -439,7 +439,7 @@ namespace Common.Util
 								string subDirectory = subDirectories[i];
 								if (subDirectory != null)
 								{
-									bool copyDirectorySucceeded = CopyDirectory(subDirectory, toDirectoryPath + @"\" + StringHelper.SubStringAfterLastInstanceOf(subDirectory, fromDirectoryPath), filterString, true);
+									bool copyDirectorySucceeded = CopyDirectory(subDirectory, toDirectoryPath + Path.DirectorySeparatorChar + StringHelper.SubStringAfterLastInstanceOf(subDirectory, fromDirectoryPath), filterString, true);
 									if ( ! copyDirectorySucceeded )
 									{
 										success = false;
@@ -467,7 +467,7 @@ namespace Common.Util
 							string selectedFile = selectedFiles[i];
 							if (selectedFile != null)
 							{
-								bool copyFileSucceeded = CopyFile(selectedFile, toDirectoryPath + @"\" + StringHelper.SubStringAfterLastInstanceOf(selectedFile, fromDirectoryPath), true);
+								bool copyFileSucceeded = CopyFile(selectedFile, toDirectoryPath + Path.DirectorySeparatorChar + StringHelper.SubStringAfterLastInstanceOf(selectedFile, fromDirectoryPath), true);
 								if ( ! copyFileSucceeded )
 								{
 									success = false;
