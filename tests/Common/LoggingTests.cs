@@ -247,5 +247,20 @@ namespace Tests.Common
 				Directory.Delete(dir, true);
 			}
 		}
+	
+		[Fact]
+		public void HelperWritesMessagesIntoNamedAndUniqueFilesAndLogsTextFiles()
+		{
+			string dir = TempDir();
+			string file = Path.Combine(dir, "one.txt");
+			Lg.LogWriteFile(file, "into a file", Severity.NORMAL);
+			Assert.Equal(new[] { "into a file" }, File.ReadAllLines(file));
+			Lg.LogWriteUniqueFile(dir, "sfx", "unique", Severity.NORMAL);
+			string unique = Directory.GetFiles(dir, "Log__*__sfx.TXT").Single();
+			Assert.Equal(new[] { "unique" }, File.ReadAllLines(unique));
+			List<string> lines = Capture(Lg.GetInstance(), () => Lg.LogDumpTextFile(Lg.GetInstance(), file));
+			Assert.Equal(new[] { "into a file" }, lines);
+			Directory.Delete(dir, true);
+		}
 	}
 }

@@ -4169,8 +4169,8 @@ namespace Common.Util {
 			string filePath = null;
 			if (!EmptyString(path)) {
 				filePath+=path;
-				if (!StringHelper.EndingMatches(filePath,@"\")) {
-					filePath+=@"\";
+				if (!StringHelper.EndingMatches(filePath,"" + System.IO.Path.DirectorySeparatorChar)) {
+					filePath+=System.IO.Path.DirectorySeparatorChar;
 				}
 			}
 			if (log!=null) {
