@@ -134,5 +134,18 @@ namespace Tests.Common
 			Assert.Equal("remote", again.InstanceGetBestKeyData("Project", "Db", "none"));
 			Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(file)), true);
 		}
+	
+		[Fact]
+		public void DelayedPersistenceSavesOnlyWhenAskedTo()
+		{
+			string file = TempFile("delayed.xml");
+			SimpleConfiguration config = new SimpleConfiguration(new XmlFileConfigurationAdapter(file));
+			config.InstanceSetDelayedPersistance(true);
+			config.InstanceSetCurrentUserKeyData("App", "Width", "800");
+			Assert.Equal("1", new SimpleConfiguration(new XmlFileConfigurationAdapter(file)).InstanceGetCurrentUserKeyData("App", "Width", "1"));
+			config.InstancePersistAllNow();
+			Assert.Equal("800", new SimpleConfiguration(new XmlFileConfigurationAdapter(file)).InstanceGetCurrentUserKeyData("App", "Width", "1"));
+			Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(file)), true);
+		}
 	}
 }

@@ -159,5 +159,22 @@ namespace Tests.Common
 			Assert.Same(typeof(Sample).Assembly, AssemblyHelper.GetAssembly(typeof(Sample)));
 			Assert.Equal(typeof(StringHelper).Assembly.GetName().Version.Revision.ToString(), AssemblyHelper.GetAssemblyVersion(typeof(StringHelper).Assembly));
 		}
+	
+		[Fact]
+		public void SmallHelpersForBytesCharsCollectionsAndColours()
+		{
+			byte[] bytes = { 1, 2 };
+			ByteHelper.AppendBytes(ref bytes, new byte[] { 3 });
+			Assert.True(ByteHelper.ArraysEqual(new byte[] { 1, 2, 3 }, bytes));
+			Assert.False(ByteHelper.ArraysEqual(new byte[] { 1, 2 }, bytes));
+			Assert.Equal(new[] { 'h', 'i' }, CharHelper.FromBytes(CharHelper.ToBytes(new[] { 'h', 'i' })));
+			Assert.True(CharHelper.IsNumber('7'));
+			Assert.False(CharHelper.IsLetter('7'));
+			ArrayList list = new ArrayList { "a", 2 };
+			Assert.Equal(new[] { "a", "2" }, ICollectionHelper.GetStringArray(list));
+			Assert.Equal("2", ICollectionHelper.GetStringAt(list, 1));
+			Assert.Equal(System.Drawing.Color.Red.ToArgb(), ColorHelper.FromName("Red").ToArgb());
+			Assert.Equal(System.Drawing.Color.FromArgb(1, 2, 3), ColorHelper.FromARgb(1, 2, 3));
+		}
 	}
 }

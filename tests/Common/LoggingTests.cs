@@ -262,5 +262,28 @@ namespace Tests.Common
 			Assert.Equal(new[] { "into a file" }, lines);
 			Directory.Delete(dir, true);
 		}
+	
+		[Fact]
+		public void ConditionalLogsWriteOnlyForEmptyTestObjectsOrTrueConditions()
+		{
+			List<string> lines = Capture(Dbg.GetInstance(), () =>
+			{
+				Dbg.Log(null, this, "Check", "was null");
+				Dbg.Log("value", this, "Check", "not written");
+				Dbg.Log(false, "not written either");
+				Dbg.Log(true, "written");
+			});
+			Assert.Equal(new[] { "LoggingTests.Check: was null", "written" }, lines);
+		}
+
+		[Fact]
+		public void RethrowingLogWritesTheFullDescriptionThenRethrows()
+		{
+			Exception thrown = new FormatException("bad number");
+			List<string> lines = Capture(Dbg.GetInstance(), () => Assert.Same(thrown, Assert.Throws<FormatException>(() => Dbg.LogExceptionErrorAndRethrow(this, "Parse", thrown))));
+			string[] text = lines.Single().Split('\n');
+			Assert.Equal("LoggingTests.Parse: bad number", text[0]);
+			Assert.Contains(text, l => l.TrimEnd().EndsWith("System.FormatException"));
+		}
 	}
 }
