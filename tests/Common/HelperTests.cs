@@ -65,6 +65,7 @@ namespace Tests.Common
 			Assert.Equal("hello" + Environment.NewLine, FileHelper.ReadTextFile(file));
 			File.SetAttributes(file, FileAttributes.ReadOnly);
 			Assert.True(FileHelper.IsReadOnly(file));
+			Assert.Equal(Path.Combine(dir, "a", "b", "notes_1.txt"), Path.GetFullPath(FileNameHelper.GetUnusedVersionOfFileName(file)));
 			Assert.True(FileHelper.CopyDirectory(Path.Combine(dir, "a"), Path.Combine(dir, "copy"), "*.*", true));
 			Assert.Equal("hello" + Environment.NewLine, File.ReadAllText(Path.Combine(dir, "copy", "b", "notes.txt")));
 			Assert.True(FileHelper.DeleteFile(file));

@@ -211,17 +211,17 @@ namespace Common.Util
 					
 					if (drive.Length < 2)
 					{
-						drive	+= ":";
+						drive	+= Path.VolumeSeparatorChar;
 					}
 					
-					if (path[0] != '\\')
+					if (path[0] != Path.DirectorySeparatorChar)
 					{
-						path	= "\\" + path;
+						path	= Path.DirectorySeparatorChar + path;
 					}
 					
-					if (!StringHelper.EndingMatches(path, "\\"))
+					if (!StringHelper.EndingMatches(path, "" + Path.DirectorySeparatorChar))
 					{
-						path	+= "\\";
+						path	+= Path.DirectorySeparatorChar;
 					}
 					
 					if (   !HelperClassBase.EmptyString(extension)
