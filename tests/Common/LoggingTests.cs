@@ -285,5 +285,19 @@ namespace Tests.Common
 			Assert.Equal("LoggingTests.Parse: bad number", text[0]);
 			Assert.Contains(text, l => l.TrimEnd().EndsWith("System.FormatException"));
 		}
+	
+		[Fact]
+		public void ValueListsAndDumpsAreLoggedIndented()
+		{
+			List<string> lines = Capture(Lg.GetInstance(), () =>
+			{
+				Lg.Log(true, "Params", new[] { new global::Common.Collections.StringValueNameValuePair("size", "1") });
+				Lg.Log(false, "Hidden", new[] { new global::Common.Collections.StringValueNameValuePair("size", "2") });
+				Lg.LogDump(new global::Common.Collections.NameValuePair("colour", "red"));
+			});
+			Assert.Equal(new[] { "Params", "   size", "      1" }, lines.Take(3));
+			Assert.StartsWith("Common.Collections.NameValuePair", lines[3]);
+			Assert.Contains("   Name: colour", lines[3]);
+		}
 	}
 }
