@@ -21,14 +21,11 @@ namespace Tests.Common
 		}
 
 		[Fact]
-		public void EveryDumpableOfTheseAreasNamesItselfOnItsFirstLine()
+		public void EveryDumpableNamesItselfOnItsFirstLine()
 		{
-			string[] areas = { "BaseClasses", "Config", "Factories", "FormatProviders", "Initializers", "LicenseKeys", "Logging",
-				"Notifiers", "PropertySets", "Refreshers", "Rights", "ServiceImplementations", "Threads", "UnitTestBaseClasses", "Util" };
 			Type[] types = typeof(IDumpInterface).Assembly.GetTypes().Where(t => typeof(IDumpInterface).IsAssignableFrom(t)
-				&& !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters && t.GetConstructor(Type.EmptyTypes) != null
-				&& areas.Contains(t.Namespace.Split('.')[1])).ToArray();
-			Assert.True(types.Length > 40);
+				&& !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters && t.GetConstructor(Type.EmptyTypes) != null).ToArray();
+			Assert.True(types.Length > 100);
 			foreach (Type type in types)
 			{
 				string dump = ((IDumpInterface)Activator.CreateInstance(type)).Dump(new Indentation(), "p");

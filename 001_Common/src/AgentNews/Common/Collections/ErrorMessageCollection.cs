@@ -170,7 +170,7 @@ namespace Common.Collections
 			indenter.Indent();
 
 			returnValue += LoggingHelper.Dump( indenter,
-				this.List,
+				this.InnerList,
 				"Errors" );
 
 			indenter.UnIndent();

@@ -215,7 +215,7 @@ namespace Common.Streamables.Composites {
 				dumpMsg += LoggingHelper.Dump(indenter, HelperClassBase.ShortClassName(m_parent), "Parent");
 				dumpMsg += LoggingHelper.Dump(indenter, m_readErrors, "Read Errors");
 				dumpMsg += LoggingHelper.Dump(indenter, m_writeErrors, "Write Errors");
-				dumpMsg += LoggingHelper.Dump(indenter, List, "Items");
+				dumpMsg += LoggingHelper.Dump(indenter, InnerList, "Items");
 			indenter.UnIndent();
 			return dumpMsg;
 		}

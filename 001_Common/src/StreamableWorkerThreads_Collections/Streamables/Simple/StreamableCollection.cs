@@ -273,7 +273,7 @@ namespace Common.Streamables.Simple
             indenter.Indent();
             text += LoggingHelper.Dump(indenter, m_readErrors,  "Read Errors");
             text += LoggingHelper.Dump(indenter, m_writeErrors, "Write Errors");
-            text += LoggingHelper.Dump(indenter, this.List,     "Items");
+            text += LoggingHelper.Dump(indenter, this.InnerList, "Items");
             indenter.UnIndent();
 
             return text;
