@@ -236,9 +236,13 @@ namespace Tests.Common
 			Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + dir);
 			try
 			{
-				Capture(Err.GetInstance(), () => Err.Log("went wrong"), new SimpleLogFormatter(new EventLogWriter("CommonTests", "CommonTestsLog")));
+				EventLogWriter writer = new EventLogWriter("CommonTests", "CommonTestsLog");
+				bool written = false;
+				Capture(Err.GetInstance(), () => { Err.Log("went wrong"); written = Err.GetInstance().GetFormatterAt(Err.GetInstance().NumOfFormatters() - 1).Write(new LogData(Err.GetInstance(), "again")); }, new SimpleLogFormatter(writer));
+				Assert.True(written);
 				EventLog log = new EventLog("CommonTestsLog");
-				EventLogEntry entry = log.Entries.Cast<EventLogEntry>().Single();
+				EventLogEntry entry = log.Entries.Cast<EventLogEntry>().First();
+				Assert.Equal(2, log.Entries.Count);
 				Assert.Equal(new object[] { "went wrong", EventLogEntryType.Error, "CommonTests" }, new object[] { entry.Message, entry.EntryType, entry.Source });
 			}
 			finally

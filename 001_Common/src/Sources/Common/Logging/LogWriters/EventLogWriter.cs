@@ -89,6 +89,7 @@ namespace Common.Logging.LogWriters
 				}
 
 				m_eventLog.WriteEntry(data.MessageFromFormatter, log_entry_type);
+				result_written = true;
 			}
 			else
 			{
