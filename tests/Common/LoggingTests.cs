@@ -211,6 +211,7 @@ namespace Tests.Common
 				for (int i = 0; i < 100 && !(File.Exists(received) && File.ReadAllLines(received).Contains("second")); i++)
 					Thread.Sleep(100);
 				Assert.Equal(new[] { "first", "second" }, File.ReadAllLines(received).Where(l => l != "starting"));
+				Directory.Delete(dir, true);
 			}
 			finally
 			{
