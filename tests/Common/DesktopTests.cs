@@ -55,7 +55,7 @@ namespace Tests.Common
 		[Fact]
 		public void RegistryHelperCreatesDefaultsAndReadsBackValues()
 		{
-			string subKey = "Software\\CommonTests\\Registry" + Guid.NewGuid().ToString("N");
+			string subKey = "Software\\CommonTestsRegistry" + Guid.NewGuid().ToString("N");
 			try
 			{
 				bool existed = true;

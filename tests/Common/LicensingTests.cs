@@ -11,7 +11,7 @@ namespace Tests.Common
 		/// <summary>Verifies (without message boxes) a one-day trial whose start is kept in the registry, started daysAgo days ago.</summary>
 		static bool TrialVerified(double? daysAgo)
 		{
-			string subKey = "Software\\CommonTests\\Trial" + Guid.NewGuid().ToString("N");
+			string subKey = "Software\\CommonTestsTrial" + Guid.NewGuid().ToString("N");
 			LicenseKey old = LicensingDefinitions.LICENSE_KEY;
 			try
 			{
