@@ -147,5 +147,20 @@ namespace Tests.Common
 			Assert.Equal("800", new SimpleConfiguration(new XmlFileConfigurationAdapter(file)).InstanceGetCurrentUserKeyData("App", "Width", "1"));
 			Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(file)), true);
 		}
+	
+		[Fact]
+		public void INIAdapterWithOnlyAReaderReadsButNeverWrites()
+		{
+			string file = TempFile("readonly.ini");
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			File.WriteAllLines(file, new[] { "[Window]", " Width = 640 ", "", "[Other]", "Width=1" });
+			SimpleConfiguration config = new SimpleConfiguration(new INIConfigurationAdapter(new global::Common.Readers.FileReaderBase(file)));
+			Assert.Equal("640", config.InstanceGetBestKeyData("Window", "Width", "5"));
+			config.InstanceSetLocalMachineKeyData("Window", "Width", "800");
+			Assert.Equal("640", config.InstanceGetLocalMachineKeyData("Window", "Width", "5"));
+			Assert.Equal("5", config.InstanceGetBestKeyData("Window", "Height", "5"));
+			Assert.Equal(5, File.ReadAllLines(file).Length);
+			Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(file)), true);
+		}
 	}
 }
