@@ -8,8 +8,15 @@ namespace Tests.Common
 {
 	public class LicensingTests
 	{
-		/// <summary>Verifies (without message boxes) a one-day trial whose start is kept in the registry, started daysAgo days ago.</summary>
-		static bool TrialVerified(double? daysAgo)
+		/// <summary>A one-day trial that warns after twelve hours, whose start is kept in the registry.</summary>
+		class Trial : TimedLicenseKey
+		{
+			public Trial(string subKey) : base("note", "warn", "fail", subKey, "Start", 1, 0, 0, 0, 0, 12, 0, 0) { }
+			public LicenseKeyCheckResult Check() { return IsValid(); }
+		}
+
+		/// <summary>Checks and verifies (without message boxes) the trial started daysAgo days ago (null: not started yet).</summary>
+		static Tuple<LicenseKey.LicenseKeyCheckResult, bool> CheckTrial(double? daysAgo)
 		{
 			string subKey = "Software\\CommonTestsTrial" + Guid.NewGuid().ToString("N");
 			LicenseKey old = LicensingDefinitions.LICENSE_KEY;
@@ -17,10 +24,11 @@ namespace Tests.Common
 			{
 				if (daysAgo != null)
 					Registry.LocalMachine.CreateSubKey(subKey).SetValue("Start", DateTime.Now.AddDays(-daysAgo.Value).Ticks.ToString());
-				LicensingDefinitions.LICENSE_KEY = new TimedLicenseKey("note", "warn", "fail", subKey, "Start", 1, 0, 0, 0, 0, 12, 0, 0);
-				bool verified = LicensingDefinitions.LICENSE_KEY.Verified(false, false);
+				Trial trial = new Trial(subKey);
+				LicensingDefinitions.LICENSE_KEY = trial;
+				LicenseKey.LicenseKeyCheckResult result = trial.Check();
 				Assert.NotNull(Registry.LocalMachine.OpenSubKey(subKey).GetValue("Start"));
-				return verified;
+				return Tuple.Create(result, trial.Verified(false, false));
 			}
 			finally
 			{
@@ -32,9 +40,9 @@ namespace Tests.Common
 		[Fact]
 		public void TrialIsValidThenWarnsThenRefuses()
 		{
-			Assert.True(TrialVerified(null));
-			Assert.True(TrialVerified(0.75));
-			Assert.False(TrialVerified(2));
+			Assert.Equal(Tuple.Create(LicenseKey.LicenseKeyCheckResult.VALID, true), CheckTrial(null));
+			Assert.Equal(Tuple.Create(LicenseKey.LicenseKeyCheckResult.WARNING, true), CheckTrial(0.75));
+			Assert.Equal(Tuple.Create(LicenseKey.LicenseKeyCheckResult.FAILED, false), CheckTrial(2));
 		}
 
 		[Fact]
