@@ -60,6 +60,10 @@ namespace Tests.Common
 			Assert.Equal("1", config.InstanceGetBestKeyData("App", "Width", "1"));
 			Assert.Null(config.InstanceGetBestKeyDataCollection("App", "Recent"));
 			Assert.Equal("1", new SimpleConfiguration().InstanceGetBestKeyData("App", "Width", "1"));
+			SimpleConfiguration none = new SimpleConfiguration(null);
+			none.InstanceSetLocalMachineKeyData("App", "Width", "800");
+			Assert.Equal("1", none.InstanceGetBestKeyData("App", "Width", "1"));
+			Assert.Null(none.InstanceGetBestKeyDataCollection("App", "Recent"));
 		}
 
 		[Fact]

@@ -149,6 +149,7 @@ namespace Tests.Common
 			Assert.Equal(new[] { "one", "two" }, File.ReadAllLines(file));
 			writer.ResetOutput();
 			Assert.False(File.Exists(file));
+			Assert.False(new FileLogWriter(dir + Path.DirectorySeparatorChar).Write("no file name"));
 			Directory.Delete(dir, true);
 		}
 
