@@ -211,17 +211,17 @@ namespace Common.Util
 					
 					if (drive.Length < 2)
 					{
-						drive	+= ":";
+						drive	+= Path.VolumeSeparatorChar;
 					}
 					
-					if (path[0] != '\\')
+					if (path[0] != Path.DirectorySeparatorChar)
 					{
-						path	= "\\" + path;
+						path	= Path.DirectorySeparatorChar + path;
 					}
 					
-					if (!StringHelper.EndingMatches(path, "\\"))
+					if (!StringHelper.EndingMatches(path, "" + Path.DirectorySeparatorChar))
 					{
-						path	+= "\\";
+						path	+= Path.DirectorySeparatorChar;
 					}
 					
 					if (   !HelperClassBase.EmptyString(extension)
@@ -269,7 +269,7 @@ namespace Common.Util
 					FileNameHelper.GetFilePathAttributes(filePath, 
 						ref drive, ref path, ref rootFileName, ref extension);
 					
-					ret		= drive + ":" + path + "\\" + prefix + 
+					ret		= drive + Path.VolumeSeparatorChar + path + Path.DirectorySeparatorChar + prefix + 
 						rootFileName + "." + extension;
 				}
 				else
@@ -303,7 +303,7 @@ namespace Common.Util
 					FileNameHelper.GetFilePathAttributes(filePath, 
 						ref drive, ref path, ref rootFileName, ref extension);
 					
-					ret		= drive + ":" + path + "\\" + 
+					ret		= drive + Path.VolumeSeparatorChar + path + Path.DirectorySeparatorChar + 
 						rootFileName + suffix + "." + extension;
 				}
 				else

@@ -1741,6 +1741,7 @@ namespace Common.Util {
 			) {
 			string ret = BasicDumpWithoutName(indenter,prefix);
 			if (objectToDump != null) {
+				ret += NL;
 				string[] objArray = (string[]) objectToDump;
 				int objArrayLength = objArray.Length;
 				indenter.Indent();
@@ -4168,8 +4169,8 @@ namespace Common.Util {
 			string filePath = null;
 			if (!EmptyString(path)) {
 				filePath+=path;
-				if (!StringHelper.EndingMatches(filePath,@"\")) {
-					filePath+=@"\";
+				if (!StringHelper.EndingMatches(filePath,"" + System.IO.Path.DirectorySeparatorChar)) {
+					filePath+=System.IO.Path.DirectorySeparatorChar;
 				}
 			}
 			if (log!=null) {
