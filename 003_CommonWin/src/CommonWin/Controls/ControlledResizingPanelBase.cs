@@ -126,11 +126,11 @@ namespace CommonWin.Controls
 				switch (m_edgeBeingTracked)
 				{
 					case ControlEdge.Right:
-						this.Width		 = e.Location.X - this.Left;
+						this.Width		 = e.Location.X;
 						break;
 
 					case ControlEdge.Bottom:
-						this.Height		 = e.Location.Y - this.Top;
+						this.Height		 = e.Location.Y;
 						break;
 				}
 			}
