@@ -54,6 +54,9 @@ namespace CommonWin.Controls.Standard
 		private void OnMouseMove(object sender, MouseEventArgs e)
 		{
 			m_location		= e.Location;
+			// Mono hands the items the mouse position in tool strip coordinates
+			if (Type.GetType("Mono.Runtime") != null)
+				m_location.Offset(-Bounds.X, -Bounds.Y);
 		}
 
 		private void OnMouseEnter(object sender, EventArgs e)

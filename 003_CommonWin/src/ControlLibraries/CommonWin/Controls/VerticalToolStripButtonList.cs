@@ -273,7 +273,7 @@ namespace CommonWin.Controls
 			}			
 		}
 		
-		public virtual void Remove(HorizontalToolStripButtonDescription button)
+		public virtual void Remove(VerticalToolStripButtonDescription button)
 		{
 			Common.Logging.Logs.Dbg.Log(button, this, "Remove", "No button specified");
 			if (null != button)
