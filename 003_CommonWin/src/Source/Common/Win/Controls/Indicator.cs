@@ -179,6 +179,7 @@ namespace CommonWin.Controls
         m_descriptor = descriptor;
         // Copy the tag value from the indicator descriptor with that from the its tag value.
         this.Tag = descriptor.Tag;
+        descriptor.SetTheRealIndicator ( this );
       }
 
       // Initialize the form's controls.
