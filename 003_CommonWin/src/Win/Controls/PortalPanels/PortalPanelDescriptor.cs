@@ -36,6 +36,7 @@ namespace CommonWin.Controls.PortalPanels
                     foreach (string piece in pieces)
                     {
                         thisOneRep = piece.TrimEnd();
+                        if (EmptyObject(thisOneRep)) continue; // the line end after the last descriptor
                         thisOne = new PortalPanelDescriptor(thisOneRep);
                         Add(thisOne);
                     }
