@@ -18,6 +18,7 @@ namespace CommonWin.Controls.PlugInPanels
 		public ConfiguredPlugInPanel(object identifier, ConfigurationItemSet items) : base(identifier)
 		{
 			m_configItems = items;
+			InitializeComponent();
         }
 
         /// <summary>
@@ -26,6 +27,7 @@ namespace CommonWin.Controls.PlugInPanels
         public ConfiguredPlugInPanel(object identifier, ConfigurationItem[] items) : base(identifier)
         {
             m_configItems = new ConfigurationItemSet(items);
+            InitializeComponent();
         }
 
         /// <summary>
@@ -34,6 +36,7 @@ namespace CommonWin.Controls.PlugInPanels
         public ConfiguredPlugInPanel(ConfigurationItemSet items) : base()
         {
             m_configItems = items;
+            InitializeComponent();
         }
 
         /// <summary>
@@ -42,6 +45,7 @@ namespace CommonWin.Controls.PlugInPanels
         public ConfiguredPlugInPanel(ConfigurationItem[] items) : base()
         {
             m_configItems = new ConfigurationItemSet(items);
+            InitializeComponent();
         }
 
         /// <summary>
@@ -49,6 +53,7 @@ namespace CommonWin.Controls.PlugInPanels
         /// </summary>
         public ConfiguredPlugInPanel(object identifier) : base(identifier)
         {
+            InitializeComponent();
         }
 
         /// <summary>
@@ -56,6 +61,7 @@ namespace CommonWin.Controls.PlugInPanels
         /// </summary>
         public ConfiguredPlugInPanel() : base()
         {
+            InitializeComponent();
         }
         #endregion
 

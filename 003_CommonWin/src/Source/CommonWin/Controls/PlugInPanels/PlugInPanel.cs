@@ -22,6 +22,7 @@ namespace CommonWin.Controls.PlugInPanels
 		{
             Logs.Dbg.Log(identifier, this, "Constructor", "No identifier provided");
             m_identifier = identifier;
+            InitializeComponent();
             BackColor = SystemColors.Control;
         }
 
@@ -30,6 +31,7 @@ namespace CommonWin.Controls.PlugInPanels
         /// </summary>
         public PlugInPanel()
         {
+            InitializeComponent();
             BackColor = SystemColors.Control;
         }
 		#endregion
