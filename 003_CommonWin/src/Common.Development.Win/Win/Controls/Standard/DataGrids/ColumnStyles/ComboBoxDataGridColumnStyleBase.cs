@@ -184,7 +184,7 @@ namespace CommonWin.Controls.Standard.DataGrids.ColumnStyles
 
                 // Set the current text
                 //Handle edit begins
-                m_comboBox.SelectedValue = GetText(columnValue);	//Bind the columnvalue on the combobox
+                m_comboBox.SelectedValue = columnValue;	//Bind the columnvalue on the combobox (as it is: Mono matches values by type)
                 
                 //Only if text is provided
                 if (instantText != null)

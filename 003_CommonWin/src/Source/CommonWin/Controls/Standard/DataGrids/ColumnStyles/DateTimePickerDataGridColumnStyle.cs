@@ -382,7 +382,11 @@ namespace CommonWin.Controls.Standard.DataGrids.ColumnStyles
         {
             DateTime result = DateTime.Now;
             Logs.Dbg.Log(m_dateTimePicker, this, "GetSelectedDateTime", "No date/time picker available");
-            if (m_dateTimePicker != null)
+            if (val is DateTime)
+            {
+                result = (DateTime)val;
+            }
+            else if (m_dateTimePicker != null)
             {
                 result = m_dateTimePicker.Value;
             }
