@@ -193,7 +193,7 @@ namespace CommonWin.Controls.Standard
                         for (int i = 0; i < numberOfColumns; i++)
                         {
 
-                            DataGridViewColumn col = columnsInOrder[i];
+                            DataGridViewColumn col = columnsInOrder.Values[i];
                             Logs.Dbg.Log(col, this, "GetRowValueLine", "No column at " + i);
 
                             if (null != col)
@@ -241,7 +241,7 @@ namespace CommonWin.Controls.Standard
                 for (int i = 0; i < numberCols; i++)
                 {
 
-                    DataGridViewColumn col = columnsInOrder[i];
+                    DataGridViewColumn col = columnsInOrder.Values[i];
                     Logs.Dbg.Log(col, this, "GetHeadingValueLine", "No column at " + i);
 
                     if (null != col)
