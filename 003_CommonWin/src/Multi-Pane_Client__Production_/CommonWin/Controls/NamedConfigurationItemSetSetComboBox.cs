@@ -82,7 +82,7 @@ namespace CommonWin.Controls
 				int selectedIndex = this.SelectedIndex;
 				if(selectedIndex >= 0)
 				{
-					anItemSet = (NamedConfigurationItemSet)this.Items[selectedIndex];
+					anItemSet = (NamedConfigurationItemSet)m_itemSets.GetItemSet(this.Items[selectedIndex].ToString());
 				}
 				return anItemSet;
 			}
@@ -178,7 +178,7 @@ namespace CommonWin.Controls
 		/*******************************************************************/
 		public void RemoveItemSet(String name)
 		{
-			m_itemSets.Remove(name);
+			m_itemSets.RemoveItemSet(m_itemSets.GetItemSet(name));
 			this.ReLoadItems();
 		}
 	

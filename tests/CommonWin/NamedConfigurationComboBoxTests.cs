@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Linq;
+using Common.Config;
+using Common.Config.Items;
+using CommonWin.Controls;
+using Xunit;
+
+namespace Tests.CommonWin
+{
+	public class NamedConfigurationComboBoxTests
+	{
+		// The configuration sets keep their files below the current directory: run in a fresh one.
+		static void InTempDirectory(Action act)
+		{
+			string old = Environment.CurrentDirectory;
+			string dir = Path.Combine(Path.GetTempPath(), "cfgcombo" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			Environment.CurrentDirectory = dir;
+			try { act(); }
+			finally { Environment.CurrentDirectory = old; Directory.Delete(dir, true); }
+		}
+
+		[Fact]
+		public void ConfigurationComboBoxListsAddsSelectsAndRemovesConfigurations()
+		{
+			InTempDirectory(() =>
+			{
+				NameConfigurationSetComboBox combo = new NameConfigurationSetComboBox();
+				StandardControlTests.OnForm(form =>
+				{
+					combo.AddConfiguration("Alpha");
+					combo.AddConfiguration("Beta");
+					combo.SelectedConfigurationName = "Beta";
+					Assert.Equal(new[] { "Alpha", "Beta" }, combo.Items.Cast<object>().Select(o => o.ToString()));
+					Assert.Equal("Beta", combo.Text);
+					Assert.Equal("Beta", combo.SelectedConfiguration.GetName());
+					combo.RemoveConfiguration("Alpha");
+					Assert.Equal(new[] { "Beta" }, combo.Items.Cast<object>().Select(o => o.ToString()));
+				}, combo);
+			});
+		}
+
+		[Fact]
+		public void ItemSetComboBoxSelectsItemSetsByName()
+		{
+			InTempDirectory(() =>
+			{
+				NamedConfigurationItemSetSetComboBox combo = new NamedConfigurationItemSetSetComboBox();
+				combo.TypeOfItemSet = typeof(NamedConfigurationItemSet);
+				StandardControlTests.OnForm(form =>
+				{
+					combo.AddItemSet("Home");
+					combo.AddItemSet("Office");
+					combo.SelectedItemSetName = "Office";
+					Assert.Equal(new[] { "Home", "Office" }, combo.Items.Cast<object>().Select(o => o.ToString()));
+					Assert.Equal("Office", combo.SelectedItemSet.Name);
+					Assert.Equal("Office", combo.SelectedItemSetName);
+					Assert.Equal("Office", combo.SelectedConfiguration.GetName());
+					combo.SelectedIndex = 0;
+					Assert.Equal("Home", combo.SelectedItemSetName);
+					combo.RemoveItemSet("Home");
+					Assert.Equal(new[] { "Office" }, combo.Items.Cast<object>().Select(o => o.ToString()));
+				}, combo);
+			});
+		}
+	}
+}
