@@ -36,8 +36,7 @@ namespace Common.Util
 			try
 			{
 				string fullBrowserPathAndFilename = RegistryHelper.GetLocalMachineKeyData(IE_PATH_SUB_KEY, "", "");
-				ExecuteProcess(fullBrowserPathAndFilename, urlToDisplay);
-				success = true;
+				success = ExecuteProcess(fullBrowserPathAndFilename, urlToDisplay);
 			}
 			catch (Exception exception)
 			{
