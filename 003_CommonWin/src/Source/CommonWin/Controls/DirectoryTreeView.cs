@@ -273,16 +273,16 @@ namespace CommonWin.Controls
 			for (TreeNode walkNode = node; walkNode != null; walkNode = walkNode.Parent)
 			{
 				string currTxt = walkNode.Text;
-				if (!HelperClassBase.EmptyString(currTxt) && currTxt[currTxt.Length-1] != '\\')
+				if (!HelperClassBase.EmptyString(currTxt) && currTxt[currTxt.Length-1] != Path.DirectorySeparatorChar)
 				{
-					ret = "\\" + ret;
+					ret = Path.DirectorySeparatorChar + ret;
 				}
 				ret = walkNode.Text + ret;
             }
 
             // Strip off ending backslash
 			int length = ret.Length;
-			if (length > 0 && ret[ret.Length-1] == '\\')
+			if (length > 0 && ret[ret.Length-1] == Path.DirectorySeparatorChar)
 			{
 				ret = ret.Substring(0, ret.Length-1);
 			}
