@@ -124,7 +124,7 @@ namespace CommonWin.Controls
 			this.lblAllRightsReserved.Name = "lblAllRightsReserved";
 			this.lblAllRightsReserved.Size = new System.Drawing.Size(368, 36);
 			this.lblAllRightsReserved.TabIndex = 2;
-			this.lblAllRightsReserved.Text = "All Rights Reserved";
+			this.lblAllRightsReserved.Text = m_allRightsReserved;
 			this.lblAllRightsReserved.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			// 
 			// lblVersionValue
@@ -272,10 +272,10 @@ namespace CommonWin.Controls
 			
 			// Set the initial value into the controls
 			this.lblProductName.Text = m_productName;
-			this.lblVersionValue.Text = "Version: " + ApplicationHelper.ProductVersion();
+			this.lblVersionValue.Text = "Version: " + m_versionValue;
 			this.lblCompanyName.Text = m_companyName;
 			this.lblCopyright.Text = m_copyright;
-			this.lblAllRightsReserved.Text = "All Rights Reserved";
+			this.lblAllRightsReserved.Text = m_allRightsReserved;
 			this.lblEMailAddress.Text = m_emailAddress;
 
 			CenterChildren();
