@@ -4,6 +4,10 @@ using System.Linq;
 using System.Windows.Forms;
 using Common.Util;
 using CommonWin.Forms;
+using CommonWin.Forms.MultiPaneForms.ChildForms;
+using CommonWin.Forms.MultiPaneForms.MultiPaneSets;
+using CommonWin.Forms.MultiPaneForms.ParentForms;
+using CommonWin.Resources;
 using CommonWin.Util;
 using Xunit;
 
@@ -128,6 +132,55 @@ namespace Tests.CommonWin
 			{
 				ApplicationHelper.SetProductName(name);
 				ApplicationHelper.SetProductVersion(version);
+			}
+		}
+	
+		[Fact]
+		public void ResourceLoadsWhatTheFormsResourcesHold()
+		{
+			SystemTrayApplicationFormBase form = new SystemTrayApplicationFormBase();
+			try
+			{
+				Icon icon = new Resource(form, "notifyIcon.Icon").GetIcon();
+				Assert.Equal(new Size(16, 16), icon.Size);
+				Assert.Null(new Resource(form, "noSuchResource").GetObject());
+			}
+			finally
+			{
+				form.Dispose();
+			}
+		}
+
+		class ParentForm : ParentMultiPaneFormBase
+		{
+			public ParentForm(params MultiPaneSetBase[] sets) : base(sets) { }
+		}
+
+		[Fact]
+		public void MultiPaneFormsHelperFindsPanesAndClosesTagItems()
+		{
+			ChildMultiPaneFormBase left = new ChildMultiPaneFormBase { Text = "Left" }, right = new ChildMultiPaneFormBase { Text = "Right" };
+			Panel onRight = new Panel();
+			right.Controls.Add(onRight);
+			ParentForm parent = new ParentForm(new TwoQuadrantMultiPaneSet("Set", left, right));
+			try
+			{
+				parent.Show();
+				Application.DoEvents();
+				Assert.Same(right, MultiPaneFormsHelper.GetMultiPaneFormParent(onRight));
+				Assert.Same(parent, MultiPaneFormsHelper.GetParentMultiPaneFormFor(onRight));
+				Assert.Equal(new[] { "Left", "Right" }, MultiPaneFormsHelper.GetChildPaneTitlesFrom(parent).OrderBy(t => t));
+
+				MultiPaneFormsHelper.CloseTagItem(onRight);
+				Assert.True(onRight.IsDisposed);
+				MultiPaneFormsHelper.CloseTagItem(left);
+				Assert.True(left.IsDisposed);
+				Assert.Equal(new[] { "Right" }, MultiPaneFormsHelper.GetChildPaneTitlesFrom(parent));
+			}
+			finally
+			{
+				parent.Close();
+				parent.Dispose();
 			}
 		}
 	}

@@ -26,7 +26,7 @@ namespace CommonWin.Util
 			openFileDialog1.Filter = fileTypeDescription + " (*." + defaultFileExtension + ")|*." + defaultFileExtension + "|All files (*.*)|*.*";
 			openFileDialog1.FilterIndex = 1 ;
 			openFileDialog1.RestoreDirectory = true ;
-			openFileDialog1.FileName = initialFilePath+"\\*"+"."+defaultFileExtension;
+			openFileDialog1.FileName = initialFilePath+System.IO.Path.DirectorySeparatorChar+"*"+"."+defaultFileExtension;
 			openFileDialog1.CheckFileExists = checkFileExists;
 
 			if ( openFileDialog1.ShowDialog( owner ) == DialogResult.OK )
@@ -124,7 +124,7 @@ namespace CommonWin.Util
 			openFileDialog1.Filter = fileTypeDescription + " (*." + defaultFileExtension + ")|*." + defaultFileExtension + "|All files (*.*)|*.*";
 			openFileDialog1.FilterIndex = 1 ;
 			openFileDialog1.RestoreDirectory = true ;
-			openFileDialog1.FileName = initialFilePath+"\\*"+"."+defaultFileExtension;
+			openFileDialog1.FileName = initialFilePath+System.IO.Path.DirectorySeparatorChar+"*"+"."+defaultFileExtension;
 			openFileDialog1.CheckFileExists = checkFileExists;
 			openFileDialog1.Multiselect = true;
 
