@@ -60,6 +60,18 @@ namespace Tests.CommonWin
 		}
 
 		[Fact]
+		public void UnnamedControlsFollowTheVisualModeToo()
+		{
+			ButtonBase first = new ButtonBase(), second = new ButtonBase();
+			OnForm(form =>
+			{
+				form.SetVisualMode(VisualMode.VIEW);
+				Assert.False(first.Enabled || second.Enabled);
+				form.SetVisualMode(VisualMode.EDIT);
+			}, first, second);
+		}
+
+		[Fact]
 		public void ControlCreatedInViewModeStartsDisabled()
 		{
 			FormBase form = new FormBase();

@@ -912,7 +912,7 @@ namespace CommonWin.Forms
             if ( control != null )
             {
                 string nameToUse = control.GetName();
-                if ( nameToUse == null )
+                if ( EmptyString( nameToUse ) )
                 {
                     nameToUse = HelperClassBase.ShortClassName ( control ) + 
                         control.GetHashCode();
