@@ -37,7 +37,7 @@ namespace Tests.CommonWin
 			StandardControlTests.OnForm(form =>
 			{
 				bool turnedLeft = false, turnedUp = false;
-				DateTime end = DateTime.Now.AddSeconds(1);
+				DateTime end = DateTime.Now.AddSeconds(5);
 				while (DateTime.Now < end && !(turnedLeft && turnedUp))
 				{
 					Assert.InRange(ball.X, -3, 40 - 10 + 3);

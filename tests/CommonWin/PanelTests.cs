@@ -73,12 +73,19 @@ namespace Tests.CommonWin
 			StandardControlTests.OnForm(form =>
 			{
 				panel.EnablePeriodicRefresh = true;
-				DateTime end = DateTime.Now.AddSeconds(1.5);
+				DateTime start = DateTime.Now;
+				while (panel.Refreshes == 0 && DateTime.Now < start.AddSeconds(5))
+				{
+					Application.DoEvents();
+				}
+				Assert.Equal(1, panel.Refreshes);
+				Assert.True(DateTime.Now - start > TimeSpan.FromSeconds(0.9));
+				panel.EnablePeriodicRefresh = false;
+				DateTime end = DateTime.Now.AddSeconds(1.3);
 				while (DateTime.Now < end)
 				{
 					Application.DoEvents();
 				}
-				panel.EnablePeriodicRefresh = false;
 				Assert.Equal(1, panel.Refreshes);
 			}, panel);
 		}
