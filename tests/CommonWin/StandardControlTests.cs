@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Common.Util;
 using CommonWin.ColorSets;
@@ -9,6 +10,7 @@ using CommonWin.Forms;
 using CommonWin.Util;
 using Xunit;
 using ButtonBase = CommonWin.Controls.Standard.ButtonBase;
+using TextBoxBase = CommonWin.Controls.Standard.TextBoxBase;
 
 namespace Tests.CommonWin
 {
@@ -57,6 +59,26 @@ namespace Tests.CommonWin
 				Assert.True(button.Visible && button.Enabled && check.Enabled && text.Enabled);
 				Assert.False(text.ReadOnly);
 			}, button, label, check, text);
+		}
+
+		[Fact]
+		public void EveryStandardControlHidesAndDisablesWithItsForm()
+		{
+			Control[] controls = { new ComboBoxBase(), new CheckedListBoxBase(), new FlowLayoutPanelBase(), new GroupBoxBase(), new LinkLabelBase(),
+				new ListViewBase(), new MonthCalendarBase(), new MaskedTextBoxBase(), new TextBoxBase(), new RadioButtonBase(), new ListBoxBase(),
+				new PictureBoxBase(), new TrackBarBase(), new UserControlBase(), new DataGridViewBase(), new ToolStripBase() };
+			// containers that stay enabled in view mode, so that they can scroll
+			Control[] containers = { new TabControlBase(), new SplitContainerBase() };
+			OnForm(form =>
+			{
+				form.SetVisualMode(VisualMode.VIEW);
+				Assert.Empty(controls.Where(c => c.Enabled || !c.Visible).Select(c => c.GetType().Name));
+				Assert.True(containers.All(c => c.Enabled && c.Visible));
+				form.SetVisualMode(VisualMode.INVISIBLE);
+				Assert.Empty(controls.Concat(containers).Where(c => c.Visible).Select(c => c.GetType().Name));
+				form.SetVisualMode(VisualMode.EDIT);
+				Assert.Empty(controls.Where(c => !c.Enabled || !c.Visible).Select(c => c.GetType().Name));
+			}, controls.Concat(containers).ToArray());
 		}
 
 		[Fact]
