@@ -124,7 +124,7 @@ namespace CommonWin.Controls
 			this.lblAllRightsReserved.Name = "lblAllRightsReserved";
 			this.lblAllRightsReserved.Size = new System.Drawing.Size(368, 36);
 			this.lblAllRightsReserved.TabIndex = 2;
-			this.lblAllRightsReserved.Text = m_allRightsReserved;
+			this.lblAllRightsReserved.Text = "All Rights Reserved";
 			this.lblAllRightsReserved.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			// 
 			// lblVersionValue
