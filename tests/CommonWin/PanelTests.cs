@@ -125,6 +125,12 @@ namespace Tests.CommonWin
 			Assert.Equal("C", c.Text);
 			Assert.Equal(Color.FromArgb(233, 111, 10), c.BackColor);
 			Assert.Equal(3, buttons.Controls.Count);
+			ButtonPanelBase column = new ButtonPanelBase { Size = new Size(300, 100), PopulateTopToBottom = true };
+			column.AddButton("1");
+			Assert.Equal(new Point(1, 45), column.AddButton("2").Location);
+			Assert.Equal(new Point(125, 1), column.AddButton("3").Location);
+			column.ClearButtons();
+			Assert.Equal(new Point(1, 1), column.AddButton("4").Location);
 
 			PictureBoxPanelBase pictures = new PictureBoxPanelBase { Size = new Size(300, 80), PopulateTopToBottom = true };
 			ImageList images = new ImageList();
