@@ -6,7 +6,6 @@ using Common.Util;
 
 using CommonWin.Definitions;
 using CommonWin.Forms;
-using CommonWin.Globals;
 using CommonWin.Util;
 
 namespace selmeLor.Definitions

@@ -143,13 +143,13 @@ namespace selmeLor.Forms
 
 		protected virtual void OnShowPELLEVELWebSiteMenuItemClicked(object sender, EventArgs e)
 		{
-			UriLinkButtonsForm wf = new UriLinkButtonsForm(WebSiteHelper.WebSiteUri(), WebSiteHelper.WebSiteUri());
+			pellevelWebSiteForm wf = new pellevelWebSiteForm(WebSiteHelper.WebSiteUri(), WebSiteHelper.WebSiteUri());
 			wf.Show(this);
 		}
 
         protected virtual void OnShowProductWebSiteMenuItemClicked(object sender, EventArgs e)
         {
-            UriLinkButtonsForm wf = new UriLinkButtonsForm(
+            pellevelProductDescriptionWebSiteForm wf = new pellevelProductDescriptionWebSiteForm(
 				WebSiteHelper.ProductDescriptionHTMLUri(),
 				WebSiteHelper.ProductDescriptionHTMLUri());
 			wf.Show(this);

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Common.Util;
 using CommonWin.Descriptors;
 using CommonWin.Forms;
-using CommonWin.Mgr;
 using CommonWin.Util;
 using selmeLor.Util;
 
@@ -41,24 +40,24 @@ namespace selmeLor.Forms
         new UriFormDescriptor(
             "Help Contents"
             , "Clicking this button will bring up the Help Contents page."
-            , UriFormDescriptorType.BothEquivalent
-            , WebPageOrLocalFileSequence.EvenIfWrongDomainOrEqual
+            , UriFormDescriptorType.OffsetFromProductUri
+            , WebPageOrLocalFileSequence.LocalFile_Then_WebPage
             , "HelpContents.html"
             , "HelpContents.html"
             ),
         new UriFormDescriptor(
             "Software License"
             , "Clicking this button will bring up the software license agreement."
-            , UriFormDescriptorType.BothEquivalent
-            , WebPageOrLocalFileSequence.EvenIfWrongDomainOrEqual
+            , UriFormDescriptorType.OffsetFromProductUri
+            , WebPageOrLocalFileSequence.LocalFile_Then_WebPage
             , "License.html"
             , "License.html"
             ),
         new UriFormDescriptor(
             "Author's Web Site"
             , "Clicking this button will bring up the author's web site."
-            , UriFormDescriptorType.NotEquivalent
-            , WebPageOrLocalFileSequence.FirstOnlyIfNotToBeConverted
+            , UriFormDescriptorType.Simple
+            , WebPageOrLocalFileSequence.WebPage_Only
             , "about:form"
             , "http://www.vendor.example/"
             )
