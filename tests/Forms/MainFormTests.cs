@@ -149,6 +149,17 @@ namespace Tests.Forms
 				Click(main, "&File", "&Open Project...");
 				Assert.Equal(PRODUCT + " - " + prj, main.Text);
 				Assert.Equal("The first project", main.OpenedProject.InstanceGetCurrentUserKeyData("Project", "Title", null));
+
+				// Cancelled, the dialog leaves the open project as it is; a new one closes (persists) the open one first.
+				WhenShown(f => f.GetType().Name == "DialogForm", dialog => dialog.Controls.OfType<Button>().Single(b => b.Text == "Cancel").PerformClick());
+				Click(main, "&File", "&New Project...");
+				Assert.Equal(PRODUCT + " - " + prj, main.Text);
+				main.OpenedProject.InstanceSetCurrentUserKeyData("Project", "Title", "Renamed", false);
+				string second = Path.Combine(m_dir, "Second.prj");
+				ChooseInFileDialog(second);
+				Click(main, "&File", "&New Project...");
+				Assert.Equal(PRODUCT + " - " + second, main.Text);
+				Assert.Contains("Renamed", File.ReadAllText(prj));
 			}
 		}
 
