@@ -56,5 +56,22 @@ namespace Tests.CommonWin
 				});
 			});
 		}
+
+		[Fact]
+		public void UserPicksATextFileToWrite()
+		{
+			InTempDirectory(dir =>
+			{
+				string notes = Path.Combine(dir, "written.txt");
+				StandardControlTests.OnForm(form =>
+				{
+					string path;
+					AnswerFileDialog(notes, "Open");
+					Assert.True(DialogHelper.GetTextFilePathFromUserAndWriteToIt(form, dir, out path, "line one", false));
+					Assert.Equal(notes, path);
+					Assert.Equal("line one", File.ReadAllText(notes).TrimEnd());
+				});
+			});
+		}
 	}
 }
