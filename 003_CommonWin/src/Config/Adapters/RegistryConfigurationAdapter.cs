@@ -15,7 +15,7 @@ namespace CommonWin.Config.Adapters
 			}
 			else
 				result += "UnknownProductName";
-			return subKey;
+			return result + "/" + subKey;
 		}
 		public override string GetLocalMachineKeyData(string subKey, string keyName, ref bool existed)
 		{

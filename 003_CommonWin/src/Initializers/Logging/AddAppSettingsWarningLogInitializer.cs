@@ -12,7 +12,7 @@ namespace CommonWin.Initializers.Logging
 	{
 		const string LOG_FILEPATH = "WrnLogFilePath";
 
-		public AddAppSettingsWarningLogInitializer() : base( Logs.Dbg.GetInstance() )
+		public AddAppSettingsWarningLogInitializer() : base( Logs.Wrn.GetInstance() )
 		{
 		}
 

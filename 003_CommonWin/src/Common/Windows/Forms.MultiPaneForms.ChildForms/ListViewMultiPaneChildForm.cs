@@ -37,6 +37,11 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
 			get { return listView; }
 		}
 
+		protected override ListView GetDominantListView()
+		{
+			return listView;
+		}
+
 		/// <summary>
 		/// Protected override for handling the OnCreateControl.
 		/// </summary>

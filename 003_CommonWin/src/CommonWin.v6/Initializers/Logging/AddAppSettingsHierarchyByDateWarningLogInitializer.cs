@@ -39,7 +39,7 @@ namespace CommonWin.Initializers.Logging
 		/// </code>
 		/// </example>
 		public AddAppSettingsHierarchyByDateWarningLogInitializer( SplitPathCategory category, string fileExtension )
-			: base( Logs.Dbg.GetInstance() )
+			: base( Logs.Wrn.GetInstance() )
 		{
 			m_category	= category;
 			m_extension	= NewString( fileExtension );

@@ -249,6 +249,7 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
         protected virtual void SendSelectionChangedPaneEvent(Control controlHoldingSelection)
         {
             PaneEventArgs e = new PaneEventArgs(this, PaneEventType.Selection_Changed);
+            e.AssociatedControl = controlHoldingSelection;
 
             SendPaneEvent(e);
         }

@@ -55,7 +55,7 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
 
 		protected virtual void OnButtonListResized( object sender, System.EventArgs e )
 		{
-			CommonWin.Controls.VerticalToolStripButtonList buttonList = (CommonWin.Controls.VerticalToolStripButtonList)sender;
+			CommonWin.Controls.HorizontalToolStripButtonList buttonList = (CommonWin.Controls.HorizontalToolStripButtonList)sender;
 			int buttonListHeight = buttonList.Height;
 			int diff = buttonListHeight - this.ClientRectangle.Height;
 			this.Height += diff;

@@ -162,10 +162,10 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms.PortalPanelPanes
 
 		public int MiddleGap
 		{
-			get{ return m_bottomGap; }
+			get{ return m_centerGap; }
 			set
 			{
-				m_bottomGap = value;
+				m_centerGap = value;
 				this.PositionPanels();
 			}
 		}

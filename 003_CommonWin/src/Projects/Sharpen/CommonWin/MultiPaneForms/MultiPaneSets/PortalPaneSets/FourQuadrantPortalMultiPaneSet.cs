@@ -144,10 +144,10 @@ namespace CommonWin.Forms.MultiPaneForms.MultiPaneSets.PortalPaneSets
 
 		public int MiddleGap
 		{
-			get { return m_bottomGap; }
+			get { return m_centerGap; }
 			set 
 			{
-				m_bottomGap = value;
+				m_centerGap = value;
 				MovePanesToFitWithinExcept( ParentForm, null);
 			}
 		}

@@ -1,0 +1,179 @@
+using System;
+using System.Windows.Forms;
+using Common.Initializers;
+using Common.Rights;
+using Common.Util;
+using CommonWin.Controls.Standard;
+using CommonWin.Forms;
+using CommonWin.Initializers;
+using Xunit;
+
+namespace Tests.CommonWin
+{
+	public class FormBaseTests
+	{
+		class RightsForm : FormBase
+		{
+			protected override object[] OnGetRequiredRightsToView() { return new object[] { "read" }; }
+			protected override object[] OnGetRequiredRightsToEdit() { return new object[] { "read", "write" }; }
+			protected override object[] OnGetRequiredRightsToDelete() { return new object[] { "read", "delete" }; }
+			public bool View { get { return HasRightsToView(); } }
+			public bool Edit { get { return HasRightsToEdit(); } }
+			public bool Delete { get { return HasRightsToDelete(); } }
+		}
+
+		class RecordingInitializer : WinSolutionInitializer
+		{
+			public int Runs;
+			public RecordingInitializer() : base(false) { }
+			protected override void IntializeNormalLogging() { Runs++; }
+		}
+
+		class MainForm : FormBase
+		{
+			public RecordingInitializer Initializer = new RecordingInitializer();
+			public int Refreshes;
+			protected override WinSolutionInitializer GetNewInitializer(bool isInDesignMode) { return Initializer; }
+			protected override void OnPeriodicRefresh() { Refreshes++; }
+			public static void Main(FormBase form) { DoMain(form); }
+			public void Exit(int code) { ExitApplication(false, null, code); }
+			public int Retries { get { return GetAppSettingsPropertyInt("RetryCount"); } }
+		}
+
+		[Fact]
+		public void RightsToViewEditAndDeleteFollowTheUsersRights()
+		{
+			UserRights old = FormBase.GetRights();
+			RightsForm form = new RightsForm();
+			try
+			{
+				FormBase.SetRights(new[] { new AvailableRight("p", "Read", "", "read"), new AvailableRight("p", "Write", "", "write") });
+				Assert.True(form.View);
+				Assert.True(form.Edit);
+				Assert.False(form.Delete);
+
+				FormBase.SetRights((UserRights)null);
+				Assert.False(form.View);
+			}
+			finally
+			{
+				FormBase.SetRights(old);
+				form.Dispose();
+			}
+		}
+
+		[Fact]
+		public void VisualModeReachesTheControlsThatUseIt()
+		{
+			FormBase form = new FormBase();
+			LabelBase label = new LabelBase();
+			form.Controls.Add(label);
+			try
+			{
+				form.Show();
+				Application.DoEvents();
+				Assert.True(label.Enabled);
+				form.SetVisualMode(VisualMode.VIEW);
+				Assert.True(label.Visible);
+				Assert.False(label.Enabled);
+				form.SetVisualMode(VisualMode.INVISIBLE);
+				Assert.False(label.Visible);
+				form.SetVisualMode(VisualMode.EDIT);
+				Assert.True(label.Visible && label.Enabled);
+			}
+			finally
+			{
+				form.Dispose();
+			}
+		}
+
+		[Fact]
+		public void PeriodicRefreshRunsEveryPeriodUntilStopped()
+		{
+			MainForm form = new MainForm();
+			try
+			{
+				form.PeriodicRefreshPeriod = 1;
+				form.EnablePeriodicRefresh = true;
+				DateTime end = DateTime.Now.AddMilliseconds(2300);
+				while (DateTime.Now < end)
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(20);
+				}
+				Assert.Equal(2, form.Refreshes);
+				form.EnablePeriodicRefresh = false;
+				end = DateTime.Now.AddMilliseconds(1200);
+				while (DateTime.Now < end)
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(20);
+				}
+				Assert.Equal(2, form.Refreshes);
+			}
+			finally
+			{
+				form.Dispose();
+			}
+		}
+
+		[Fact]
+		public void MenuItemsAndToolStripButtonsAreFoundByName()
+		{
+			FormBase form = new FormBase();
+			MenuStrip menu = new MenuStrip();
+			ToolStripMenuItem file = new ToolStripMenuItem("File") { Name = "fileMenu" };
+			ToolStripMenuItem recent = new ToolStripMenuItem("Recent") { Name = "recentMenu" };
+			ToolStripMenuItem first = new ToolStripMenuItem("First") { Name = "firstRecent" };
+			recent.DropDownItems.Add(first);
+			file.DropDownItems.Add(recent);
+			menu.Items.Add(file);
+			ToolStripContainer container = new ToolStripContainer();
+			ToolStrip strip = new ToolStrip() { Name = "mainStrip" };
+			ToolStripButton save = new ToolStripButton("Save") { Name = "saveButton" };
+			strip.Items.Add(save);
+			container.TopToolStripPanel.Controls.Add(strip);
+			StatusStrip status = new StatusStrip();
+			ToolStripButton busy = new ToolStripButton("Busy") { Name = "busyButton" };
+			status.Items.Add(busy);
+			form.Controls.AddRange(new Control[] { menu, container, status });
+			try
+			{
+				Assert.Same(first, form.GetMenuItemNamed("firstRecent"));
+				Assert.Same(strip, form.GetToolStripNamed("mainStrip"));
+				Assert.Same(save, form.GetToolStripButtonNamed("saveButton"));
+				Assert.Same(busy, form.GetToolStripButtonNamed("busyButton"));
+				Assert.Null(form.GetMenuItemNamed("missing"));
+			}
+			finally
+			{
+				form.Dispose();
+			}
+		}
+
+		// DoMain runs the form's initializer once, then the form until it exits with its code.
+		[Fact]
+		public void DoMainInitializesAndRunsTheFormUntilItExits()
+		{
+			WinTestState state = new WinTestState();
+			MainForm form = new MainForm();
+			int oldCode = Environment.ExitCode;
+			form.Shown += delegate { form.Exit(3); };
+			try
+			{
+				MainForm.Main(form);
+				Assert.Equal(3, Environment.ExitCode);
+				Assert.Equal(1, form.Initializer.Runs);
+				Assert.Equal(3, form.Retries);
+				form.InitializeApplication();
+				Assert.Equal(1, form.Initializer.Runs);
+			}
+			finally
+			{
+				Environment.ExitCode = oldCode;
+				form.Dispose();
+				state.Restore();
+			}
+		}
+	}
+}

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.Reflection;
+using Common.Initializers;
+using Common.Logging.LogFormatters;
+using Common.Logging.Logs;
+using CommonWin.Forms;
+
+namespace Tests.CommonWin
+{
+	// The process-wide state the CommonWin jobs change: the logs' formatters, the one-time solution
+	// initialization and FormBase's initializer. Taken before a test, put back after it.
+	class WinTestState
+	{
+		static readonly LogBase[] AllLogs = { Lg.GetInstance(), Wrn.GetInstance(), Err.GetInstance(), Dbg.GetInstance(), Trc.GetInstance(), Data.GetInstance() };
+		readonly List<ILogFormatter>[] m_formatters = new List<ILogFormatter>[AllLogs.Length];
+
+		public WinTestState()
+		{
+			for (int i = 0; i < AllLogs.Length; i++)
+				m_formatters[i] = Formatters(AllLogs[i]);
+			SetInitialized(false);
+		}
+
+		static List<ILogFormatter> Formatters(LogBase log)
+		{
+			List<ILogFormatter> list = new List<ILogFormatter>();
+			for (int i = 0; i < log.NumOfFormatters(); i++)
+				list.Add(log.GetFormatterAt(i));
+			return list;
+		}
+
+		// Formatters added to a log since the state was taken.
+		public List<ILogFormatter> Added(LogBase log)
+		{
+			List<ILogFormatter> added = Formatters(log);
+			added.RemoveAll(m_formatters[System.Array.IndexOf(AllLogs, log)].Contains);
+			return added;
+		}
+
+		static void SetInitialized(bool done)
+		{
+			typeof(SolutionInitializer).GetField("m_solutionInitializationHasAlreadyOccurred", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, done);
+			typeof(FormBase).GetField("m_initializer", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		}
+
+		public void Restore()
+		{
+			foreach (LogBase log in AllLogs)
+				foreach (ILogFormatter formatter in Added(log))
+					log.Remove(formatter);
+			SetInitialized(true);
+		}
+	}
+}
