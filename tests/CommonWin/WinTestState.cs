@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Reflection;
+using Common.Config;
+using Common.Config.Adapters;
 using Common.Initializers;
 using Common.Logging.LogFormatters;
 using Common.Logging.Logs;
@@ -8,11 +10,12 @@ using CommonWin.Forms;
 namespace Tests.CommonWin
 {
 	// The process-wide state the CommonWin jobs change: the logs' formatters, the one-time solution
-	// initialization and FormBase's initializer. Taken before a test, put back after it.
+	// initialization, FormBase's initializer and the configuration adapter. Taken before a test, put back after it.
 	class WinTestState
 	{
 		static readonly LogBase[] AllLogs = { Lg.GetInstance(), Wrn.GetInstance(), Err.GetInstance(), Dbg.GetInstance(), Trc.GetInstance(), Data.GetInstance() };
 		readonly List<ILogFormatter>[] m_formatters = new List<ILogFormatter>[AllLogs.Length];
+		readonly IConfigurationAdapter m_config = Configuration.GetInterface();
 
 		public WinTestState()
 		{
@@ -49,6 +52,7 @@ namespace Tests.CommonWin
 				foreach (ILogFormatter formatter in Added(log))
 					log.Remove(formatter);
 			SetInitialized(true);
+			Configuration.SetInterface(m_config);
 		}
 	}
 }
