@@ -1,7 +1,9 @@
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using CommonWin.Controls;
 using CommonWin.Forms.MultiPaneForms.ChildForms;
+using CommonWin.Forms.MultiPaneForms.ChildForms.NavigationPanes;
 using CommonWin.Forms.MultiPaneForms.MultiPaneSets;
 using CommonWin.Forms.MultiPaneForms.ParentForms;
 using Xunit;
@@ -112,6 +114,147 @@ namespace Tests.CommonWin
 				Assert.Same(right, parent.GetPane("Set", "Right"));
 				Assert.Same(parent, right.MdiParent);
 				AssertTwoQuadrants(parent, left, right);
+			}
+			finally
+			{
+				parent.Close();
+				parent.Dispose();
+			}
+		}
+			// The panes of a set tile the MDI area: inside it, not overlapping, covering it whole.
+		static void AssertTiled(ParentForm parent, params Form[] panes)
+		{
+			Size area = parent.Controls.OfType<MdiClient>().Single().ClientSize;
+			Rectangle whole = new Rectangle(Point.Empty, area);
+			int covered = 0;
+			for (int i = 0; i < panes.Length; i++)
+			{
+				Assert.True(whole.Contains(panes[i].Bounds), panes[i].Text + " " + panes[i].Bounds);
+				covered += panes[i].Width * panes[i].Height;
+				for (int j = i + 1; j < panes.Length; j++)
+					Assert.False(panes[i].Bounds.IntersectsWith(panes[j].Bounds), panes[i].Text + " overlaps " + panes[j].Text);
+			}
+			Assert.Equal(area.Width * area.Height, covered);
+			Assert.Equal(area.Width / 4, panes[0].Width);
+		}
+
+		[Fact]
+		public void ThreeFourAndFiveQuadrantSetsTileTheWindow()
+		{
+			Form[] three = { Pane("3 upper left"), Pane("3 lower left"), Pane("3 right") };
+			Form[] four = { Pane("4 upper left"), Pane("4 upper right"), Pane("4 lower left"), Pane("4 lower right") };
+			Form[] five = { Pane("5 upper left"), Pane("5 lower left"), Pane("5 upper right"), Pane("5 middle right"), Pane("5 lower right") };
+			ParentForm parent = new ParentForm(
+				new ThreeQuadrantMultiPaneSet("Three", (ChildMultiPaneFormBase)three[0], (ChildMultiPaneFormBase)three[1], new[] { (ChildMultiPaneFormBase)three[2] }),
+				new FourQuadrantMultiPaneSet("Four", (ChildMultiPaneFormBase)four[0], (ChildMultiPaneFormBase)four[1], (ChildMultiPaneFormBase)four[2], (ChildMultiPaneFormBase)four[3]),
+				new FiveQuadrantMultiPaneSet("Five", (ChildMultiPaneFormBase)five[0], (ChildMultiPaneFormBase)five[1], (ChildMultiPaneFormBase)five[2], (ChildMultiPaneFormBase)five[3], (ChildMultiPaneFormBase)five[4]));
+			try
+			{
+				parent.ClientSize = new Size(800, 600);
+				parent.Show();
+				Application.DoEvents();
+				AssertTiled(parent, three);
+				AssertTiled(parent, four);
+				AssertTiled(parent, five);
+				parent.ClientSize = new Size(1000, 700);
+				Application.DoEvents();
+				AssertTiled(parent, five);
+			}
+			finally
+			{
+				parent.Close();
+				parent.Dispose();
+			}
+		}
+
+		static ToolStripItem[] Buttons(Control list)
+		{
+			return list.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).ToArray();
+		}
+
+		// The development tool set opens in front, its button list naming the window's pane sets and
+		// its list the tools; a button takes the window to its set, a list item to its tool.
+		[Fact]
+		public void DevelopmentToolSetNavigatesBetweenPaneSetsAndTools()
+		{
+			DevelopmentToolSetMultiPaneSet tools = new DevelopmentToolSetMultiPaneSet();
+			ChildMultiPaneFormBase other = Pane("Other pane");
+			ParentForm parent = new ParentForm(tools, new TwoQuadrantMultiPaneSet("Other", other, Pane("Other right")));
+			try
+			{
+				parent.ClientSize = new Size(800, 600);
+				parent.Show();
+				Application.DoEvents();
+				MdiClient area = parent.Controls.OfType<MdiClient>().Single();
+				Assert.IsType<ListViewNavigationPane>(area.GetChildAtPoint(new Point(10, 10)));
+				Assert.IsType<VisualModesTestingChildPane>(area.GetChildAtPoint(new Point(400, 10)));
+				Control buttonList = tools.NavigatedPaneSetSelector.Controls.OfType<VerticalToolStripButtonList>().Single();
+				Assert.Equal(new[] { "Development Use (Only)", "Other" }, Buttons(buttonList).Select(b => b.Text));
+				ListView list = tools.NavigatedPaneSelector.Controls.OfType<ListView>().Single();
+				Assert.Equal(new[] { "Visual Modes Testing Tools", "Pane Events Monitor" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+
+				list.Items[1].Selected = true;
+				Application.DoEvents();
+				Assert.IsType<PaneEventMonitoringChildMultiPaneForm>(area.GetChildAtPoint(new Point(400, 10)));
+
+				Buttons(buttonList)[1].PerformClick();
+				Application.DoEvents();
+				Assert.Equal("Other", parent.GetDominantPaneSet().GetTitle());
+				Assert.Same(other, area.GetChildAtPoint(new Point(10, 10)));
+			}
+			finally
+			{
+				parent.Close();
+				parent.Dispose();
+			}
+		}
+
+		// The Outlook-style test set: its button list picks pane sets, its list view its one pane.
+		[Fact]
+		public void OutlookStyleSetListsItsPanesAndTheWindowsPaneSets()
+		{
+			TestOutlookStyleThreeQuadrantNavigatedPaneSet outlook = new TestOutlookStyleThreeQuadrantNavigatedPaneSet("Mail",
+				new VerticalToolStripButtonListNavigationPane(NavigationPaneAutoLoadType.NavigatedPaneSets));
+			ParentForm parent = new ParentForm(outlook, new TwoQuadrantMultiPaneSet("Calendar", Pane("Days"), Pane("Day")));
+			try
+			{
+				parent.ClientSize = new Size(800, 600);
+				parent.Show();
+				Application.DoEvents();
+				Assert.Equal(new[] { "Mail", "Calendar" }, Buttons(outlook.NavigatedPaneSetSelector.Controls[0]).Select(b => b.Text));
+				ListView list = outlook.UpperLeftPane.Controls.OfType<ListView>().Single();
+				Assert.Equal(new[] { "Pane Events Monitor" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+				Assert.True(list.Items[0].Selected);
+				Assert.IsType<PaneEventMonitoringChildMultiPaneForm>(parent.GetDominantPane());
+				AssertTiled(parent, outlook.UpperLeftPane, outlook.LowerLeftPane, parent.GetDominantPane());
+			}
+			finally
+			{
+				parent.Close();
+				parent.Dispose();
+			}
+		}
+
+		// A selection in one pane reaches the other panes of its set with the control holding it.
+		[Fact]
+		public void SelectionInAPaneReachesTheOtherPanesOfItsSet()
+		{
+			ListViewMultiPaneChildForm lister = new ListViewMultiPaneChildForm() { Text = "List" };
+			PaneEventMonitoringChildMultiPaneForm monitor = new PaneEventMonitoringChildMultiPaneForm();
+			ParentForm parent = new ParentForm(new TwoQuadrantMultiPaneSet("Set", lister, monitor));
+			try
+			{
+				parent.Show();
+				Application.DoEvents();
+				lister.AddItem(null, -1, "alpha", null, "a");
+				lister.AddItem(null, -1, "beta", null, "b");
+				ListBox events = monitor.Controls.OfType<ListBox>().Single();
+				events.Items.Clear();
+				lister.TheListView.Items[1].Selected = true;
+				PaneEventArgs selection = events.Items.Cast<PaneEventArgs>().Single(e => e.EventType == PaneEventType.Selection_Changed);
+				Assert.Same(lister, selection.Sender);
+				Assert.Same(lister.TheListView, selection.AssociatedControl);
+				Assert.Equal("SELECTION_CHANGED from 'ListViewMultiPaneChildForm'", events.Items[events.Items.IndexOf(selection)].ToString());
 			}
 			finally
 			{

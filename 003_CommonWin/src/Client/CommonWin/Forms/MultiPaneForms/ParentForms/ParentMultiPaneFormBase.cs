@@ -72,9 +72,9 @@ namespace CommonWin.Forms.MultiPaneForms.ParentForms
         }
 
         //-------------------------------------------------------------------
-        protected override void OnLoad(EventArgs e)
+        protected override void OnShown(EventArgs e)
         {
-            base.OnLoad(e);
+            base.OnShown(e);
 
             if (m_paneSets.Count > 0)
             {
