@@ -6,16 +6,18 @@ using Common.Initializers;
 using Common.Logging.LogFormatters;
 using Common.Logging.Logs;
 using CommonWin.Forms;
+using CommonWin.Util;
 
 namespace Tests.CommonWin
 {
 	// The process-wide state the CommonWin jobs change: the logs' formatters, the one-time solution
-	// initialization, FormBase's initializer and the configuration adapter. Taken before a test, put back after it.
+	// initialization, FormBase's initializer, the configuration adapter and the product name. Taken before a test, put back after it.
 	class WinTestState
 	{
 		static readonly LogBase[] AllLogs = { Lg.GetInstance(), Wrn.GetInstance(), Err.GetInstance(), Dbg.GetInstance(), Trc.GetInstance(), Data.GetInstance() };
 		readonly List<ILogFormatter>[] m_formatters = new List<ILogFormatter>[AllLogs.Length];
 		readonly IConfigurationAdapter m_config = Configuration.GetInterface();
+		readonly string m_productName = ApplicationHelper.ProductName();
 
 		public WinTestState()
 		{
@@ -53,6 +55,7 @@ namespace Tests.CommonWin
 					log.Remove(formatter);
 			SetInitialized(true);
 			Configuration.SetInterface(m_config);
+			ApplicationHelper.SetProductName(m_productName);
 		}
 	}
 }

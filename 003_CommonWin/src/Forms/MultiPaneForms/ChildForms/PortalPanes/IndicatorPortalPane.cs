@@ -257,7 +257,7 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms.PortalPanes
                             extraSpaceRequired = currentIndicator.Width;
                         }
 
-                        if (x + extraSpaceRequired + this.m_rightMargin > this.Width)
+                        if (x + width + this.m_horizontalGap + extraSpaceRequired + this.m_rightMargin > this.Width)
                         {
                             if(m_overflowType == OverflowType.Horizontally)
                                 x += width + this.m_horizontalGap;

@@ -372,7 +372,6 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms.PortalPanelPanes
 				}
 			}
 
-			y += m_middleToBottomGap;
 			leftPanelsBottom = y;
 
 			//  restore to the value used by left panels

@@ -293,7 +293,7 @@ namespace CommonWin.Forms.MultiPaneForms.MultiPaneSets.PortalPaneSets
 			int centerPosition, ref int leftPanesBottom)
 		{
 			int top = y;
-			int width = centerPosition - m_centerGap/2 - 1;
+			int width = centerPosition - m_centerGap/2 - left - 1;
 
 			if (LeftPanes != null)
 			{
@@ -330,7 +330,7 @@ namespace CommonWin.Forms.MultiPaneForms.MultiPaneSets.PortalPaneSets
 			int centerPosition, int leftPanesBottom)
 		{
 			int rightLeft = centerPosition + m_centerGap/2;
-			int width = parentRect.Width - left - centerPosition - 
+			int width = parentRect.Width - centerPosition - 
 				m_centerGap/2 - m_rightGap - 1;
 
 			if (RightPanes != null)
