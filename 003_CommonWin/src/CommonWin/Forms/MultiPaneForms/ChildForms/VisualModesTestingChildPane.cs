@@ -87,7 +87,7 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
                 // get new rights
                 AvailableRight[] newRights = GetSelectedRights();
                 // replace rights
-                currentRights.Set(newRights);
+                FormBase.SetRights(newRights);
                 // reload in order to update misc user rights control and visual mode
                 LoadRightsControl();
             }
