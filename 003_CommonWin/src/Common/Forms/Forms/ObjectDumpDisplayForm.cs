@@ -150,6 +150,7 @@ namespace CommonWin.Forms
 		protected override void OnSizeChanged(EventArgs e)
 		{
 			base.OnSizeChanged (e);
+			if( btnClose == null ) return; // FormBase sizes the form before this one's controls exist
 
 			const int spacing = 5;
 			int halfSpacing = btnClose.Height / 2;

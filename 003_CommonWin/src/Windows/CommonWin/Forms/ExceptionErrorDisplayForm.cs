@@ -153,6 +153,7 @@ namespace CommonWin.Forms
 		/// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
 		protected override void OnSizeChanged(EventArgs e) {
 			base.OnSizeChanged (e);
+			if (btnClose == null) return; // FormBase sizes the form before this one's controls exist
 			int lft = 5;
 			int brdrTHt = btnClose.Height/2;
 			int iTld = lft;
