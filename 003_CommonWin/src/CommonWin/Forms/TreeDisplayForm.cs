@@ -250,6 +250,7 @@ namespace CommonWin.Forms
 		protected override void OnSizeChanged(EventArgs e)
 		{
 			base.OnSizeChanged(e);
+			if (this.btnClose == null) return; // FormBase sizes the form before this one's controls exist
 
 			RepositionControls();
 		}

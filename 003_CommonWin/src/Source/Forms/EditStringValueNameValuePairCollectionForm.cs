@@ -145,7 +145,8 @@ namespace CommonWin.Forms
 			if (collection != null)
 			{
 				StringValueNameValuePair[] array = collection.ToArray();
-				ListBoxHelper.SetItems(lbxNames, array);
+				foreach (StringValueNameValuePair pair in array)	// copies, so Cancel leaves the pairs as they were
+					lbxNames.Items.Add(new StringValueNameValuePair(pair.Name, pair.Val));
 			}
 		}
 

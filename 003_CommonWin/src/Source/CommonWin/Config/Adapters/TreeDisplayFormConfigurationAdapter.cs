@@ -30,6 +30,7 @@ namespace CommonWin.Config.Adapters
 			if (value != null)
 			{
 				result = value.ToString();
+				existed = true;
 			}
 			return result;
 		}
@@ -51,6 +52,7 @@ namespace CommonWin.Config.Adapters
 			if (value != null)
 			{
 				result = value.ToString();
+				existed = true;
 			}
 			return result;
 		}
