@@ -181,6 +181,16 @@ namespace Tests.CommonWin
 			}
 		}
 
+		[Fact]
+		public void WebBrowserPaneHandsItsPageToTheBrowser()
+		{
+			WebBrowserMultiPaneChildForm pane = new WebBrowserMultiPaneChildForm();
+			BrowserSpy spy = BrowserSpy.On(Find<WebBrowser>(pane));
+			pane.URL = new Uri("http://localhost/help/index.html");
+			Assert.Equal(new[] { "http://localhost/help/index.html" }, spy.Pages);
+			pane.Dispose();
+		}
+
 		// Missing quadrants are filled with numbered test panes; a portal set lays a background behind its panes.
 		[Fact]
 		public void TestAndBackgroundPanesFillTheGaps()

@@ -181,6 +181,7 @@ namespace CommonWin.Forms
     protected virtual void LoadLinkButtons()
       {
       TheToolStrip.Items.Clear();
+      TheToolStrip.Items.Add( statusLabel );
       UriFormDescriptor[] linkButtons = LinkButtons;
       if( linkButtons != null )
         {

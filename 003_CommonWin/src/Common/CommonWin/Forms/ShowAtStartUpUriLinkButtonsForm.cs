@@ -74,7 +74,7 @@ namespace CommonWin.Forms {
 		}
 
 		protected void OnStartUpButton_Click(object sender, EventArgs e) {
-			m_configItems.ShowAtStartUp = !m_configItems.ShowAtStartUp;
+			this.ShowAtStartUp = !m_configItems.ShowAtStartUp;
 
 			if (m_configItems.ShowAtStartUp) {
 
