@@ -34,26 +34,6 @@ namespace Tests.CommonWin
 			public void Change(string value) { Settings.SetValue("Greeting", value); }
 		}
 
-		// Closes the message boxes that pop up while it runs, counting them.
-		class MessageBoxCloser : IDisposable
-		{
-			readonly Timer m_timer = new Timer() { Interval = 100 };
-			public int Closed;
-			public MessageBoxCloser()
-			{
-				m_timer.Tick += delegate
-				{
-					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
-					{
-						box.Close();
-						Closed++;
-					}
-				};
-				m_timer.Start();
-			}
-			public void Dispose() { m_timer.Dispose(); }
-		}
-
 		// Once the form's initializer has run, what the logs write shows in the form, marked by log.
 		[Fact]
 		public void FormShowsWhatTheLogsWriteOnceInitialized()
@@ -96,10 +76,10 @@ namespace Tests.CommonWin
 				using (MessageBoxCloser closer = new MessageBoxCloser())
 				{
 					Err.Log("first failure");
-					Assert.Equal(1, closer.Closed);
+					Assert.Single(closer.Texts, "first failure");
 					form.EnableLoggingErrorsMessageBox = false;
 					Err.Log("second failure");
-					Assert.Equal(1, closer.Closed);
+					Assert.Single(closer.Texts);
 				}
 				Assert.Equal(2, form.List.Items.Cast<string>().Count(l => l.Contains("failure")));
 			}
