@@ -60,11 +60,12 @@ namespace CommonWin.Navigation
 			bool hasMoved = false;
 			if(m_currentPosition < m_navigatedItems.Count-1)
 			{
-				INavigatedItem item = m_navigatedItems[++m_currentPosition];
-				Dbg.Log(item, this, "GoForward", "No control at " + m_currentPosition);
+				INavigatedItem item = m_navigatedItems[m_currentPosition + 1];
+				Dbg.Log(item, this, "GoForward", "No control at " + (m_currentPosition + 1));
 				if(item != null)
 				{
 					NavigateTo((INavigatedItem)item);
+					m_currentPosition++;
 					NotifyNavigationManagerAltered();
 					if(m_currentPosition < m_navigatedItems.Count) hasMoved = true;
 				}
@@ -78,13 +79,14 @@ namespace CommonWin.Navigation
 			bool hasMoved = false;
 			if(m_currentPosition > 0)
 			{
-				INavigatedItem item = m_navigatedItems[--m_currentPosition];
-				Dbg.Log(item, this, "GoBack", "No control at " + m_currentPosition);
+				INavigatedItem item = m_navigatedItems[m_currentPosition - 1];
+				Dbg.Log(item, this, "GoBack", "No control at " + (m_currentPosition - 1));
 				if(item != null)
 				{
 					NavigateTo((INavigatedItem)item);
+					m_currentPosition--;
 					NotifyNavigationManagerAltered();
-					if(m_currentPosition > 0) hasMoved = true;
+					if(m_currentPosition >= 0) hasMoved = true;
 				}
 			}
 			else Dbg.Log(this, "GoBack", "No back position to go to");
@@ -105,7 +107,10 @@ namespace CommonWin.Navigation
 				{
 					currentControl.NavigateFrom();
 				}
+				bool enabled = m_enabled; // what the item does to show itself is no new step
+				m_enabled = false;
 				ctl.NavigateTo(); 
+				m_enabled = enabled;
 			}
 		}
 
