@@ -181,7 +181,7 @@ namespace CommonWin.Logging.LogWriters
 		private void btnShowLastOnly_Click(object sender, System.EventArgs e)
 		{
 			m_showLastOnly = !m_showLastOnly;
-			if(m_showLastOnly)
+			if(!m_showLastOnly)
 			{
 				btnShowLastOnly.Text = "&Show Last Only";
 			}
