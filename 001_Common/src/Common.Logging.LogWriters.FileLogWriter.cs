@@ -52,6 +52,11 @@ namespace Common.Logging.LogWriters
 				path = StringHelper.SubStringBeforeLastInstanceOf(filePath, "\\");
 				file = StringHelper.SubStringAfterLastInstanceOf (filePath, "\\");
 			}
+			else if (filePath.IndexOf(Path.DirectorySeparatorChar) >= 0) // the platform's own separator (Mono)
+			{
+				path = Path.GetDirectoryName(filePath);
+				file = Path.GetFileName(filePath);
+			}
 
 			SetFilePathAndName(path, file);
 		}
@@ -94,7 +99,7 @@ namespace Common.Logging.LogWriters
 		//-----------------------------------------------------
 		protected string GetFilePath()
 		{
-			return m_path + "\\" + m_fileName;
+			return Path.Combine(m_path, m_fileName);
 		}
 
 		//-----------------------------------------------------

@@ -18,7 +18,7 @@ namespace Tests.CommonWin
 {
 	public class WinInitializerTests
 	{
-		// Where tests/App.config points the log files (LgLogFilePath ... TrcLogFilePath: LogFolder/logs\Normal ...).
+		// Where tests/App.config points the log files (LgLogFilePath ... TrcLogFilePath).
 		const string LogFolder = "/tmp/commonwin-test-logs";
 
 		static void ClearLogFolder()
@@ -31,7 +31,7 @@ namespace Tests.CommonWin
 		static string LogText(string name)
 		{
 			return string.Concat(Directory.GetFiles(LogFolder, "*", SearchOption.AllDirectories)
-				.Where(f => f.StartsWith(Path.Combine(LogFolder, "logs\\" + name)))
+				.Where(f => f.StartsWith(Path.Combine(LogFolder, name)))
 				.Select(f => { using (StreamReader r = new StreamReader(new FileStream(f, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))) return r.ReadToEnd(); }));
 		}
 
