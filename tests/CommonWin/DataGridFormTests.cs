@@ -106,22 +106,6 @@ namespace Tests.CommonWin
 			}
 		}
 
-		// Fills the file name into the open-file dialog and presses "Open".
-		static Timer FileChooser(string path)
-		{
-			Timer timer = new Timer() { Interval = 100 };
-			timer.Tick += delegate
-			{
-				foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm").ToArray())
-				{
-					dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList && c.GetType() == typeof(ComboBox)).Text = path;
-					dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
-				}
-			};
-			timer.Start();
-			return timer;
-		}
-
 		// The selected rows are exported as value lines to the file picked; an existing file is replaced only when confirmed.
 		[Fact]
 		public void SelectedRowsAreExportedToTheFilePicked()
@@ -132,12 +116,12 @@ namespace Tests.CommonWin
 			{
 				form.Show();
 				Select(form, 1);
-				using (Timer chooser = FileChooser(file))
+				using (Timer chooser = DialogAnswers.FileChooser(file))
 					form.Export();
 				Assert.Equal(new[] { "Name,Qty", "item 1,1" }.OrderBy(l => l), Lines(File.ReadAllText(file)));
 
 				Select(form, 2);
-				using (Timer chooser = FileChooser(file))
+				using (Timer chooser = DialogAnswers.FileChooser(file))
 				using (MessageBoxCloser closer = new MessageBoxCloser())
 				{
 					form.Export();

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using Common.Initializers;
 using Common.Rights;
@@ -38,6 +39,10 @@ namespace Tests.CommonWin
 			public static void Main(FormBase form) { DoMain(form); }
 			public void Exit(int code) { ExitApplication(false, null, code); }
 			public int Retries { get { return GetAppSettingsPropertyInt("RetryCount"); } }
+			public string PickFile() { return GetFullFilePathFromUser("Text files", "txt"); }
+			public string ReadPicked(out string path) { return GetTextFilePathFromUserAndReadIt(out path); }
+			public string PickFolder(string initial) { return GetDirectoryPathFromUser("Pick a folder", initial); }
+			public void AskToExit() { ExitApplication(true, "Leave now?", 5); }
 		}
 
 		[Fact]
@@ -173,6 +178,58 @@ namespace Tests.CommonWin
 				Environment.ExitCode = oldCode;
 				form.Dispose();
 				state.Restore();
+			}
+		}
+	
+		[Fact]
+		public void FileAndFolderDialogsGiveWhatTheUserPicked()
+		{
+			string file = Path.GetTempFileName();
+			File.WriteAllText(file, "picked text");
+			MainForm form = new MainForm();
+			try
+			{
+				form.Show();
+				using (Timer chooser = DialogAnswers.FileChooser(file))
+					Assert.Equal(file, form.PickFile());
+				string picked;
+				using (Timer chooser = DialogAnswers.FileChooser(file))
+					Assert.Equal("picked text", form.ReadPicked(out picked));
+				Assert.Equal(file, picked);
+
+				string folder = Path.GetDirectoryName(file);
+				using (Timer chooser = DialogAnswers.FolderChooser(false))
+					Assert.Equal(folder, form.PickFolder(folder));
+				using (Timer chooser = DialogAnswers.FolderChooser(true))
+					Assert.Null(form.PickFolder(folder));
+			}
+			finally
+			{
+				form.Dispose();
+				File.Delete(file);
+			}
+		}
+
+		// Exit asks first; answered other than "Yes" the program goes on.
+		[Fact]
+		public void ExitAsksFirstAndStaysWhenNotConfirmed()
+		{
+			MainForm form = new MainForm();
+			int oldCode = Environment.ExitCode;
+			try
+			{
+				form.Show();
+				using (MessageBoxCloser closer = new MessageBoxCloser())
+				{
+					form.AskToExit();
+					Assert.Equal(new[] { "Leave now?" }, closer.Texts);
+				}
+				Assert.Equal(oldCode, Environment.ExitCode);
+				Assert.True(form.Visible);
+			}
+			finally
+			{
+				form.Dispose();
 			}
 		}
 	}

@@ -31,4 +31,37 @@ namespace Tests.CommonWin
 
 		public void Dispose() { m_timer.Dispose(); }
 	}
+
+	// Answers the file and folder dialogs as a user would.
+	static class DialogAnswers
+	{
+		// Fills the file name into the open-file dialog and presses "Open".
+		public static Timer FileChooser(string path)
+		{
+			Timer timer = new Timer() { Interval = 100 };
+			timer.Tick += delegate
+			{
+				foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm").ToArray())
+				{
+					dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList && c.GetType() == typeof(ComboBox)).Text = path;
+					dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
+		// Presses "OK" (or, when cancel is true, "Cancel") in the folder dialog.
+		public static Timer FolderChooser(bool cancel)
+		{
+			Timer timer = new Timer() { Interval = 100 };
+			timer.Tick += delegate
+			{
+				foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm").ToArray())
+					dialog.Controls.OfType<Button>().Single(b => b.Text == (cancel ? "Cancel" : "OK")).PerformClick();
+			};
+			timer.Start();
+			return timer;
+		}
+	}
 }
