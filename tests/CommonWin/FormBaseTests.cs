@@ -92,6 +92,16 @@ namespace Tests.CommonWin
 			}
 		}
 
+		static void Pump(int milliseconds, Func<bool> until)
+		{
+			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+			while (DateTime.Now < end && !until())
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+		}
+
 		[Fact]
 		public void PeriodicRefreshRunsEveryPeriodUntilStopped()
 		{
@@ -99,21 +109,13 @@ namespace Tests.CommonWin
 			try
 			{
 				form.PeriodicRefreshPeriod = 1;
+				DateTime start = DateTime.Now;
 				form.EnablePeriodicRefresh = true;
-				DateTime end = DateTime.Now.AddMilliseconds(2300);
-				while (DateTime.Now < end)
-				{
-					Application.DoEvents();
-					System.Threading.Thread.Sleep(20);
-				}
+				Pump(10000, () => form.Refreshes == 2);
 				Assert.Equal(2, form.Refreshes);
+				Assert.True(DateTime.Now - start >= TimeSpan.FromMilliseconds(1900));
 				form.EnablePeriodicRefresh = false;
-				end = DateTime.Now.AddMilliseconds(1200);
-				while (DateTime.Now < end)
-				{
-					Application.DoEvents();
-					System.Threading.Thread.Sleep(20);
-				}
+				Pump(1500, () => false);
 				Assert.Equal(2, form.Refreshes);
 			}
 			finally

@@ -56,6 +56,9 @@ namespace Tests.CommonWin
 				Assert.Equal(left2.Bottom + 5, bottom.Top);
 				Assert.Equal(top.Bounds.Width, bottom.Bounds.Width);
 
+				Form background = set.Panes().OfType<BackgroundMultiPaneChildForm>().Single();
+				Assert.Same(background, parent.Controls.OfType<MdiClient>().Single().GetChildAtPoint(new Point(top.Left + 10, top.Bottom + 2)));
+
 				set.MiddleGap = 25;
 				Assert.Equal(25, right.Left - left1.Right);
 				Assert.Equal(top.Right, right.Right);
