@@ -2,6 +2,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using CommonWin.Controls;
+using CommonWin.Controls.Standard;
+using CommonWin.Forms.MultiPaneForms;
 using CommonWin.Forms.MultiPaneForms.ChildForms;
 using CommonWin.Forms.MultiPaneForms.ChildForms.NavigationPanes;
 using CommonWin.Forms.MultiPaneForms.MultiPaneSets;
@@ -255,6 +257,59 @@ namespace Tests.CommonWin
 				Assert.Same(lister, selection.Sender);
 				Assert.Same(lister.TheListView, selection.AssociatedControl);
 				Assert.Equal("SELECTION_CHANGED from 'ListViewMultiPaneChildForm'", events.Items[events.Items.IndexOf(selection)].ToString());
+			}
+			finally
+			{
+				parent.Close();
+				parent.Dispose();
+			}
+		}
+			class RecordingPanel : PanelBase
+		{
+			public System.Collections.Generic.List<string> Calls = new System.Collections.Generic.List<string>();
+			public override void OnUpdateParentFormMenus(bool isDominant) { Calls.Add("menus " + isDominant); }
+			public override void OnUpdateParentFormToolbars(bool isDominant) { Calls.Add("toolbars " + isDominant); }
+			public override void OnPaneMenuItemClicked(IMultiPaneForm sender, PaneEventArgs e) { Calls.Add("menu " + ((ToolStripItem)e.OriginalSender).Text); }
+			public override void OnPaneButtonClicked(IMultiPaneForm sender, PaneEventArgs e) { Calls.Add("button " + ((ToolStripItem)e.OriginalSender).Text); }
+		}
+
+		class MenuParentForm : ParentMultiPaneFormBase
+		{
+			public ToolStripMenuItem Save = new ToolStripMenuItem("Save");
+			public ToolStripButton Print = new ToolStripButton("Print");
+			public MenuParentForm(params MultiPaneSetBase[] sets) : base(sets)
+			{
+				MenuStrip menu = new MenuStrip();
+				menu.Items.Add(Save);
+				ToolStrip strip = new ToolStrip();
+				strip.Items.Add(Print);
+				Controls.AddRange(new Control[] { menu, strip });
+				Save.Click += OnMenuItemClicked;
+				Print.Click += OnButtonClicked;
+			}
+		}
+
+		// The panels of a pane hear when it takes or loses the dominance (to set the window's menus and
+		// tool bars) and the window's menu and button clicks.
+		[Fact]
+		public void PanelsHearTheirPanesDominanceAndTheWindowsClicks()
+		{
+			RecordingPanel panel = new RecordingPanel();
+			ChildMultiPaneFormBase withPanel = Pane("With panel"), other = Pane("Other");
+			withPanel.Controls.Add(panel);
+			MenuParentForm parent = new MenuParentForm(new TwoQuadrantMultiPaneSet("Set", withPanel, other));
+			try
+			{
+				parent.Show();
+				Application.DoEvents();
+				Assert.Equal(new[] { "menus True", "toolbars True" }, panel.Calls);
+				panel.Calls.Clear();
+				other.SetMultiPaneDominance(true);
+				Assert.Equal(new[] { "menus False", "toolbars False" }, panel.Calls);
+				panel.Calls.Clear();
+				parent.Save.PerformClick();
+				parent.Print.PerformClick();
+				Assert.Equal(new[] { "menu Save", "button Print" }, panel.Calls);
 			}
 			finally
 			{

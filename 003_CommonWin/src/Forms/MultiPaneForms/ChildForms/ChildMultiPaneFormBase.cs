@@ -712,7 +712,7 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
 					if ( currentControl is PanelBase )
 					{
 						PanelBase currentControlPanel = (PanelBase) currentControl;
-						currentControlPanel.OnUpdateParentFormMenus(isDominant);
+						currentControlPanel.OnUpdateParentFormToolbars(isDominant);
 					}
 				}
 			}
