@@ -166,8 +166,11 @@ namespace Tests.CommonWin
 			MainForm form = new MainForm();
 			int oldCode = Environment.ExitCode;
 			form.Shown += delegate { form.Exit(3); };
+			Timer stopper = new Timer() { Interval = 10000 };
+			stopper.Tick += delegate { stopper.Stop(); form.Close(); }; // should the form never exit, the test fails instead of waiting
 			try
 			{
+				stopper.Start();
 				MainForm.Main(form);
 				Assert.Equal(3, Environment.ExitCode);
 				Assert.Equal(1, form.Initializer.Runs);
@@ -178,6 +181,7 @@ namespace Tests.CommonWin
 			finally
 			{
 				Environment.ExitCode = oldCode;
+				stopper.Dispose();
 				form.Dispose();
 				state.Restore();
 			}

@@ -18,13 +18,17 @@ namespace Tests.CommonWin
 		{
 			m_timer.Tick += delegate
 			{
-				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" || f.GetType() == dialogType).ToArray())
+				try
 				{
-					FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-					Texts.Add(text != null ? (string)text.GetValue(box) : box.Text);
-					Closed.Add(box);
-					box.Close();
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => (f.GetType().Name == "MessageBoxForm" || f.GetType() == dialogType) && !Closed.Contains(f)).ToArray())
+					{
+						FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+						Texts.Add(text != null ? (string)text.GetValue(box) : box.Text);
+						Closed.Add(box);
+						box.Close();
+					}
 				}
+				catch (Exception) { } // caught half built or half closed: answered at the next tick
 			};
 			m_timer.Start();
 		}
@@ -35,33 +39,36 @@ namespace Tests.CommonWin
 	// Answers the file and folder dialogs as a user would.
 	static class DialogAnswers
 	{
-		// Fills the file name into the open-file dialog and presses "Open".
-		public static Timer FileChooser(string path)
+		static Timer Answer(Action<Form> answer)
 		{
 			Timer timer = new Timer() { Interval = 100 };
 			timer.Tick += delegate
 			{
-				foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm").ToArray())
+				try
 				{
-					dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList && c.GetType() == typeof(ComboBox)).Text = path;
-					dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+					foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm" && f.Visible).ToArray())
+						answer(dialog);
 				}
+				catch (Exception) { } // caught half built or half closed: answered at the next tick
 			};
 			timer.Start();
 			return timer;
 		}
 
+		// Fills the file name into the open-file dialog and presses "Open".
+		public static Timer FileChooser(string path)
+		{
+			return Answer(dialog =>
+			{
+				dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList && c.GetType() == typeof(ComboBox)).Text = path;
+				dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+			});
+		}
+
 		// Presses "OK" (or, when cancel is true, "Cancel") in the folder dialog.
 		public static Timer FolderChooser(bool cancel)
 		{
-			Timer timer = new Timer() { Interval = 100 };
-			timer.Tick += delegate
-			{
-				foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm").ToArray())
-					dialog.Controls.OfType<Button>().Single(b => b.Text == (cancel ? "Cancel" : "OK")).PerformClick();
-			};
-			timer.Start();
-			return timer;
+			return Answer(dialog => dialog.Controls.OfType<Button>().Single(b => b.Text == (cancel ? "Cancel" : "OK")).PerformClick());
 		}
 	}
 }

@@ -118,6 +118,32 @@ namespace Tests.CommonWin
 			}
 		}
 
+		// With writing to files on, each log goes to its own file in the folder set; off, nothing more is written.
+		[Fact]
+		public void LogsAreWrittenToFilesWhileAskedTo()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "commonwin-monitor-" + Guid.NewGuid());
+			ListMonitorForm form = new ListMonitorForm() { LogFilesDirectory = folder };
+			try
+			{
+				form.WriteLogsToFiles = true;
+				Lg.Log("kept normally");
+				Err.Log("kept as error");
+				form.WriteLogsToFiles = false;
+				Lg.Log("not kept");
+				Func<string, string> read = name => { using (StreamReader r = new StreamReader(new FileStream(Path.Combine(folder, name), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))) return r.ReadToEnd(); };
+				Assert.Contains("kept normally", read("Normal.Log"));
+				Assert.DoesNotContain("not kept", read("Normal.Log"));
+				Assert.Contains("kept as error", read("Error.Log"));
+				Assert.DoesNotContain("kept normally", read("Error.Log"));
+			}
+			finally
+			{
+				form.Dispose();
+				if (Directory.Exists(folder)) Directory.Delete(folder, true);
+			}
+		}
+
 		// The item sets are loaded when the form opens and saved when it closes.
 		[Fact]
 		public void ItemSetsAreLoadedOnOpenAndSavedOnClose()

@@ -120,12 +120,16 @@ namespace Tests.CommonWin
 			Timer closer = new Timer() { Interval = 100 };
 			closer.Tick += delegate
 			{
-				foreach (PaneEventsArgsObjectDisplayingChildMultiPaneForm window in Application.OpenForms.OfType<PaneEventsArgsObjectDisplayingChildMultiPaneForm>().ToArray())
+				try
 				{
-					shown = window.TextToDisplay;
-					saveEnabled = Control<Button>(window, "btnSaveChangesAndClose").Enabled;
-					window.Close();
+					foreach (PaneEventsArgsObjectDisplayingChildMultiPaneForm window in Application.OpenForms.OfType<PaneEventsArgsObjectDisplayingChildMultiPaneForm>().ToArray())
+					{
+						shown = window.TextToDisplay;
+						saveEnabled = Control<Button>(window, "btnSaveChangesAndClose").Enabled;
+						window.Close();
+					}
 				}
+				catch (Exception) { } // caught half built: closed at the next tick
 			};
 			try
 			{
