@@ -59,3 +59,24 @@ namespace Tests.CommonWin
 		}
 	}
 }
+
+namespace Tests.CommonWin
+{
+	static class WindowsTestSetup
+	{
+		// An exception in a window's event handler fails the test that caused it, instead of
+		// opening Windows Forms' exception dialog, which nobody closes.
+		[System.Runtime.CompilerServices.ModuleInitializer]
+		internal static void ThrowWindowExceptions()
+		{
+			System.Windows.Forms.Application.SetUnhandledExceptionMode(System.Windows.Forms.UnhandledExceptionMode.ThrowException);
+		}
+	}
+}
+
+namespace System.Runtime.CompilerServices
+{
+	// Not in .NET Framework 4.8; the compiler needs only its name.
+	[AttributeUsage(AttributeTargets.Method)]
+	sealed class ModuleInitializerAttribute : Attribute { }
+}
