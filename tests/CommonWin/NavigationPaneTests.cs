@@ -138,5 +138,42 @@ namespace Tests.CommonWin
 				parent.Dispose();
 			}
 		}
+			// A pane or pane set handed to a navigation pane after the window opened is listed, joins the
+		// window and is brought to the front when picked.
+		[Fact]
+		public void ItemsAddedLaterJoinTheWindow()
+		{
+			ChildMultiPaneFormBase first = Pane("First"), later = Pane("Later");
+			ListViewNavigationPane panes = new ListViewNavigationPane(NavigationPaneAutoLoadType.NavigatedPanes);
+			VerticalToolStripButtonListNavigationPane sets = new VerticalToolStripButtonListNavigationPane(NavigationPaneAutoLoadType.NavigatedPaneSets);
+			ParentForm parent = new ParentForm(new ThreeQuandrantNavigatedPaneSet("Set", panes, sets, new[] { first }));
+			TwoQuadrantMultiPaneSet laterSet = new TwoQuadrantMultiPaneSet("Later set", Pane("Left"), Pane("Right"));
+			try
+			{
+				parent.Show();
+				Application.DoEvents();
+				panes.AddNavigatedItem(later);
+				ListView list = panes.Controls.OfType<ListView>().Single();
+				Assert.Equal(new[] { "First", "Later" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+				Assert.Same(parent, later.MdiParent);
+				Assert.Equal(first.Bounds, later.Bounds);
+				list.Items[1].Selected = true;
+				Application.DoEvents();
+				Assert.Same(later, parent.At(400, 10));
+
+				sets.AddNavigatedItem(laterSet);
+				Assert.True(parent.Has(laterSet));
+				Control buttons = sets.Controls.OfType<VerticalToolStripButtonList>().Single();
+				Assert.Equal(new[] { "Set", "Later set" }, Buttons(buttons).Select(b => b.Text));
+				Buttons(buttons)[1].PerformClick();
+				Application.DoEvents();
+				Assert.Same(laterSet, parent.GetDominantPaneSet());
+			}
+			finally
+			{
+				parent.Close();
+				parent.Dispose();
+			}
+		}
 	}
 }
