@@ -317,5 +317,44 @@ namespace Tests.CommonWin
 				parent.Dispose();
 			}
 		}
+			// A user separates a pane from its right-click menu, merges it back with the place holder's
+		// button, and separates and merges it again from the menu.
+		[Fact]
+		public void PaneSeparatesFromItsMenuAndMergesBackFromThePlaceHolder()
+		{
+			ChildMultiPaneFormBase left = Pane("Left"), right = Pane("Right");
+			ParentForm parent = new ParentForm(new TwoQuadrantMultiPaneSet("Set", left, right));
+			try
+			{
+				parent.ClientSize = new Size(800, 600);
+				parent.Show();
+				Application.DoEvents();
+				MenuItem separate = right.ContextMenu.MenuItems[0];
+				Assert.Equal("Separate from Frame", separate.Text);
+				separate.PerformClick();
+				Assert.True(right.IsSeparatedFromFrame);
+				Assert.Equal("Move Back into Frame", separate.Text);
+				Form placeHolder = parent.GetPane("Set", "Right");
+				Assert.IsType<SeparatedChildPanePlaceHolderPane>(placeHolder);
+
+				placeHolder.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).Single().PerformClick();
+				Application.DoEvents();
+				Assert.False(right.IsSeparatedFromFrame);
+				Assert.Equal("Separate from Frame", separate.Text);
+				Assert.Same(right, parent.GetPane("Set", "Right"));
+
+				separate.PerformClick();
+				Assert.False(right.MdiParent == parent);
+				separate.PerformClick();
+				Application.DoEvents();
+				Assert.Same(parent, right.MdiParent);
+				AssertTwoQuadrants(parent, left, right);
+			}
+			finally
+			{
+				parent.Close();
+				parent.Dispose();
+			}
+		}
 	}
 }
