@@ -2,6 +2,9 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using Common.Initializers;
+using Common.Logging.LogFormatters;
+using Common.Logging.LogWriters;
+using Common.Logging.Logs;
 using Common.Rights;
 using Common.Util;
 using CommonWin.Controls.Standard;
@@ -59,6 +62,15 @@ namespace Tests.CommonWin
 
 				FormBase.SetRights((UserRights)null);
 				Assert.False(form.View);
+
+				StringWriter errors = new StringWriter();
+				TextWriter oldOut = Console.Out;
+				SimpleLogFormatter formatter = new SimpleLogFormatter(new ConsoleLogWriter());
+				Err.AddFormatter(formatter);
+				Console.SetOut(errors);
+				try { form.Show(); }
+				finally { Console.SetOut(oldOut); Err.RemoveFormatter(formatter); }
+				Assert.Contains("You do not have the right to view this form", errors.ToString());
 			}
 			finally
 			{
