@@ -46,11 +46,16 @@ namespace Common.Logging.LogWriters
 			string file = filePath;
 
 			// Now check to see if this contains the drive, '.\', or the path stuff
-			if  (filePath.IndexOf(Path.DirectorySeparatorChar) >= 0) 
+			if  (filePath.IndexOf("\\") >= 0) 
 			{
 				// See if we can pull out the path using the directory slashes
-				path = StringHelper.SubStringBeforeLastInstanceOf(filePath, "" + Path.DirectorySeparatorChar);
-				file = StringHelper.SubStringAfterLastInstanceOf (filePath, "" + Path.DirectorySeparatorChar);
+				path = StringHelper.SubStringBeforeLastInstanceOf(filePath, "\\");
+				file = StringHelper.SubStringAfterLastInstanceOf (filePath, "\\");
+			}
+			else if (filePath.IndexOf(Path.DirectorySeparatorChar) >= 0) // the platform's own separator (Mono)
+			{
+				path = Path.GetDirectoryName(filePath);
+				file = Path.GetFileName(filePath);
 			}
 
 			SetFilePathAndName(path, file);
@@ -59,9 +64,9 @@ namespace Common.Logging.LogWriters
 		//-----------------------------------------------------
 		protected void SetFilePathAndName(string path, string fileName)
 		{
-			if (StringHelper.EndingMatches(path, "" + Path.DirectorySeparatorChar))
+			if (StringHelper.EndingMatches(path, "\\"))
 			{
-				path = StringHelper.SubStringBeforeLastInstanceOf(path, "" + Path.DirectorySeparatorChar);
+				path = StringHelper.SubStringBeforeLastInstanceOf(path, "\\");
 			}
 			m_path			= NewString(path);
 			m_fileName		= NewString(fileName);

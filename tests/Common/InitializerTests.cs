@@ -75,6 +75,8 @@ namespace Tests.Common
 			{
 				KeepingLogs(() =>
 				{
+					// the solution is initialized once a process: let this test's initializer be the first
+					typeof(SolutionInitializer).GetField("m_solutionInitializationHasAlreadyOccurred", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
 					SolutionInitializer init = new DefaultWebServiceSolutionInitializer();
 					Assert.True(init.Initialize());
 					Dbg.Log("d"); Err.Log("e"); Lg.Log("n"); Trc.Log("t"); Wrn.Log("w");

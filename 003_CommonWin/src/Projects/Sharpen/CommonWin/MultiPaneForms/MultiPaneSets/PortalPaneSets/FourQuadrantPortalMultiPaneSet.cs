@@ -144,10 +144,10 @@ namespace CommonWin.Forms.MultiPaneForms.MultiPaneSets.PortalPaneSets
 
 		public int MiddleGap
 		{
-			get { return m_bottomGap; }
+			get { return m_centerGap; }
 			set 
 			{
-				m_bottomGap = value;
+				m_centerGap = value;
 				MovePanesToFitWithinExcept( ParentForm, null);
 			}
 		}
@@ -293,7 +293,7 @@ namespace CommonWin.Forms.MultiPaneForms.MultiPaneSets.PortalPaneSets
 			int centerPosition, ref int leftPanesBottom)
 		{
 			int top = y;
-			int width = centerPosition - m_centerGap/2 - 1;
+			int width = centerPosition - m_centerGap/2 - left - 1;
 
 			if (LeftPanes != null)
 			{
@@ -330,7 +330,7 @@ namespace CommonWin.Forms.MultiPaneForms.MultiPaneSets.PortalPaneSets
 			int centerPosition, int leftPanesBottom)
 		{
 			int rightLeft = centerPosition + m_centerGap/2;
-			int width = parentRect.Width - left - centerPosition - 
+			int width = parentRect.Width - centerPosition - 
 				m_centerGap/2 - m_rightGap - 1;
 
 			if (RightPanes != null)
