@@ -163,5 +163,26 @@ namespace Tests.CommonData
 				Assert.Equal("1:quince 2:pear 3:nashi", Names(db));
 			}
 		}
+
+		/// <summary>The local PostgreSQL server that .ci/run starts (its driver binds the decimal keys SQLite's can't).</summary>
+		private const string POSTGRESQL = "Driver=PostgreSQL Unicode;Server=localhost;Port=5432;Database=commondata;Uid=commondata;Pwd=commondata;";
+
+		[Fact]
+		public void SetSelectsAndFindsByDecimalPrimaryKey()
+		{
+			using (IDbConnection connection = ConnectionHelper.InsureConnectionIsOpen(ConnectionHelper.GetConnection(ConnectionType.Odbc, POSTGRESQL)))
+			{
+				ConnectionHelper.ExecuteFullQuery(connection, "DROP TABLE IF EXISTS fruit; CREATE TABLE fruit (id NUMERIC(10) PRIMARY KEY, name VARCHAR(20), qty INTEGER, changed TIMESTAMP); " +
+					"INSERT INTO fruit VALUES (1, 'apple', 3, NULL), (2, 'pear', 5, NULL)", (NameValuePair[])null, null);
+			}
+			FruitSet set = new FruitSet(POSTGRESQL);
+			set.HandleSelectByPrimaryKey(2m);
+			Assert.Equal(1, set.HandleGetResultsCount());
+			Assert.Equal("pear", set.HandleGetRowAt(0)["name"]);
+
+			set.HandleSelectAll();
+			Assert.Equal("apple", set.HandleFindRowByPrimaryKeyValue(1m)["name"]);
+			Assert.Null(set.HandleFindRowByPrimaryKeyValue(3m));
+		}
 	}
 }
