@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using CommonWin.Controls.PortalPanels;
 using CommonWin.Factories;
@@ -76,6 +77,18 @@ namespace Tests.CommonWin
 			Assert.IsType<WebBrowserPortalPanel>(panels[0]);
 			Assert.Equal("WebBrowserPortalPanel", panels[0].Title);
 			Assert.IsType<PortalPanelBase>(panels[1]);
+		}
+
+		// The web-browser panel hands the page it is given to its browser (Mono's has no engine: a recording proxy stands in).
+		[Fact]
+		public void WebBrowserPanelHandsItsPageToTheBrowser()
+		{
+			using (WebBrowserPortalPanel panel = new WebBrowserPortalPanel())
+			{
+				BrowserSpy spy = BrowserSpy.On(panel.Controls.OfType<WebBrowser>().Single());
+				panel.URL = new Uri("http://localhost/weather.html");
+				Assert.Equal(new[] { "http://localhost/weather.html" }, spy.Pages);
+			}
 		}
 	}
 }
