@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Common.Converter.ValueLines;
 using CommonWin.Controls.Standard;
@@ -33,6 +34,8 @@ namespace Tests.CommonWin
 			public void Export() { ExportSelectedGridRowsAsFile(true, typeof(CommaSeparatedValueLine), "Values", "csv"); }
 			public void PrintPage(PrintPageEventArgs e) { DrawGridBody_PrintPageEventHandler(this, e); }
 			public void StartPrinting() { DrawGridBody_InitializePrintingVariables(); }
+			public void Preview() { DrawGridBody_PreviewTheGridValues(); }
+			public void PageSetup() { DoPrinterPageSetup(); }
 			protected override void DrawGridBody_GridRow(DataGridViewBase grid, PrintPageEventArgs e, int xPos, ref int nextYPos, DataGridViewRow row)
 			{
 				RowsDrawn++;
@@ -159,6 +162,68 @@ namespace Tests.CommonWin
 					CustomImageCell.Images.Remove("test-dot.png");
 					grid.Dispose();
 				}
+			}
+		}
+
+		// Print preview lays the rows out on pages for the default printer (CUPS' PDF printer here).
+		[Fact]
+		public void PrintPreviewDrawsEveryRow()
+		{
+			GridForm form = new GridForm(60);
+			try
+			{
+				form.Show();
+				DateTime giveUp = DateTime.Now.AddSeconds(10);
+				Timer closer = new Timer() { Interval = 100 };
+				closer.Tick += delegate
+				{
+					PrintPreviewDialog preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault();
+					if (preview != null && (form.PagesFooted.Count > 0 || DateTime.Now > giveUp)) { closer.Stop(); preview.Close(); }
+				};
+				closer.Start();
+				form.Preview();
+				closer.Dispose();
+				Assert.Equal(60, form.RowsDrawn);
+			}
+			finally { form.Dispose(); }
+		}
+
+		// Page setup keeps the page settings the user confirms (here landscape), and drops them on Cancel.
+		[Fact]
+		public void PageSetupKeepsWhatTheUserConfirms()
+		{
+			GridForm form = new GridForm(5);
+			FieldInfo kept = typeof(DataGridViewFormBase).GetField("m_pageSettings", BindingFlags.NonPublic | BindingFlags.Instance);
+			try
+			{
+				form.Show();
+				foreach (string button in new[] { "Cancel", "OK" })
+				{
+					Timer answer = new Timer() { Interval = 100 };
+					answer.Tick += delegate
+					{
+						Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Text == "Page Setup");
+						if (dialog == null) return;
+						answer.Stop();
+						AllControls(dialog).OfType<RadioButton>().Single(r => r.Text.Replace("&", "") == "Landscape").Checked = true;
+						dialog.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
+					};
+					answer.Start();
+					form.PageSetup();
+					answer.Dispose();
+					if (button == "Cancel") Assert.Null(kept.GetValue(form));
+				}
+				Assert.True(((PageSettings)kept.GetValue(form)).Landscape);
+			}
+			finally { form.Dispose(); }
+		}
+
+		static IEnumerable<Control> AllControls(Control parent)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				yield return c;
+				foreach (Control child in AllControls(c)) yield return child;
 			}
 		}
 	}
