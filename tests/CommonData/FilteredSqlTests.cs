@@ -69,6 +69,22 @@ namespace Tests.CommonData
 		}
 
 		[Fact]
+		public void DoubleAndCharFiltersNarrowAQuery()
+		{
+			using (OdbcDatabase db = new OdbcDatabase())
+			{
+				db.Execute("CREATE TABLE fruit (name TEXT, price REAL, grade TEXT)",
+					"INSERT INTO fruit VALUES ('apple', 2.25, 'A')", "INSERT INTO fruit VALUES ('pear', 2.25, 'B')", "INSERT INTO fruit VALUES ('plum', 3.5, 'A')");
+				IQueryFilterValue[] filters = { new Filter("price", BasicValueType.DOUBLE, 2.25), new Filter("grade", BasicValueType.CHAR, 'A') };
+				string sql = QueryHelper.GetFilteredSQLString(ConnectionType.Odbc, "SELECT name FROM fruit", filters);
+
+				DataTable rows = ConnectionHelper.ExecuteQuery(db.Connect(), sql);
+				Assert.Single(rows.Rows);
+				Assert.Equal("apple", rows.Rows[0]["name"]);
+			}
+		}
+
+		[Fact]
 		public void HelperMergesRemovesAndCopiesFiltersByFieldName()
 		{
 			IQueryFilterValue name = new Filter("name", BasicValueType.STRING, "apple");

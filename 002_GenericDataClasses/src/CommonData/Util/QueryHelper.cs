@@ -2898,6 +2898,14 @@ namespace CommonData.Util
 						case BasicValueType.NUMERIC:
 						case BasicValueType.LONG:
 						case BasicValueType.INT:
+						case BasicValueType.SBYTE:
+						case BasicValueType.SHORT:
+						case BasicValueType.USHORT:
+						case BasicValueType.UINT:
+						case BasicValueType.ULONG:
+						case BasicValueType.DECIMAL:
+						case BasicValueType.DOUBLE:
+						case BasicValueType.FLOAT:
 							val = filter.GetFilterValue();
 							if ( val != null )
 							{
@@ -2921,6 +2929,7 @@ namespace CommonData.Util
 							//  These are all the non-numeric types
 						case BasicValueType.DATETIME:
 						case BasicValueType.STRING:
+						case BasicValueType.CHAR:
 							val = filter.GetFilterValue();
 							if ( val != null )
 							{
