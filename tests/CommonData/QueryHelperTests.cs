@@ -95,6 +95,24 @@ namespace Tests.CommonData
 		}
 
 		[Fact]
+		public void CommandMadeWithValuesSendsThem()
+		{
+			using (OdbcDatabase db = new OdbcDatabase())
+			{
+				db.Execute("CREATE TABLE fruit (name TEXT, qty INTEGER)");
+				IDbCommand insert = QueryHelper.GetCommand(ConnectionType.Odbc, db.ConnectionString, "INSERT INTO fruit (name, qty) VALUES (?, ?)",
+					new[] { new NameValuePair("name", "fig"), new NameValuePair("qty", 7) }, null);
+				insert.Connection.Open();
+				insert.ExecuteNonQuery();
+				insert.Connection.Close();
+
+				DataRow row = ConnectionHelper.ExecuteQuery(db.Connect(), "SELECT name, qty FROM fruit").Rows[0];
+				Assert.Equal("fig", row["name"]);
+				Assert.Equal(7L, Convert.ToInt64(row["qty"]));
+			}
+		}
+
+		[Fact]
 		public void OdbcTypeMapTypesACallersParameters()
 		{
 			using (OdbcDatabase db = new OdbcDatabase())

@@ -312,6 +312,14 @@ namespace CommonData.Util
 					//  parameters.  We can get these by parsing the SQL string
 					SetCommandParametersFromQueryString( cmd );
 
+					if ( parameterValues != null )
+					{
+						for ( int i = 0, n = parameterValues.Length; i < n; i++ )
+						{
+							( (IDataParameter)cmd.Parameters[i] ).Value = parameterValues[i].Val;
+						}
+					}
+
 					if ( transaction != null )
 					{
 						cmd.Transaction = transaction;
