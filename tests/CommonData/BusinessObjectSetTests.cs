@@ -164,6 +164,23 @@ namespace Tests.CommonData
 			}
 		}
 
+		[Fact]
+		public void ObjectsRemovedThroughTheListAreDeletedOnPersist()
+		{
+			using (OdbcDatabase db = Orchard())
+			{
+				db.Execute("INSERT INTO fruit VALUES (3, 'plum', 7)");
+				FruitSet set = new FruitSet(db.ConnectionString);
+				set.HandleSelectAll();
+				BusinessObjectList list = new BusinessObjectList(set, set.GetTypeOfBusinessObjectsHeld());
+				list.Remove(list[1]);
+				list.RemoveAt(0);
+				set.HandlePersistChanges();
+
+				Assert.Equal("3:plum", Names(db));
+			}
+		}
+
 		/// <summary>The local PostgreSQL server that .ci/run starts (its driver binds the decimal keys SQLite's can't).</summary>
 		private const string POSTGRESQL = "Driver=PostgreSQL Unicode;Server=localhost;Port=5432;Database=commondata;Uid=commondata;Pwd=commondata;";
 

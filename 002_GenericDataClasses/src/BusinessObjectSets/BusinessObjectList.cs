@@ -260,7 +260,7 @@ namespace CommonData.BusinessObjectSets
 
 					if (row != null)
 					{
-						rows.Remove(row);
+						row.Delete();
 					}
 				}
 			}
@@ -274,7 +274,7 @@ namespace CommonData.BusinessObjectSets
 
 			if (rows != null)
 			{
-				rows.RemoveAt(index);
+				rows[index].Delete();
 			}
 		}
 
