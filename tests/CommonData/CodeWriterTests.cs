@@ -8,6 +8,8 @@ using CommonData.CodeWriters.CodeWriterSections.CSharp;
 using CommonData.Util;
 using Microsoft.CSharp;
 using Xunit;
+using global::Common.CodeWriters.CodeWriterSections;
+using global::Common.CodeWriters.CodeWriterSections.CSharp;
 using SectionBase = global::Common.CodeWriters.CodeWriterSections.CSharp.CSharpCodeWriterSectionBase;
 
 namespace Tests.CommonData
@@ -42,12 +44,8 @@ namespace Tests.CommonData
 			((CSharpCodeWriterFillByMethodSection)set.GetFillByMethodSections()[1]).SetDescending(true);
 			if (userEdits)
 			{
-				// The caller's edits: its own constructor for the business object, the set's table and connection.
-				((SectionBase)fruit.GetConstructorsSection()).SetShouldGenerateCode(false);
-				fruit.LoadCode(fruit.GetCode().Replace("\t\t// [/User Constructors]",
-					"\t\tpublic Fruit(BusinessObjectSet parent, ref DataRow row) : base(parent, ref row) {}\n\t\t// [/User Constructors]"));
-				set.LoadCode(set.GetCode().Replace("[ConnectionType]Unknown[", "[ConnectionType]Odbc[").Replace("[TableName]MyTableName[", "[TableName]fruit[")
-					.Replace("\t\t// [/User Attributes]", "\t\tpublic static string MyConnectionString;\n\t\t// [/User Attributes]"));
+				// The caller's part: the connection string the written set names.
+				((UserSectionBase)set.GetSectionNamed(CSharpUserAttributesSection.NAME)).SetBody("\t\tpublic static string MyConnectionString;\n");
 				set.SetCodeWriterUsingBody(USINGS);
 				set.GetBusinessObjectClassSection().SetBody(fruit.GetCode());
 			}
@@ -97,7 +95,7 @@ namespace Tests.CommonData
 			{
 				string code = WriteSet(db, false);
 
-				Assert.Contains("base(ConnectionType.Unknown, MyConnectionString, \"MyTableName\", \"id\", \"picked\", false, typeof(Fruit), true)", code);
+				Assert.Contains("base(ConnectionType.Odbc, MyConnectionString, \"fruit\", \"id\", \"picked\", false, typeof(Fruit), true)", code);
 				Assert.Contains("public Fruit HandleAddRow(System.Int32 id, System.String name, System.DateTime picked)", code);
 				Assert.Contains("result = new Fruit(this, ref row);", code.Substring(code.IndexOf("HandleAddRow(")));
 				Assert.Contains("new OdbcCommand(\"INSERT INTO fruit (id, name, picked) VALUES (?, ?, ?)\");", code);

@@ -27,7 +27,7 @@ namespace CommonData.CodeWriters.CSharp
 				new CSharpCodeWriterClassPrefixSection("MyClass", "MyBaseClass"), 
 				new CSharpCodeWriterConstantsSection(), 
 				new CSharpCodeWriterAttributesSection(),
-				new CSharpCodeWriterConstructorsSection("Code Writer Constructors", "public", "MyClass"), 
+				new CSharpCodeWriterBusinessObjectConstructorsSection("Code Writer Constructors", "public", "MyClass"), 
 				new CSharpCodeWriterDataColumnPropertiesSection(), 
 				new CSharpCodeWriterMethodsSection("Code Writer Methods"), 
 				new CSharpUserConstantsSection(), 

@@ -79,6 +79,13 @@ namespace CommonData.CodeWriters.CSharp
 			CreateFillByMethodsFrom(columns);
 			CreateDataAdapterCommandOverrideMethodsFrom(connectionType, connectionString, tableName);
 			SetBusinessObjectCollectionColumnData(columns);
+			SetTableName(tableName);
+			CSharpCodeWriterBusinessObjectSetConstructorsSection section = (CSharpCodeWriterBusinessObjectSetConstructorsSection) GetConstructorsSection();
+			Logs.Dbg.Log(section, this, "CreateDataSectionsFrom", "No constructors section found");
+			if (section != null)
+			{
+				section.SetConnectionType(connectionType);
+			}
 		}
 
 		protected void CreateDataAdapterCommandOverrideMethodsFrom(ConnectionType connectionType, string connectionString, string tableName)
@@ -198,6 +205,12 @@ namespace CommonData.CodeWriters.CSharp
 
 		public virtual void SetTableName(string tableName)
 		{
+			CSharpCodeWriterBusinessObjectSetConstructorsSection section = (CSharpCodeWriterBusinessObjectSetConstructorsSection) GetConstructorsSection();
+			Logs.Dbg.Log(section, this, "SetTableName", "No constructors section found");
+			if (section != null)
+			{
+				section.SetTableName(tableName);
+			}
 		}
 
 		#endregion
