@@ -56,7 +56,7 @@ namespace Tests.CommonData
 		{
 			OdbcDatabase db = new OdbcDatabase();
 			db.Execute("CREATE TABLE fruit (id INTEGER PRIMARY KEY, name VARCHAR(20), picked TIMESTAMP)",
-				"INSERT INTO fruit VALUES (1, 'apple', '2020-01-02 03:04:05')", "INSERT INTO fruit VALUES (2, 'pear', '2020-01-02 03:04:05')");
+				"INSERT INTO fruit VALUES (1, 'apple', '2020-01-02 03:04:05')", "INSERT INTO fruit VALUES (2, 'pear', NULL)");
 			return db;
 		}
 
@@ -76,6 +76,7 @@ namespace Tests.CommonData
 				BusinessObjectSet set = (BusinessObjectSet)Activator.CreateInstance(setType);
 				setType.GetMethod("HandleFillByName").Invoke(set, new object[] { "pear" });
 				int found = set.HandleGetResultsCount();
+				set.HandleSetFieldValue(0, "name", "nashi");
 				object plum = setType.GetMethod("HandleAddRow", new[] { typeof(int), typeof(string), typeof(DateTime) })
 					.Invoke(set, new object[] { 3, "plum", new DateTime(2021, 5, 6) });
 				set.HandlePersistChanges();
@@ -85,6 +86,7 @@ namespace Tests.CommonData
 				DataTable rows = ConnectionHelper.ExecuteQuery(db.Connect(), "SELECT id, name, picked FROM fruit WHERE id = 3");
 				Assert.Equal("plum", rows.Rows[0]["name"]);
 				Assert.Equal(new DateTime(2021, 5, 6), rows.Rows[0]["picked"]);
+				Assert.Equal("nashi", ConnectionHelper.ExecuteQuery(db.Connect(), "SELECT name FROM fruit WHERE id = 2").Rows[0]["name"]);
 			}
 		}
 

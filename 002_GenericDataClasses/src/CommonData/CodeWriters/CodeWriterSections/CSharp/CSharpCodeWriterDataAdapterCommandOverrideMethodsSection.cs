@@ -516,7 +516,7 @@ namespace CommonData.CodeWriters.CodeWriterSections.CSharp
 				}
 
 				parameterString								+= parameter.SourceVersion.ToString() + ",";
-				parameterString								+= "null";
+				parameterString								+= parameter.SourceColumnNullMapping ? "null,true" : "null";
 			}
 
 			return parameterString;
