@@ -144,6 +144,7 @@ namespace selmeLor.Forms
 		protected virtual void OnShowPELLEVELWebSiteMenuItemClicked(object sender, EventArgs e)
 		{
 			pellevelWebSiteForm wf = new pellevelWebSiteForm(WebSiteHelper.WebSiteUri(), WebSiteHelper.WebSiteUri());
+			wf.DocumentLoadingSequence = WebPageOrLocalFileSequence.WebPage_Only;
 			wf.Show(this);
 		}
 
@@ -152,6 +153,7 @@ namespace selmeLor.Forms
             pellevelProductDescriptionWebSiteForm wf = new pellevelProductDescriptionWebSiteForm(
 				WebSiteHelper.ProductDescriptionHTMLUri(),
 				WebSiteHelper.ProductDescriptionHTMLUri());
+			wf.DocumentLoadingSequence = WebPageOrLocalFileSequence.WebPage_Only;
 			wf.Show(this);
         }
 

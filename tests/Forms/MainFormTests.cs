@@ -10,6 +10,7 @@ using Common.Config.Projects;
 using global::CommonWin.Forms;
 using global::CommonWin.Util;
 using selmeLor.Forms;
+using Tests.CommonWin;
 using Xunit;
 
 namespace Tests.Forms
@@ -251,6 +252,24 @@ namespace Tests.Forms
 				Uri local = new Uri(localFile == null ? WEB_SITE + webPage : EXE_DIR + localFile);
 				Assert.Equal(local, form.LocalFileUri);
 				Assert.Equal(webPage == null ? local : new Uri(WEB_SITE + webPage), form.WebPageUri);
+			}
+		}
+
+		// The web-site windows hand their web address to their browser.
+		[Theory]
+		[InlineData("&Product Web Site", "Selmelor/Selmelor.html")]
+		[InlineData("Author's &Web Site", "")]
+		public void WebSiteMenuItemHandsItsWebAddressToTheBrowser(string item, string webPage)
+		{
+			using (MainForm main = new MainForm())
+			{
+				main.Show();
+				Opened<pellevelUriShowAtStartUpForm>().Close();
+				Click(main, "&Help", item);
+				UriLinkButtonsForm form = Opened<UriLinkButtonsForm>();
+				BrowserSpy spy = BrowserSpy.On(form.Controls.OfType<WebBrowser>().Single());
+				form.Refresh();
+				Assert.Equal(new[] { WEB_SITE + webPage }, spy.Pages);
 			}
 		}
 
