@@ -13,7 +13,7 @@ namespace Tests.CommonWin
 		[Fact]
 		public void AboutPanelShowsItsTextsCentred()
 		{
-			AboutPanel about = new AboutPanel { Size = new Size(500, 400), ProductTitle = "Widget Works", Company = "ACME", VersionValue = "3.1", AllRightReservedText = "Some rights reserved", EMailAddress = "info@example.com" };
+			AboutPanel about = new AboutPanel { Size = new Size(500, 400), ProductTitle = "Widget Works", Company = "ACME", VersionValue = "Version: 3.1", AllRightReservedText = "Some rights reserved", EMailAddress = "info@example.com" };
 			StandardControlTests.OnForm(form =>
 			{
 				Assert.Equal("Widget Works", about.Controls["lblProductName"].Text);

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Common.Config;
 using Common.Config.Adapters;
 using Common.Config.Projects;
+using global::CommonWin.Controls;
 using global::CommonWin.Forms;
 using global::CommonWin.Util;
 using selmeLor.Forms;
@@ -204,6 +205,28 @@ namespace Tests.Forms
 				Click(main, "&Help", "&About...");
 				Assert.Equal(new[] { "About " + PRODUCT, PRODUCT, "Version: " + ApplicationHelper.ProductVersion(), "Copyright (c) 2004-2006",
 					"Example Software Services", "support@example-software.example" }, shown);
+			}
+		}
+
+		// The box shows the version once, and every line lies inside it.
+		[Fact]
+		public void AboutBoxShowsTheVersionOnceWithEveryLineInside()
+		{
+			using (MainForm main = new MainForm())
+			{
+				main.Show();
+				string version = null;
+				string[] outside = null;
+				WhenShown(f => f is pellevelAboutForm, f =>
+				{
+					AboutPanel panel = f.Controls.OfType<AboutPanel>().Single();
+					version = panel.Controls["lblVersionValue"].Text;
+					outside = panel.Controls.Cast<Control>().Where(c => c.Top < 0 || c.Bottom > panel.Height).Select(c => c.Name).ToArray();
+					f.Close();
+				});
+				Click(main, "&Help", "&About...");
+				Assert.Equal("Version: " + ApplicationHelper.ProductVersion(), version);
+				Assert.Empty(outside);
 			}
 		}
 

@@ -272,7 +272,7 @@ namespace CommonWin.Controls
 			
 			// Set the initial value into the controls
 			this.lblProductName.Text = m_productName;
-			this.lblVersionValue.Text = "Version: " + m_versionValue;
+			this.lblVersionValue.Text = m_versionValue;
 			this.lblCompanyName.Text = m_companyName;
 			this.lblCopyright.Text = m_copyright;
 			this.lblAllRightsReserved.Text = m_allRightsReserved;

@@ -90,7 +90,7 @@ namespace CommonWin.Forms
 			this.btnOK.DialogResult = DialogResult.OK;
 			this.AcceptButton = this.btnOK;
 			this.CancelButton = this.btnOK;
-			this.ClientSize = new System.Drawing.Size(400, 300);
+			this.ClientSize = new System.Drawing.Size(400, 357);
 			this.Controls.Add(this.pnlAbout);
 			this.Controls.Add(this.lblDescription);
 			this.Controls.Add(this.btnOK);
