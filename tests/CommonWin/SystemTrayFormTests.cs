@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using CommonWin.Forms;
+using CommonWin.Util;
 using Xunit;
 
 namespace Tests.CommonWin
@@ -57,6 +58,32 @@ namespace Tests.CommonWin
 			finally
 			{
 				tray.Dispose();
+			}
+		}
+
+		// The tray program's about box names the program, as the program's assembly gives it, not the library.
+		[Fact]
+		public void TrayAboutBoxShowsTheProgramsNameVersionCompanyAndCopyright()
+		{
+			WinTestState state = new WinTestState();
+			TrayForm tray = new TrayForm();
+			try
+			{
+				ApplicationHelper.SetProductName("Tray Program");
+				tray.Show();
+				using (MessageBoxCloser closer = new MessageBoxCloser(typeof(AboutForm)))
+				{
+					tray.ContextMenu.MenuItems[1].PerformClick();
+					AboutForm about = (AboutForm)closer.Closed.Single();
+					// The test host has no entry assembly: no copyright to show, and not the library's.
+					Assert.Equal(new[] { "Tray Program", "Version: " + ApplicationHelper.ProductVersion(), ApplicationHelper.CompanyName(), null },
+						new[] { about.ProductTitle, about.Version, about.Company, about.Copyright });
+				}
+			}
+			finally
+			{
+				tray.Dispose();
+				state.Restore();
 			}
 		}
 	}

@@ -19,6 +19,8 @@ namespace CommonWin.Forms
 		public AboutForm()
 		{
 			InitializeComponent();
+			ProductTitle = Version = Copyright = null;
+			LoadAssemblyInformation();
 		}
 
 		public string ProductTitle
