@@ -7,9 +7,11 @@ using System.Windows.Forms;
 using Common.Config;
 using Common.Config.Adapters;
 using Common.Config.Projects;
+using global::CommonWin.Controls;
 using global::CommonWin.Forms;
 using global::CommonWin.Util;
 using selmeLor.Forms;
+using Tests.CommonWin;
 using Xunit;
 
 namespace Tests.Forms
@@ -206,6 +208,28 @@ namespace Tests.Forms
 			}
 		}
 
+		// The box shows the version once, and every line lies inside it.
+		[Fact]
+		public void AboutBoxShowsTheVersionOnceWithEveryLineInside()
+		{
+			using (MainForm main = new MainForm())
+			{
+				main.Show();
+				string version = null;
+				string[] outside = null;
+				WhenShown(f => f is pellevelAboutForm, f =>
+				{
+					AboutPanel panel = f.Controls.OfType<AboutPanel>().Single();
+					version = panel.Controls["lblVersionValue"].Text;
+					outside = panel.Controls.Cast<Control>().Where(c => c.Top < 0 || c.Bottom > panel.Height).Select(c => c.Name).ToArray();
+					f.Close();
+				});
+				Click(main, "&Help", "&About...");
+				Assert.Equal("Version: " + ApplicationHelper.ProductVersion(), version);
+				Assert.Empty(outside);
+			}
+		}
+
 		[Theory]
 		[InlineData(null, "Help Contents", "HelpContents.html", "Selmelor/HelpContents.html")]
 		[InlineData(null, "Author's Web Site", null, "http://www.vendor.example/")]
@@ -251,6 +275,24 @@ namespace Tests.Forms
 				Uri local = new Uri(localFile == null ? WEB_SITE + webPage : EXE_DIR + localFile);
 				Assert.Equal(local, form.LocalFileUri);
 				Assert.Equal(webPage == null ? local : new Uri(WEB_SITE + webPage), form.WebPageUri);
+			}
+		}
+
+		// The web-site windows hand their web address to their browser.
+		[Theory]
+		[InlineData("&Product Web Site", "Selmelor/Selmelor.html")]
+		[InlineData("Author's &Web Site", "")]
+		public void WebSiteMenuItemHandsItsWebAddressToTheBrowser(string item, string webPage)
+		{
+			using (MainForm main = new MainForm())
+			{
+				main.Show();
+				Opened<pellevelUriShowAtStartUpForm>().Close();
+				Click(main, "&Help", item);
+				UriLinkButtonsForm form = Opened<UriLinkButtonsForm>();
+				BrowserSpy spy = BrowserSpy.On(form.Controls.OfType<WebBrowser>().Single());
+				form.Refresh();
+				Assert.Equal(new[] { WEB_SITE + webPage }, spy.Pages);
 			}
 		}
 

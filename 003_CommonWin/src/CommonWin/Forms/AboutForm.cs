@@ -19,6 +19,8 @@ namespace CommonWin.Forms
 		public AboutForm()
 		{
 			InitializeComponent();
+			ProductTitle = Version = Copyright = null;
+			LoadAssemblyInformation();
 		}
 
 		public string ProductTitle
@@ -90,7 +92,7 @@ namespace CommonWin.Forms
 			this.btnOK.DialogResult = DialogResult.OK;
 			this.AcceptButton = this.btnOK;
 			this.CancelButton = this.btnOK;
-			this.ClientSize = new System.Drawing.Size(400, 300);
+			this.ClientSize = new System.Drawing.Size(400, 357);
 			this.Controls.Add(this.pnlAbout);
 			this.Controls.Add(this.lblDescription);
 			this.Controls.Add(this.btnOK);
