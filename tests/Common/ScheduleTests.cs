@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using Common.Scheduling;
 using Common.Scheduling.Appointments;
 using Common.Util;
@@ -88,6 +89,26 @@ namespace Tests.Common
 			yearly.YearlyRecurrenceTheNthWeekMonth = Months.March;
 			Assert.Equal(new[] { "2024-03-11 09:30", "2025-03-10 09:30" },
 				Times(yearly.GetScheduledEventsBetween(Start, Start.AddYears(5), 2)));
+		}
+
+		[Fact]
+		public void WeeklyScheduleBeginsOnItsStartingDayWhenThatDayIsChosen()
+		{
+			OutlookStyleSchedule weekly = Schedule(ScheduledRecurrencePattern.Weekly);
+			weekly.WeeklyRecurrenceDaysOfWeek = new[] { DaysOfWeek.Monday, DaysOfWeek.Thursday };
+			weekly.WeeklyRecurrenceRecurEveryWeeks = 2;
+			Assert.Equal(new[] { "2024-01-01 09:30", "2024-01-04 09:30", "2024-01-15 09:30" },
+				Times(weekly.GetScheduledEventsBetween(Start, Start.AddDays(60), 3)));
+		}
+
+		[Fact]
+		public async Task WeeklyScheduleWithNoDayChosenGivesNoEvent()
+		{
+			OutlookStyleSchedule weekly = Schedule(ScheduledRecurrencePattern.Weekly);
+			weekly.WeeklyRecurrenceRecurEveryWeeks = 2;
+			Task<IScheduledEvent> next = Task.Run(() => weekly.GetNextScheduledEventAfter(Start, false));
+			Assert.Same(next, await Task.WhenAny(next, Task.Delay(TimeSpan.FromSeconds(10))));
+			Assert.Null(await next);
 		}
 
 		[Fact]

@@ -406,9 +406,13 @@ namespace Common.Scheduling {
                 tempDTM = dateTime;
             }
             System.TimeSpan maxWindow = System.TimeSpan.FromDays((this.WeeklyRecurrenceRecurEveryWeeks * 7));
-            do {
+            System.DateTime lastDTM = (((tempDTM > dateTime) ? tempDTM : dateTime) + maxWindow);
+            while (((tempDTM <= lastDTM) && ((!Common.Util.DateTimeHelper.IsADayIn(tempDTM, this.WeeklyRecurrenceDaysOfWeek)) || (tempDTM <= dateTime) || ((((int)((tempDTM - this.StartingDateTime).TotalDays / 7)) % this.WeeklyRecurrenceRecurEveryWeeks) != 0)))) {
                 tempDTM = Common.Util.DateTimeHelper.GetNextDayOfWeekFollowing(tempDTM, this.WeeklyRecurrenceDaysOfWeek);
-            } while (((tempDTM <= dateTime) || ((((int)((tempDTM - this.StartingDateTime).TotalDays / 7)) % this.WeeklyRecurrenceRecurEveryWeeks) != 0)));
+            }
+            if ((tempDTM > lastDTM)) {
+                return null;
+            }
             return ((ScheduledEvent)(this.GetNewScheduledEvent(tempDTM, this.EventDuration)));
         }
         
