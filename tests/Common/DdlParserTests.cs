@@ -79,6 +79,15 @@ namespace Tests.Common
 		}
 
 		[Fact]
+		public void PlSqlIntegerAndFloatingParametersGetNumberTypes()
+		{
+			object[] results = new DDLProceduresParser(new DDLPackage("p")).Parse(Lines("",
+				"PROCEDURE tally(p_count IN BINARY_INTEGER, p_step IN PLS_INTEGER, p_rate IN BINARY_FLOAT, p_total OUT BINARY_DOUBLE);"));
+			Assert.Equal(new[] { "p_count IN INT", "p_step IN INT", "p_rate IN FLOAT", "p_total OUT DOUBLE" },
+				Array.ConvertAll(((DDLProcedure)results[0]).Parameters, Describe));
+		}
+
+		[Fact]
 		public void TypeCollectionsMapPhraseBeginningsAndUnknowns()
 		{
 			DDLProcedureParameterTypeStringBeginsWithCollection directions = new DDLProcedureParameterTypeStringBeginsWithCollection();
