@@ -90,5 +90,22 @@ namespace Tests.Common
 			Assert.Equal(2, sets.ToArray().Length);
 			Directory.Delete(root, true);
 		}
+
+		[Fact]
+		public void ItemSetSetPersistsItsProfilesAndSelection()
+		{
+			string root = TempDir();
+			NamedConfigurationItemSetSet sets = new NamedConfigurationItemSetSet(typeof(NamedConfigurationItemSet), root);
+			sets.Add("Alpha").SetValue("Name", "First");
+			sets.Add("Bravo").SetValue("Name", "Second");
+			sets.SelectedName = "Bravo";
+			sets.PersistAllNow();
+
+			NamedConfigurationItemSetSet again = new NamedConfigurationItemSetSet(typeof(NamedConfigurationItemSet), root);
+			Assert.Equal(new[] { "Alpha", "Bravo" }, again.GetNames());
+			Assert.Equal("Bravo", again.SelectedName);
+			Assert.Equal("Second", again.SelectedItemSet.GetValue("Name"));
+			Directory.Delete(root, true);
+		}
 	}
 }

@@ -329,6 +329,7 @@ namespace Common.Config
 					itemSet.PersistAllNow();
 				}
 			}
+			m_configs.PersistAllNow();
 		}
 
 		/// <summary>Preloads all values of the configurations and of the item sets held</summary>
