@@ -126,6 +126,41 @@ namespace Tests.Common
 		}
 	
 		[Fact]
+		public void XmlAdapterRemovesSettingsAndSavesTheFile()
+		{
+			string file = TempFile("removed.xml");
+			SimpleConfiguration config = new SimpleConfiguration(new XmlFileConfigurationAdapter(file));
+			config.InstanceSetLocalMachineKeyData("App", "Width", "640");
+			config.InstanceSetCurrentUserKeyData("App", "Width", "800");
+			config.InstanceRemoveCurrentUserKeyData("App", "Width");
+			Assert.Equal("640", new SimpleConfiguration(new XmlFileConfigurationAdapter(file)).InstanceGetBestKeyData("App", "Width", "1"));
+			config.InstanceRemoveLocalMachineKeyData("App", "Width");
+			Assert.Equal("1", new SimpleConfiguration(new XmlFileConfigurationAdapter(file)).InstanceGetBestKeyData("App", "Width", "1"));
+			Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(file)), true);
+		}
+
+		[Fact]
+		public void RegistryAdapterRemovesSettingsFromTheRegistry()
+		{
+			string section = "Software\\CommonTests" + Guid.NewGuid().ToString("N");
+			SimpleConfiguration config = new SimpleConfiguration(new RegistryConfigurationAdapter());
+			try
+			{
+				config.InstanceSetLocalMachineKeyData(section, "Width", "640");
+				config.InstanceSetCurrentUserKeyData(section, "Width", "800");
+				config.InstanceRemoveCurrentUserKeyData(section, "Width");
+				Assert.Equal("640", config.InstanceGetBestKeyData(section, "Width", "1"));
+				config.InstanceRemoveLocalMachineKeyData(section, "Width");
+				Assert.Null(Microsoft.Win32.Registry.LocalMachine.OpenSubKey(section).GetValue("Width"));
+			}
+			finally
+			{
+				Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(section, false);
+				Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(section, false);
+			}
+		}
+
+		[Fact]
 		public void ProjectItemsLiveUnderTheProjectKeyOfItsFile()
 		{
 			string file = TempFile("project.xml");

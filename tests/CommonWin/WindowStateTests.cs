@@ -70,5 +70,28 @@ namespace Tests.CommonWin
 				state.Restore();
 			}
 		}
+
+		[Fact]
+		public void RegistryAdapterRemovesSettingsUnderTheProductsKey()
+		{
+			WinTestState state = new WinTestState();
+			global::CommonWin.Config.Adapters.RegistryConfigurationAdapter adapter = new global::CommonWin.Config.Adapters.RegistryConfigurationAdapter();
+			try
+			{
+				ApplicationHelper.SetProductName("Registry Removal Test");
+				adapter.SetCurrentUserKeyData("Window", "Colour", "blue", true);
+				adapter.SetLocalMachineKeyData("Window", "Colour", "red", true);
+				adapter.RemoveCurrentUserKeyData("Window", "Colour", true);
+				adapter.RemoveLocalMachineKeyData("Window", "Colour", true);
+				Assert.Null(Registry.CurrentUser.OpenSubKey("Software/RegistryRemovalTest/Window").GetValue("Colour"));
+				Assert.Null(Registry.LocalMachine.OpenSubKey("Software/RegistryRemovalTest/Window").GetValue("Colour"));
+			}
+			finally
+			{
+				Registry.CurrentUser.DeleteSubKeyTree("Software/RegistryRemovalTest", false);
+				Registry.LocalMachine.DeleteSubKeyTree("Software/RegistryRemovalTest", false);
+				state.Restore();
+			}
+		}
 	}
 }

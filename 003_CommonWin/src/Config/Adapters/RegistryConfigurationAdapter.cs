@@ -27,7 +27,9 @@ namespace CommonWin.Config.Adapters
 		}
 		public override void RemoveLocalMachineKeyData(string subKey, string keyName, bool persistNow)
 		{
-			Common.Logging.Logs.Dbg.LogNotImplemented(this, "RemoveLocalMachineKeyData");
+			Microsoft.Win32.RegistryKey theKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(GetFullSubKey(subKey), true);
+			if (theKey != null)
+				theKey.DeleteValue(keyName, false);
 		}
 		public override string GetCurrentUserKeyData(string subKey, string keyName, ref bool existed)
 		{
@@ -39,7 +41,9 @@ namespace CommonWin.Config.Adapters
 		}
 		public override void RemoveCurrentUserKeyData(string subKey, string keyName, bool persistNow)
 		{
-			Common.Logging.Logs.Dbg.LogNotImplemented(this, "RemoveCurrentUserKeyData");
+			Microsoft.Win32.RegistryKey theKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(GetFullSubKey(subKey), true);
+			if (theKey != null)
+				theKey.DeleteValue(keyName, false);
 		}
 		public override bool IsReadOnly()
 		{

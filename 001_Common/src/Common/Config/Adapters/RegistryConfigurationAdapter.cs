@@ -22,7 +22,11 @@ namespace Common.Config.Adapters
 		public override void RemoveLocalMachineKeyData(
 			string subKey, string keyName, bool persistNow)
 		{
-			Dbg.LogNotImplemented( this, "RemoveLocalMachineKeyData" );
+			Microsoft.Win32.RegistryKey theKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey( subKey, true );
+			if ( theKey != null )
+			{
+				theKey.DeleteValue( keyName, false );
+			}
 		}
 
 		public override string GetCurrentUserKeyData(string subKey, string keyName, ref bool existed)
@@ -39,7 +43,11 @@ namespace Common.Config.Adapters
 		public override void RemoveCurrentUserKeyData(
 			string subKey, string keyName, bool persistNow)
 		{
-			Dbg.LogNotImplemented( this, "RemoveCurrentUserKeyData" );
+			Microsoft.Win32.RegistryKey theKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey( subKey, true );
+			if ( theKey != null )
+			{
+				theKey.DeleteValue( keyName, false );
+			}
 		}
 				
 		public override bool IsReadOnly()

@@ -166,6 +166,23 @@ namespace Common.Config.Adapters
 		public override void RemoveLocalMachineKeyData(string subKey, string keyName, bool persistNow)
 		{
 			subKey = GetXPathFromKeyPath(GetFullSubKey(subKey));
+			XmlNode node = null;
+			try
+			{
+				node =m_document.SelectSingleNode(LOCAL_MACHINE_KEY + "/" + subKey + "/" + keyName);
+			}
+			catch (System.Exception exc)
+			{
+				Common.Logging.Logs.Dbg.LogExceptionError(this, "RemoveLocalMachineKeyData", exc);
+			}
+			if (node != null)
+			{
+				node.ParentNode.RemoveChild(node);
+				if (persistNow == true)
+				{
+					this.SaveDocument(m_document);
+				}
+			}
 		}
 
 		#endregion
@@ -222,6 +239,23 @@ namespace Common.Config.Adapters
 		public override void RemoveCurrentUserKeyData(string subKey, string keyName, bool persistNow)
 		{
 			subKey = GetXPathFromKeyPath(GetFullSubKey(subKey));
+			XmlNode node = null;
+			try
+			{
+				node =m_document.SelectSingleNode(CurrentUserKey() + "/" + subKey + "/" + keyName);
+			}
+			catch (System.Exception exc)
+			{
+				Common.Logging.Logs.Dbg.LogExceptionError(this, "RemoveCurrentUserKeyData", exc);
+			}
+			if (node != null)
+			{
+				node.ParentNode.RemoveChild(node);
+				if (persistNow == true)
+				{
+					this.SaveDocument(m_document);
+				}
+			}
 		}
 
 		public override bool IsReadOnly()
