@@ -22,6 +22,17 @@ namespace Tests.Common
 		}
 
 		[Fact]
+		public void InitiallyOmnipotentUserHasOnlyTheRightsItHolds()
+		{
+			UserRights user = new InitiallyOmnipotentUserRights("dora");
+			user.Add("Export", "Import");
+			user.Remove("Export");
+			Assert.False(user.HasRight("Export"));
+			Assert.False(user.HasRight("NeverGiven"));
+			Assert.True(user.HasRight("Import"));
+		}
+
+		[Fact]
 		public void AvailableRightsAreListedPerProductAndGivenToInitiallyOmnipotentUsers()
 		{
 			string product = "Product" + Guid.NewGuid().ToString("N");

@@ -46,10 +46,5 @@ namespace Common.Rights
 			// Add all the rights we have...     
 			this.Set( AvailableRights.GetAllAvailableRights() );
 		}
-
-		public override bool HasRight(object right) 
-		{
-			return(true);
-		}
 	}
 }
