@@ -1,11 +1,14 @@
 using System;
 using System.Collections;
+using System.CodeDom.Compiler;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using Common.BaseClasses;
 using Common.Collections;
 using Common.Logging;
 using Common.Util;
+using Microsoft.CSharp;
 using Xunit;
 
 namespace Tests.Common
@@ -67,6 +70,31 @@ namespace Tests.Common
 			StackTraceLine[] lines = StackTraceHelper.GetStackTraceLinesFrom(caught);
 			Assert.Equal(new[] { "Thrower", "StackTraceHelperListsTheFramesOfAnException" }, lines.Select(l => l.Method.Name));
 			Assert.Null(StackTraceHelper.GetStackTraceLinesFrom((Exception)null));
+		}
+
+		// A program built with symbols and run under "mono --debug" finds the line that threw.
+		[Fact]
+		public void MostSignificantStackFrameIsTheThrowersLineInADebugBuild()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "commontests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			File.Copy(typeof(ExceptionHelper).Assembly.Location, Path.Combine(dir, "Common.dll"));
+			CompilerParameters options = new CompilerParameters(new[] { "System.dll", typeof(ExceptionHelper).Assembly.Location }, Path.Combine(dir, "Thrower.exe"), true);
+			options.GenerateExecutable = true;
+			CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(options, string.Join("\n",
+				"class Program {",
+				"  [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]",
+				"  static void Thrower() { throw new System.InvalidOperationException(); }",
+				"  static void Main() {",
+				"    try { Thrower(); } catch (System.Exception e) {",
+				"      System.Diagnostics.StackFrame frame = Common.Util.ExceptionHelper.GetMostSignificantStackFrameFrom(e);",
+				"      System.Console.Write(frame == null ? \"none\" : frame.GetMethod().Name + \":\" + frame.GetFileLineNumber()); } } }"));
+			Assert.Empty(compiled.Errors);
+			Process program = Process.Start(new ProcessStartInfo("mono", "--debug \"" + Path.Combine(dir, "Thrower.exe") + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+			string found = program.StandardOutput.ReadToEnd();
+			program.WaitForExit();
+			Directory.Delete(dir, true);
+			Assert.Equal("Thrower:3", found);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -30,7 +30,7 @@ namespace Common.Util
 
             if (ex != null)
             {
-                trace = new StackTrace(ex);
+                trace = new StackTrace(ex, true);
             }
             else
             {
