@@ -10,7 +10,7 @@ namespace Common.Util
 		[DllImport("user32.dll", SetLastError=true)]
 		public static extern bool MessageBeep(MessageBeepType type);
 
-		[DllImport("user32.dll")]
+		[DllImport("kernel32.dll")]
 		public static extern bool Beep(uint dwFrequency, uint dwDuration);
 		
 		//------------------------------------------------------------------
