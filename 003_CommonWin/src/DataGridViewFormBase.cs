@@ -279,7 +279,9 @@ namespace CommonWin.Forms
                 // Use the pre-defined printer settings (if provided)
                 if (null != m_printerSettings)
                 {
-                    finalPrintDialog.PrinterSettings = m_printerSettings;
+                    finalPrintDialog.Document.PrinterSettings = m_printerSettings;
+                    finalPrintDialog.Document.DefaultPageSettings = m_pageSettings;
+                    finalPrintDialog.Document = finalPrintDialog.Document;  // The dialog takes the document's printer settings
                 }
 
                 DialogResult result = finalPrintDialog.ShowDialog(this);
@@ -311,6 +313,10 @@ namespace CommonWin.Forms
 
                 finalPrintPreviewDialog.Document.DocumentName = "Grid Values";
                 finalPrintPreviewDialog.Document.PrinterSettings = m_printerSettings;
+                if (null != m_pageSettings)
+                {
+                    finalPrintPreviewDialog.Document.DefaultPageSettings = m_pageSettings;
+                }
 
                 finalPrintPreviewDialog.UseAntiAlias = true;
                 finalPrintPreviewDialog.ShowDialog(this);
@@ -475,7 +481,9 @@ namespace CommonWin.Forms
                 // Use the pre-defined printer settings (if provided)
                 if (null != m_printerSettings)
                 {
-                    selectedRowsPrintDialog.PrinterSettings = m_printerSettings;
+                    selectedRowsPrintDialog.Document.PrinterSettings = m_printerSettings;
+                    selectedRowsPrintDialog.Document.DefaultPageSettings = m_pageSettings;
+                    selectedRowsPrintDialog.Document = selectedRowsPrintDialog.Document;  // The dialog takes the document's printer settings
                 }
 
                 DialogResult result = selectedRowsPrintDialog.ShowDialog(this);
@@ -507,6 +515,10 @@ namespace CommonWin.Forms
 
                 selectedRowsPrintPreviewDialog.Document.DocumentName = "Grid Values";
                 selectedRowsPrintPreviewDialog.Document.PrinterSettings = m_printerSettings;
+                if (null != m_pageSettings)
+                {
+                    selectedRowsPrintPreviewDialog.Document.DefaultPageSettings = m_pageSettings;
+                }
 
                 selectedRowsPrintPreviewDialog.UseAntiAlias = true;
                 selectedRowsPrintPreviewDialog.ShowDialog(this);

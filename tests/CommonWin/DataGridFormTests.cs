@@ -19,6 +19,7 @@ namespace Tests.CommonWin
 		{
 			public DataGridViewBase Grid = new DataGridViewBase() { Dock = DockStyle.Fill, AllowUserToAddRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect };
 			public List<int> PagesFooted = new List<int>();
+			public List<bool> PagesLandscape = new List<bool>();
 			public int RowsDrawn;
 
 			public GridForm(int rows)
@@ -44,6 +45,7 @@ namespace Tests.CommonWin
 			protected override void DrawGridBody_PageFooting(DataGridViewBase grid, PrintPageEventArgs e, int xPos, ref int nextYPos)
 			{
 				PagesFooted.Add(nextYPos);
+				PagesLandscape.Add(e.PageSettings.Landscape);
 			}
 		}
 
@@ -173,19 +175,24 @@ namespace Tests.CommonWin
 			try
 			{
 				form.Show();
-				DateTime giveUp = DateTime.Now.AddSeconds(10);
-				Timer closer = new Timer() { Interval = 100 };
-				closer.Tick += delegate
-				{
-					PrintPreviewDialog preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault();
-					if (preview != null && (form.PagesFooted.Count > 0 || DateTime.Now > giveUp)) { closer.Stop(); preview.Close(); }
-				};
-				closer.Start();
-				form.Preview();
-				closer.Dispose();
+				using (Timer closer = ClosePreviewOnceDrawn(form))
+					form.Preview();
 				Assert.Equal(60, form.RowsDrawn);
 			}
 			finally { form.Dispose(); }
+		}
+
+		static Timer ClosePreviewOnceDrawn(GridForm form)
+		{
+			DateTime giveUp = DateTime.Now.AddSeconds(10);
+			Timer closer = new Timer() { Interval = 100 };
+			closer.Tick += delegate
+			{
+				PrintPreviewDialog preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault();
+				if (preview != null && (form.PagesFooted.Count > 0 || DateTime.Now > giveUp)) { closer.Stop(); preview.Close(); }
+			};
+			closer.Start();
+			return closer;
 		}
 
 		// Page setup keeps the page settings the user confirms (here landscape), and drops them on Cancel.
@@ -199,23 +206,47 @@ namespace Tests.CommonWin
 				form.Show();
 				foreach (string button in new[] { "Cancel", "OK" })
 				{
-					Timer answer = new Timer() { Interval = 100 };
-					answer.Tick += delegate
-					{
-						Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Text == "Page Setup");
-						if (dialog == null) return;
-						answer.Stop();
-						AllControls(dialog).OfType<RadioButton>().Single(r => r.Text.Replace("&", "") == "Landscape").Checked = true;
-						dialog.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
-					};
-					answer.Start();
-					form.PageSetup();
-					answer.Dispose();
+					using (Timer answer = AnswerPageSetupWithLandscape(button))
+						form.PageSetup();
 					if (button == "Cancel") Assert.Null(kept.GetValue(form));
 				}
 				Assert.True(((PageSettings)kept.GetValue(form)).Landscape);
 			}
 			finally { form.Dispose(); }
+		}
+
+		// Print preview lays its pages out as the user set them up (here landscape).
+		[Fact]
+		public void PrintPreviewUsesThePageSetUp()
+		{
+			GridForm form = new GridForm(5);
+			try
+			{
+				form.Show();
+				using (Timer answer = AnswerPageSetupWithLandscape("OK"))
+					form.PageSetup();
+				using (Timer closer = ClosePreviewOnceDrawn(form))
+					form.Preview();
+				Assert.NotEmpty(form.PagesLandscape);
+				Assert.DoesNotContain(false, form.PagesLandscape);
+			}
+			finally { form.Dispose(); }
+		}
+
+		// Picks landscape in the page setup dialog and presses the button given.
+		static Timer AnswerPageSetupWithLandscape(string button)
+		{
+			Timer answer = new Timer() { Interval = 100 };
+			answer.Tick += delegate
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Text == "Page Setup");
+				if (dialog == null) return;
+				answer.Stop();
+				AllControls(dialog).OfType<RadioButton>().Single(r => r.Text.Replace("&", "") == "Landscape").Checked = true;
+				dialog.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
+			};
+			answer.Start();
+			return answer;
 		}
 
 		static IEnumerable<Control> AllControls(Control parent)
