@@ -76,6 +76,29 @@ namespace Tests.CommonWin
 			}
 		}
 
+		// Behind a window's other set, the portal set's background still fills the pane area from its top, with no scrolling.
+		[Fact]
+		public void PortalSetBackgroundFillsTheAreaWhenNotTheFirstSet()
+		{
+			PortalSet set = new PortalSet(new[] { Portal("Top") }, new[] { Portal("Left") }, new[] { Portal("Right") }, null);
+			ParentForm parent = new ParentForm(new TwoQuadrantMultiPaneSet("Other", new ChildMultiPaneFormBase(), new ChildMultiPaneFormBase()), set);
+			try
+			{
+				parent.Show();
+				parent.SetMultiPaneDominance("Portal");
+				Application.DoEvents();
+				MdiClient area = parent.Controls.OfType<MdiClient>().Single();
+				Form background = set.Panes().OfType<BackgroundMultiPaneChildForm>().Single();
+				Assert.Equal(0, background.Top);
+				Assert.True(area.ClientRectangle.Contains(background.Bounds), background.Bounds + " in " + area.ClientRectangle);
+			}
+			finally
+			{
+				parent.Close();
+				parent.Dispose();
+			}
+		}
+
 		[Fact]
 		public void PortalPaneFoldsToItsTitleAndUnfolds()
 		{

@@ -243,6 +243,7 @@ namespace CommonWin.Forms.MultiPaneForms.MultiPaneSets.PortalPaneSets
 			int width = parentRect.Width - left - 1;
 			m_background.Width = width;
 			m_background.Left = left;
+			m_background.Top = parentRect.Top;
 			m_background.Height = parentRect.Height - 1;
 		}
 
