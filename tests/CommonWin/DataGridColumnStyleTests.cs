@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using CommonWin.Controls.Standard.DataGrids.ColumnStyles;
@@ -62,6 +63,31 @@ namespace Tests.CommonWin
 			});
 		}
 	
+		// The date column draws its dates in their cells; its picker stays out of sight until a cell is edited.
+		[Fact]
+		public void DateTimePickerColumnDrawsItsCellsAndHidesItsPicker()
+		{
+			DataTable orders = Orders();
+			OnGrid(orders, grid => new DateTimePickerDataGridColumnStyle("Due", orders, "Due", grid), (grid, style) =>
+			{
+				Assert.False(grid.Controls.OfType<DateTimePicker>().Single().Visible);
+				Rectangle cell = grid.GetCellBounds(1, 1);
+				using (Bitmap shot = new Bitmap(grid.Width, grid.Height))
+				{
+					grid.DrawToBitmap(shot, new Rectangle(Point.Empty, grid.Size));
+					// A cell left unpainted stays transparent; the date is drawn in dark pixels on the painted cell
+					int textPixels = 0;
+					for (int x = cell.Left; x < cell.Right; x++)
+						for (int y = cell.Top; y < cell.Bottom; y++)
+						{
+							Color pixel = shot.GetPixel(x, y);
+							if (pixel.A == 255 && pixel.GetBrightness() < 0.4f) textPixels++;
+						}
+					Assert.True(textPixels > 20, textPixels + " dark pixels in the cell");
+				}
+			});
+		}
+
 		[Fact]
 		public void DateTimePickerColumnEditsTheDateOfTheCell()
 		{

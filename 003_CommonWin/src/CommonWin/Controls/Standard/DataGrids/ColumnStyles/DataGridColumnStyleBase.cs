@@ -31,5 +31,11 @@ public abstract class DataGridColumnStyleBase : System.Windows.Forms.DataGridCol
 		return (msg);
 	}
 	#endregion
+
+	// Mono's DataGrid paints its cells through this overload only: pass it on to the subclasses' painting
+	protected override void Paint(System.Drawing.Graphics g, System.Drawing.Rectangle bounds, CurrencyManager source, int rowNum, System.Drawing.Brush backBrush, System.Drawing.Brush foreBrush, bool alignToRight)
+	{
+		Paint(g, bounds, source, rowNum, alignToRight);
+	}
 }
 }

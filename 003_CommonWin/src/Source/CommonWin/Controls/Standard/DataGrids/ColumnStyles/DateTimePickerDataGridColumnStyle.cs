@@ -47,6 +47,7 @@ namespace CommonWin.Controls.Standard.DataGrids.ColumnStyles
 
             // Setup the date/time picker itself
             SetDefaultDateTime();
+            m_dateTimePicker.Visible = false;
 
             // Establish the binding for the date/time picker
             m_dateTimePicker.DataBindings.Add("Value", dataSource, valueMember);
