@@ -41,6 +41,24 @@ namespace Tests.CommonWin
 			});
 		}
 
+		// The configuration the user picks in the box becomes the selected one, in the box and in its set.
+		[Fact]
+		public void ConfigurationComboBoxFollowsTheUsersPick()
+		{
+			InTempDirectory(() =>
+			{
+				NameConfigurationSetComboBox combo = new NameConfigurationSetComboBox();
+				StandardControlTests.OnForm(form =>
+				{
+					foreach (string name in new[] { "Production", "Staging", "Test" }) combo.AddConfiguration(name);
+					combo.SelectedConfigurationName = "Production";
+					combo.SelectedIndex = combo.Items.IndexOf("Staging");
+					Assert.Equal("Staging", combo.SelectedConfigurationName);
+					Assert.Equal("Staging", combo.SelectedConfiguration.GetName());
+				}, combo);
+			});
+		}
+
 		[Fact]
 		public void ItemSetComboBoxSelectsItemSetsByName()
 		{

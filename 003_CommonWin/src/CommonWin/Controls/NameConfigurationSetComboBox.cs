@@ -160,6 +160,16 @@ namespace CommonWin.Controls
 			ReLoadItems();
 		}
 
+		protected override void OnSelectedIndexChanged(System.EventArgs e)
+		{
+			base.OnSelectedIndexChanged (e);
+
+			if (!m_beforeCreation && SelectedItem != null)
+			{
+				m_configs.SelectedName		= SelectedItem.ToString();
+			}
+		}
+
 		#endregion
 
 		#region Control loading
