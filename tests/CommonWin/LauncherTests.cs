@@ -88,6 +88,7 @@ namespace Tests.CommonWin
 					StandardControlTests.OnForm(form =>
 					{
 						button.PerformClick();
+						Assert.Equal(new[] { "browser http://localhost/a" }, WaitForLines(output, 1));
 						link.Click();
 						Assert.Equal(new[] { "browser http://localhost/a", "browser http://localhost/b" }, WaitForLines(output, 2));
 					}, button, link);
