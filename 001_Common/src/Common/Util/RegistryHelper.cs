@@ -217,6 +217,22 @@ namespace Common.Util
 		}
 
 		#endregion
+
+		#region removing key data
+
+		// removes a value, if its sub-key is there
+		public static void RemoveKeyData( RegistryKey root, string subKey, string keyName )
+		{
+			using ( RegistryKey theKey = root.OpenSubKey( subKey, true ) )
+			{
+				if ( theKey != null )
+				{
+					theKey.DeleteValue( keyName, false );
+				}
+			}
+		}
+
+		#endregion
 		
 	}
 }

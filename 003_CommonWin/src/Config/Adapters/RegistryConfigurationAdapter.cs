@@ -27,9 +27,7 @@ namespace CommonWin.Config.Adapters
 		}
 		public override void RemoveLocalMachineKeyData(string subKey, string keyName, bool persistNow)
 		{
-			Microsoft.Win32.RegistryKey theKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(GetFullSubKey(subKey), true);
-			if (theKey != null)
-				theKey.DeleteValue(keyName, false);
+			Common.Util.RegistryHelper.RemoveKeyData(Microsoft.Win32.Registry.LocalMachine, GetFullSubKey(subKey), keyName);
 		}
 		public override string GetCurrentUserKeyData(string subKey, string keyName, ref bool existed)
 		{
@@ -41,9 +39,7 @@ namespace CommonWin.Config.Adapters
 		}
 		public override void RemoveCurrentUserKeyData(string subKey, string keyName, bool persistNow)
 		{
-			Microsoft.Win32.RegistryKey theKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(GetFullSubKey(subKey), true);
-			if (theKey != null)
-				theKey.DeleteValue(keyName, false);
+			Common.Util.RegistryHelper.RemoveKeyData(Microsoft.Win32.Registry.CurrentUser, GetFullSubKey(subKey), keyName);
 		}
 		public override bool IsReadOnly()
 		{

@@ -22,11 +22,7 @@ namespace Common.Config.Adapters
 		public override void RemoveLocalMachineKeyData(
 			string subKey, string keyName, bool persistNow)
 		{
-			Microsoft.Win32.RegistryKey theKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey( subKey, true );
-			if ( theKey != null )
-			{
-				theKey.DeleteValue( keyName, false );
-			}
+			Common.Util.RegistryHelper.RemoveKeyData(Microsoft.Win32.Registry.LocalMachine, subKey, keyName);
 		}
 
 		public override string GetCurrentUserKeyData(string subKey, string keyName, ref bool existed)
@@ -43,11 +39,7 @@ namespace Common.Config.Adapters
 		public override void RemoveCurrentUserKeyData(
 			string subKey, string keyName, bool persistNow)
 		{
-			Microsoft.Win32.RegistryKey theKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey( subKey, true );
-			if ( theKey != null )
-			{
-				theKey.DeleteValue( keyName, false );
-			}
+			Common.Util.RegistryHelper.RemoveKeyData(Microsoft.Win32.Registry.CurrentUser, subKey, keyName);
 		}
 				
 		public override bool IsReadOnly()

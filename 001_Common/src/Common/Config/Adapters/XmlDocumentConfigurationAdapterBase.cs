@@ -166,23 +166,7 @@ namespace Common.Config.Adapters
 		public override void RemoveLocalMachineKeyData(string subKey, string keyName, bool persistNow)
 		{
 			subKey = GetXPathFromKeyPath(GetFullSubKey(subKey));
-			XmlNode node = null;
-			try
-			{
-				node =m_document.SelectSingleNode(LOCAL_MACHINE_KEY + "/" + subKey + "/" + keyName);
-			}
-			catch (System.Exception exc)
-			{
-				Common.Logging.Logs.Dbg.LogExceptionError(this, "RemoveLocalMachineKeyData", exc);
-			}
-			if (node != null)
-			{
-				node.ParentNode.RemoveChild(node);
-				if (persistNow == true)
-				{
-					this.SaveDocument(m_document);
-				}
-			}
+			RemoveNode(LOCAL_MACHINE_KEY + "/" + subKey + "/" + keyName, persistNow);
 		}
 
 		#endregion
@@ -239,14 +223,24 @@ namespace Common.Config.Adapters
 		public override void RemoveCurrentUserKeyData(string subKey, string keyName, bool persistNow)
 		{
 			subKey = GetXPathFromKeyPath(GetFullSubKey(subKey));
+			RemoveNode(CurrentUserKey() + "/" + subKey + "/" + keyName, persistNow);
+		}
+
+		public override bool IsReadOnly()
+		{
+			return false;
+		}
+
+		private void RemoveNode(string xpath, bool persistNow)
+		{
 			XmlNode node = null;
 			try
 			{
-				node =m_document.SelectSingleNode(CurrentUserKey() + "/" + subKey + "/" + keyName);
+				node =m_document.SelectSingleNode(xpath);
 			}
 			catch (System.Exception exc)
 			{
-				Common.Logging.Logs.Dbg.LogExceptionError(this, "RemoveCurrentUserKeyData", exc);
+				Common.Logging.Logs.Dbg.LogExceptionError(this, "RemoveNode", exc);
 			}
 			if (node != null)
 			{
@@ -256,11 +250,6 @@ namespace Common.Config.Adapters
 					this.SaveDocument(m_document);
 				}
 			}
-		}
-
-		public override bool IsReadOnly()
-		{
-			return false;
 		}
 
 		#endregion
