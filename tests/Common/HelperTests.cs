@@ -158,7 +158,7 @@ namespace Tests.Common
 			Assert.True(ObjectHelper.ObjectsAreEqual(null, null));
 			Assert.False(ObjectHelper.ObjectsAreEqual("a", null));
 			Assert.Same(typeof(Sample).Assembly, AssemblyHelper.GetAssembly(typeof(Sample)));
-			Assert.Equal(typeof(StringHelper).Assembly.GetName().Version.Revision.ToString(), AssemblyHelper.GetAssemblyVersion(typeof(StringHelper).Assembly));
+			Assert.Equal(typeof(StringHelper).Assembly.GetName().Version.ToString(), AssemblyHelper.GetAssemblyVersion(typeof(StringHelper).Assembly));
 		}
 	
 		[Fact]

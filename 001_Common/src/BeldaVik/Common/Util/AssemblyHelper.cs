@@ -45,7 +45,7 @@ namespace Common.Util
 				System.Version objectVersion = assy.GetName().Version;
 				if ( objectVersion != null )
 				{
-					version = objectVersion.Revision.ToString();
+					version = objectVersion.ToString();
 				}
 				else
 				{
