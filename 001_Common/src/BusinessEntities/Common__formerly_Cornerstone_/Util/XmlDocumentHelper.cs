@@ -666,11 +666,11 @@ namespace Common.Util
             try
             {
                 // handle namespace situation
-                if (!EmptyString(elementNamePrefix) && !EmptyString(namespaceUri))
+                if (!EmptyString(namespaceUri))
                 {
                     // create manager
                     XmlNamespaceManager oSParser = new XmlNamespaceManager(doc.NameTable);
-                    oSParser.AddNamespace(elementNamePrefix, namespaceUri);
+                    oSParser.AddNamespace("env", namespaceUri);
                     // create modified query string
                     string nsString = GetAnyNamespaceSelectionString(relativeXPath);
                     // now finally return the value
@@ -719,8 +719,8 @@ namespace Common.Util
                     }
                     temp += returnValue.Substring(startPos + 1, (endPos - (startPos + 1)));
                     temp += "\"]/";
-                    startPos = temp.Length;
-                    temp += returnValue.Substring(endPos + 1);
+                    temp += GetAnyNamespaceSelectionString(returnValue.Substring(endPos + 1));
+                    return temp;
                 }
                 if (lastSegmentFound)
                 {
@@ -1893,7 +1893,7 @@ namespace Common.Util
                         bool value = false;
                         try
                         {
-                            value = Boolean.Parse(s);
+                            value = (s == "1") || (s != "0" && Boolean.Parse(s));
                         }
                         catch (Exception e)
                         {
@@ -2041,7 +2041,7 @@ namespace Common.Util
                         bool value = false;
                         try
                         {
-                            value = Boolean.Parse(s);
+                            value = (s == "1") || (s != "0" && Boolean.Parse(s));
                         }
                         catch (Exception e)
                         {
