@@ -114,7 +114,7 @@ namespace Common.Util
 			}
 			else if (!Common.Util.TypeHelper.IsTypeOf(defaultEnumValue, typeofEnum))
 			{
-				Common.Logging.Logs.Dbg.Log("EnumHelper", "GetValueFromName", "The returned value was null and the default value [" + defaultEnumValue.ToString() + "] wasn't the correct type [" + typeofEnum.ToString() + "]");
+				Common.Logging.Logs.Dbg.Log("EnumHelper", "GetValueFromName", "The returned value was null and the default value [" + defaultEnumValue + "] wasn't the correct type [" + typeofEnum.ToString() + "]");
 			}
 
 			return obj;
