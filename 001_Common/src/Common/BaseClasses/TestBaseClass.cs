@@ -40,7 +40,7 @@ namespace Common.UnitTestBaseClasses
 
 		protected virtual void AssertEquals( object obj1, object obj2, string msgOnFailure )
 		{
-			AssertTrue( (obj1.Equals( obj2 )), msgOnFailure );
+			AssertTrue( (object.Equals( obj1, obj2 )), msgOnFailure );
 		}
 
 		protected virtual void AssertNonNull( object obj, string msgOnFailure )
