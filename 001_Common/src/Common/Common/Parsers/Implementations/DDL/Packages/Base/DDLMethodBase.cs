@@ -218,7 +218,7 @@ namespace Common.Parsers.Implementations.DDL {
 				Logs.Lg.Log(this, "InsureMethodSignatureDoesntConflictWith", "...'" + RawName + "' renamed to '" + m_cleanedUpName + "' to avoid a conflict!");
 			}
 			
-			StringArrayHelper.Append(methodSignatures, uniqueMethodSignature);
+			methodSignatures = StringArrayHelper.Append(methodSignatures, uniqueMethodSignature);
 		}
 		
 		//--------------------
