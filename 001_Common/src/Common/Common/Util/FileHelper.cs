@@ -310,6 +310,10 @@ namespace Common.Util
                     // Check if the file to rename exists
                     try
                     {
+                        if (Path.GetFileName(newFileName) == newFileName)
+                        {
+                            newFileName = Path.Combine(Path.GetDirectoryName(originalFilePath), newFileName);
+                        }
                         if ( File.Exists(originalFilePath) )
                         {
 							// Make it writable
@@ -458,7 +462,7 @@ namespace Common.Util
 					try
 					{
 						selectedFiles = Directory.GetFiles(fromDirectoryPath, filterString);
-					} catch {}
+					} catch { success = false; }
 
 					if (selectedFiles != null)
 					{
@@ -629,7 +633,7 @@ namespace Common.Util
                 {
                     try
                     {
-                        File.WriteAllBytes(fullPath.AbsolutePath, bytesToWrite);
+                        File.WriteAllBytes(fullPath.LocalPath, bytesToWrite);
                         success = true;
                     }
                     catch (Exception exception)
@@ -660,11 +664,11 @@ namespace Common.Util
 
             if (fullPath != null)
             {
-                if ( File.Exists(fullPath.AbsolutePath) )
+                if ( File.Exists(fullPath.LocalPath) )
                 {
                     try
                     {
-                        bytesReadIn = File.ReadAllBytes(fullPath.AbsolutePath);
+                        bytesReadIn = File.ReadAllBytes(fullPath.LocalPath);
                     }
                     catch (Exception exception)
                     {
