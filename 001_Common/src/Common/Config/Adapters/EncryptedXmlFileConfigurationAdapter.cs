@@ -17,7 +17,7 @@ namespace Common.Config.Adapters
 		/// <summary>Initializes a new instance of the EncryptedXmlFileConfigurationAdapter class</summary>
 		/// <param name="fullPath">the specific file to read from and store to.</param>
 		/// <param name="password">the password to use to encrypt and decrypt this class instance's file.</param>
-		public EncryptedXmlFileConfigurationAdapter(Uri fullPath, string password) : base(fullPath.AbsolutePath)
+		public EncryptedXmlFileConfigurationAdapter(Uri fullPath, string password) : base(fullPath.LocalPath)
 		{
 			Logs.Dbg.Log(EmptyObject(password), this, "Constructor", "No password provided");
 			m_password = NewString(password);
