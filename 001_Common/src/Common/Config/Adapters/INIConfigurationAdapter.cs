@@ -145,6 +145,8 @@ namespace Common.Config.Adapters
 		{
 			try
 			{
+				GetValues() ;
+
 				if ( m_output.Opened() )
 				{
 					m_output.Abort() ;
