@@ -108,7 +108,7 @@ namespace Common.Config.Adapters
          {
             if (filePath.IsFile)
             {
-               m_filePath = filePath.AbsolutePath;
+               m_filePath = filePath.LocalPath;
 
                Logging.Logs.Trc.Log( false, this, "SetFilePath", "'" + filePath + "' set as the file/path for a " + this.ShortClassName() + " configuration adapter" );
             }
