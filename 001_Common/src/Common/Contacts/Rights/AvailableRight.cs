@@ -91,7 +91,7 @@ namespace Common.Rights
 		//--------------------------------------------------------------------
 		public override int GetHashCode()
 		{
-			return base.GetHashCode ();
+			return (m_product == null ? 0 : m_product.GetHashCode()) ^ (m_name == null ? 0 : m_name.GetHashCode());
 		}
 		//--------------------------------------------------------------------
 
