@@ -78,7 +78,7 @@ namespace Common.Converter.Spokes
 					}
 				}
 			}
-			return true;
+			return ok;
 		}
 
 		public override bool OpenedInput()
