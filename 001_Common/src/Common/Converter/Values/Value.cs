@@ -192,8 +192,8 @@ namespace Common.Converter.Values
 
         public Value(Value value, bool mustBeConvertible)
         {
-            SetMustBeConvertible(mustBeConvertible);
             SetValue(value);
+            SetMustBeConvertible(mustBeConvertible);
         }
 
         public bool MustBeConvertible()
@@ -679,7 +679,7 @@ namespace Common.Converter.Values
                 }
                 catch
                 {
-                    return false;
+                    return defaultValue;
                 }
 			}
 		}
@@ -699,7 +699,7 @@ namespace Common.Converter.Values
                 }
                 catch
                 {
-                    return (byte) 0;
+                    return defaultValue;
                 }
 			}
 		}
@@ -719,7 +719,7 @@ namespace Common.Converter.Values
                 }
                 catch
                 {
-                    return ' ';
+                    return defaultValue;
                 }
 			}
 		}
@@ -739,7 +739,7 @@ namespace Common.Converter.Values
                 }
                 catch
                 {
-                    return (decimal) 0;
+                    return defaultValue;
                 }
 			}
 		}
@@ -759,7 +759,7 @@ namespace Common.Converter.Values
                 }
                 catch
                 {
-                    return (double) 0;
+                    return defaultValue;
                 }
 			}
 		}
@@ -779,7 +779,7 @@ namespace Common.Converter.Values
                 }
                 catch
                 {
-                    return (float) 0;
+                    return defaultValue;
                 }
 			}
 		}
@@ -798,7 +798,7 @@ namespace Common.Converter.Values
                 }
                 catch
                 {
-                    return (int) 0;
+                    return defaultValue;
                 }
 			}
 		}
@@ -818,7 +818,7 @@ namespace Common.Converter.Values
                 }
                 catch
                 {
-                    return (long) 0;
+                    return defaultValue;
                 }
 			}
 		}
@@ -838,7 +838,7 @@ namespace Common.Converter.Values
                 }
                 catch
                 {
-                    return (sbyte) 0;
+                    return defaultValue;
                 }
 			}
 		}
@@ -858,7 +858,7 @@ namespace Common.Converter.Values
                 }
                 catch
                 {
-                    return 0;
+                    return defaultValue;
                 }
 			}
 		}
@@ -873,7 +873,7 @@ namespace Common.Converter.Values
 
         public uint AsUInt(uint defaultValue)
         {
-            if (m_value == null) {
+            if (string.IsNullOrEmpty(m_value)) {
                 return defaultValue;
             }
             return Convert.ToUInt32(m_value);
@@ -881,7 +881,7 @@ namespace Common.Converter.Values
 
         public ulong AsULong(ulong defaultValue)
         {
-            if (m_value == null) {
+            if (string.IsNullOrEmpty(m_value)) {
                 return defaultValue;
             }
             return Convert.ToUInt64(m_value);
@@ -889,7 +889,7 @@ namespace Common.Converter.Values
 
         public ushort AsUShort(ushort defaultValue)
         {
-            if (m_value == null) {
+            if (string.IsNullOrEmpty(m_value)) {
                 return defaultValue;
             }
             return Convert.ToUInt16(m_value);
