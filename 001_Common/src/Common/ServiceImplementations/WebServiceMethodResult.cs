@@ -160,6 +160,7 @@ namespace Common.ServiceImplementations {
 		/// <param name="success">Success information</param>		
 		public WebServiceMethodResult(SuccessType success) {
 			m_successType = success;
+			SetXmlValuesFromAttributes();
 		}
 		
 		/// <summary>
