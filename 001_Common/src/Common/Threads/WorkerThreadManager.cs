@@ -11,6 +11,11 @@ namespace Common.Threads {
 		private static WorkerThreadManager m_instance;
 
 		/// <summary>
+		/// Guards creation of the instance and changes to the thread table
+		/// </summary>
+		private static readonly object m_lock = new object();
+
+		/// <summary>
 		/// Holds onto all threads chartered
 		/// </summary>
 		private System.Collections.Hashtable m_threads;
@@ -25,7 +30,9 @@ namespace Common.Threads {
 		/// </summary>
 		/// <returns>Global instance</returns>
 		public static WorkerThreadManager GetInstance() {
-			if (m_instance == null) { m_instance = new WorkerThreadManager(); }
+			lock (m_lock) {
+				if (m_instance == null) { m_instance = new WorkerThreadManager(); }
+			}
 			return m_instance;
 		} // End GetInstance()
 
@@ -46,6 +53,7 @@ namespace Common.Threads {
 				if (subclassOfThread) {
 					Common.Logging.Logs.Dbg.Log(name, GetInstance(), "GetThread", "No name provided");
 					if (name != null) {
+						lock (m_lock) {
 						// First, ensure that our hash of threads exists
 						if (GetInstance().m_threads == null) { GetInstance().m_threads = new System.Collections.Hashtable(); }
 				
@@ -66,6 +74,7 @@ namespace Common.Threads {
 								}
 							} // End if we have a constructor
 						} // End if we did not find it in our hashtable
+						}
 					} // End if we have a name to use
 				} // End if we have a thread to use
 			} // End if we have a thread type
@@ -83,6 +92,7 @@ namespace Common.Threads {
 			Common.Logging.Logs.Dbg.Log(thread, GetInstance(), "Add", "No thread provided");
 			if (thread != null) {
 				string name = thread.GetName();
+				lock (m_lock) {
 				if (GetInstance().m_threads == null) {
 					GetInstance().m_threads = new System.Collections.Hashtable();
 				}
@@ -91,6 +101,7 @@ namespace Common.Threads {
 				if (!nameAlreadyExists) {
 					GetInstance().m_threads.Add(name, thread);
 				} // End if we need to add the thread
+				}
 			} // End if we have a thread to add
 		} // End Add()
 
