@@ -412,11 +412,11 @@ namespace Common.Util {
 		}
 
 		public static DateTime GetOneYearBefore(DateTime date) {
-			return new DateTime(date.Year - 1, date.Month, date.Day, date.Hour, date.Minute, date.Second, date.Millisecond);
+			return date.AddYears(-1);
 		}
 
 		public static DateTime GetOneYearAfter(DateTime date) {
-			return new DateTime(date.Year + 1, date.Month, date.Day, date.Hour, date.Minute, date.Second, date.Millisecond);
+			return date.AddYears(1);
 		}
 
 		public static DateTime GetYesterday() {
@@ -771,17 +771,21 @@ namespace Common.Util {
 		public static bool IsInDaylightSavingsTimeOffsetPeriod(DateTime localTime) {
 			bool retVal = false;
 
-			//	USA specific:
-			int dstStartDayOfMonth = GetFirstDayOfWeekInMonthFrom(new DateTime(localTime.Year, 4, 1), 0);
-
-			//	The dst_startTime is 2:00 am on the first Sunday in April.
-			DateTime dst_startTime = new DateTime(localTime.Year, 4, dstStartDayOfMonth, 2, 0, 0, 0);
+			bool newRules = localTime.Year >= 2007;
+			int dstStartMonth = newRules ? 3 : 4;
+			int dstEndMonth = newRules ? 11 : 10;
 
 			//	USA specific:
-			int dstEndDayOfMonth = GetLastDayOfWeekInMonthFrom(new DateTime(localTime.Year, 10, 1), 0);
+			int dstStartDayOfMonth = newRules ? GetNthDayOfWeekInMonthFrom(new DateTime(localTime.Year, 3, 1), 2, 0) : GetFirstDayOfWeekInMonthFrom(new DateTime(localTime.Year, 4, 1), 0);
 
-			//	The dst_endTime is 1:59 am on the Last Sunday in October.
-			DateTime dst_endTime = new DateTime(localTime.Year, 10, dstEndDayOfMonth, 1, 59, 59, 999);
+			//	The dst_startTime is 2:00 am on the second Sunday in March (first Sunday in April before 2007).
+			DateTime dst_startTime = new DateTime(localTime.Year, dstStartMonth, dstStartDayOfMonth, 2, 0, 0, 0);
+
+			//	USA specific:
+			int dstEndDayOfMonth = newRules ? GetFirstDayOfWeekInMonthFrom(new DateTime(localTime.Year, 11, 1), 0) : GetLastDayOfWeekInMonthFrom(new DateTime(localTime.Year, 10, 1), 0);
+
+			//	The dst_endTime is 1:59 am on the first Sunday in November (last Sunday in October before 2007).
+			DateTime dst_endTime = new DateTime(localTime.Year, dstEndMonth, dstEndDayOfMonth, 1, 59, 59, 999);
 
 			if (localTime >= dst_startTime && localTime <= dst_endTime) {
 				retVal = true;
@@ -936,7 +940,7 @@ namespace Common.Util {
 				dtm = dtm.Add(TimeSpan.FromDays(7 + dayDiff));
 			}
 
-			while (dtm.Month >= originalMonth && dtm.Year >= originalyear) {
+			while (dtm.Year > originalyear || (dtm.Year == originalyear && dtm.Month >= originalMonth)) {
 				dtm = dtm.Subtract(TimeSpan.FromDays(7));
 			}
 
