@@ -112,7 +112,7 @@ namespace Common.Util
 				}
 				
 				path		= Path.GetDirectoryName(fullFilePath);
-				poschar		= path.IndexOf(drivechar);
+				poschar		= (path != null) ? path.IndexOf(drivechar) : -1;
 				
 				if (poschar >= 0)
 				{
@@ -167,9 +167,19 @@ namespace Common.Util
 			if (path != null)
 			{
 				string		fullPath	= Path.GetFullPath(path);
+				
+				if (fullPath.Length > Path.GetPathRoot(fullPath).Length)
+				{
+					fullPath	= fullPath.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+				}
+				
 				string		dirPath		= Path.GetDirectoryName(fullPath);
 				
-				if (Directory.Exists(dirPath))
+				if (dirPath == null)
+				{
+					ret		= Directory.Exists(fullPath);
+				}
+				else if (Directory.Exists(dirPath))
 				{
 					try
 					{
@@ -270,7 +280,7 @@ namespace Common.Util
 						ref drive, ref path, ref rootFileName, ref extension);
 					
 					ret		= drive + Path.VolumeSeparatorChar + path + Path.DirectorySeparatorChar + prefix + 
-						rootFileName + "." + extension;
+						rootFileName + (HelperClassBase.EmptyString(extension) ? "" : "." + extension);
 				}
 				else
 				{
@@ -304,7 +314,7 @@ namespace Common.Util
 						ref drive, ref path, ref rootFileName, ref extension);
 					
 					ret		= drive + Path.VolumeSeparatorChar + path + Path.DirectorySeparatorChar + 
-						rootFileName + suffix + "." + extension;
+						rootFileName + suffix + (HelperClassBase.EmptyString(extension) ? "" : "." + extension);
 				}
 				else
 				{
