@@ -662,7 +662,7 @@ namespace Common.Util {
 			string prefix
 			) {
 			if (testCondition) {
-				Log(log,Dump(obj),prefix);
+				LogDump(log,obj,prefix);
 			}
 		}
 
@@ -976,7 +976,10 @@ namespace Common.Util {
 			if (parenthesizedString!=null) {
 				msg = msg+" ("+parenthesizedString+")";
 			}
-			Log(new LogData(log,callingObj,methodName,multilineComment,Severity.NORMAL));
+			Log(new LogData(log,callingObj,methodName,msg,Severity.NORMAL));
+			if (multilineComment!=null) {
+				Log(log,multilineComment);
+			}
 		}
 
 		/// <remarks>Log a message</remarks>
@@ -2540,7 +2543,7 @@ namespace Common.Util {
 				ret+=Dump(indenter,oracleParameter.ParameterName,"ParameterName");
 				ret+=Dump(indenter,oracleParameter.SourceColumn,"SourceColumn");
 				ret+=Dump(indenter,oracleParameter.SourceVersion.ToString(),"SourceVersion");
-				ret+=Dump(indenter,oracleParameter.Value.ToString(),"Value");
+				ret+=Dump(indenter,(oracleParameter.Value!=null ? oracleParameter.Value.ToString() : null),"Value");
 			}
 			else {
 				ret = ret + indenter.IndentString() + "[null] OracleParameter" + NL;
@@ -3239,7 +3242,7 @@ namespace Common.Util {
 			ret+=Dump(indenter,type.Assembly.ToString(),"Assembly");
 			ret+=Dump(indenter,type.AssemblyQualifiedName,"AssemblyQualifiedName");
 			ret+=Dump(indenter,type.Attributes.ToString(),"Attributes");
-			ret+=Dump(indenter,type.BaseType.Name,"BaseType");
+			ret+=Dump(indenter,(type.BaseType!=null ? type.BaseType.Name : "[null]"),"BaseType");
 			ret+=Dump(indenter,type.DeclaringType,"DeclaringType");
 			ret+=Dump(indenter,type.FullName,"FullName");
 			ret+=Dump(indenter,type.GUID.ToString(),"GUID");
