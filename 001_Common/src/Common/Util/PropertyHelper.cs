@@ -76,6 +76,9 @@ namespace Common.Util
 					NameValuePair pair;
 					foreach ( string aName in names )
 					{
+						PropertyInfo info = GetPropertyInfoFor( obj, aName );
+						if ( info != null && info.GetIndexParameters().Length > 0 )
+							continue;
 						val = GetPropertyValueFrom( obj, aName );
 						pair = new NameValuePair( aName, val );
 						rtn = (NameValuePair[])ArrayHelper.Append( rtn, pair, typeof( NameValuePair ) );
@@ -125,7 +128,10 @@ namespace Common.Util
 				{
 					Type type = obj.GetType();
 					PropertyInfo propInfo = type.GetProperty( propertyName );
-					rtn = propInfo.GetValue( obj, null );
+					if ( propInfo != null )
+						rtn = propInfo.GetValue( obj, null );
+					else
+						Logs.Dbg.Log( "PropertyHelper", "GetPropertyValueFrom", "No property info found for '" + propertyName + "'" );
 				}
 				else
 				{
