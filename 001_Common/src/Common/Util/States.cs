@@ -4,8 +4,8 @@ namespace Common.Util
 	public enum States 
 	{
 		__, AK, AL, AR, AZ, CA, CT, CO, DC, DE, FL, GA, HI, 
-		ID, IL, IN, IO, KS, KY, LA, MA, MD, MI, MN, MO, MS, 
+		ID, IL, IN, IA, KS, KY, LA, MA, MD, MI, MN, MO, MS, 
 		MT, NC, ND, NE, NH, NJ, NM, NV, NY, OH, OK, OR, PA, 
-		RI, SC, SD, TN, TX, UT, VA, VT, WA, WI, WV, WY
+		RI, SC, SD, TN, TX, UT, VA, VT, WA, WI, WV, WY, ME
 	};
 }
