@@ -318,7 +318,7 @@ namespace Common.Util
 		public static string[] Uppercase( string[] strings )
 		{
 			string[] rtn = NewStringArray( strings );
-			int len = rtn.Length;
+			int len = ( rtn != null ) ? rtn.Length : 0;
 			for ( int i = 0; i < len; i++ )
 			{
 				string aString = strings[i];
