@@ -138,8 +138,8 @@ namespace Common.Util
 					typeArray		= TypeHelper.GetTypeArrayFrom(parameters);
 				}
 
-				ConstructorInfo	constructorInfo	= 
-					typeToConstruct.GetConstructor(typeArray);
+				ConstructorInfo	constructorInfo	= (Array.IndexOf(typeArray, null) < 0) ?
+					typeToConstruct.GetConstructor(typeArray) : null;
 
 				if (constructorInfo != null)
 				{
