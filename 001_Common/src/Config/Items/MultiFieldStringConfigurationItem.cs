@@ -28,11 +28,12 @@ namespace Common.Config.Items {
             }
             set {
                 string valueToGet = GetValue();
-                if (!EmptyObject(valueToGet)) {
-                    VerticalBarDelimitedValueLine line = new VerticalBarDelimitedValueLine(valueToGet);
-                    line.SetStringAt(value, fieldNumber);
-                    SetStringValue(line.GetString());
+                if (EmptyObject(valueToGet)) {
+                    valueToGet = string.Empty;
                 }
+                VerticalBarDelimitedValueLine line = new VerticalBarDelimitedValueLine(valueToGet);
+                line.SetStringAt(value, fieldNumber);
+                SetStringValue(line.GetString());
             }
         }
 		
