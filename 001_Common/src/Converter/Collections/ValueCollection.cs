@@ -99,6 +99,13 @@ namespace Common.Converter.Collections {
 			Add( name, new Value(val) ) ;
 		}
 		
+		public override void RemoveAt(int index) {
+			base.RemoveAt(index) ;
+			if ( m_names != null && index < m_names.Count ) {
+				m_names.RemoveAt(index) ;
+			}
+		}
+
 		public void Remove(int position) {
 			if ( position >= 0 && position < Count ) {
 				List.RemoveAt(position) ;
@@ -229,13 +236,16 @@ namespace Common.Converter.Collections {
 		public void Insert(int index, object val) {
 			if ( val is string || val is Value ) {
 				List.Insert(index, (val is string) ? new Value((string)val) : val) ;
+				if ( m_names != null && index < m_names.Count ) {
+					m_names.Insert(index, "") ;
+				}
 			} else {
 				Dbg.Log( this,  "Insert", 
-						"Value to insert is of the wrong type (" + val.GetType().ToString() + ")") ;
+						"Value to insert is of the wrong type (" + (val == null ? "null" : val.GetType().ToString()) + ")") ;
 			}
 		}
 		public void Remove(object val) {
-			List.Remove(val);
+			Remove(List.IndexOf(val));
 		}
 		public void CopyTo(Array array, int index) {
 			List.CopyTo(array, index) ;
@@ -296,7 +306,7 @@ namespace Common.Converter.Collections {
 					for ( int i = 0 ; i < count1 ; i++ ) {
 						Value cv1=(Value) this[i] ;
 						Value cv2=(Value) otherItem[i] ;
-						if ( (object) cv1 != (object) cv2 ) {
+						if ( (object) cv1 != (object) cv2 && ( cv1 == null || cv2 == null || !cv1.Equals(cv2) ) ) {
 							answer=false ;
 							break ;
 						}

@@ -244,7 +244,7 @@ namespace Common.Converter.ValueLines {
 		}
 
 		public bool Equals(ValueLine otherItem) {
-			return m_values == otherItem.m_values;
+			return m_values == otherItem.m_values || ( m_values != null && m_values.Equals(otherItem.m_values) );
 		}
 
 #region Added to support new email classes
