@@ -77,7 +77,8 @@ namespace Common.TextSubstituters
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode ();
+			string name = Name;
+			return name == null ? 0 : name.GetHashCode();
 		}
 
 	}
