@@ -89,6 +89,7 @@ namespace Common.Converter.ValueLines {
 		
 		private string GetNextField() {
 			string retVal = null;
+			bool consumedDelimiter = false;
 			
 			// Check to see if we have a line yet...
 			if (m_tempLine != null) {
@@ -118,6 +119,7 @@ namespace Common.Converter.ValueLines {
 								startsWithDelimiter2 = m_tempLine.StartsWith(delimiter);
 								if (startsWithDelimiter2) {
 									m_tempLine = m_tempLine.Substring(delimiterLength);
+									consumedDelimiter = true;
 								    
 								}
 							} else {
@@ -133,6 +135,7 @@ namespace Common.Converter.ValueLines {
 								retVal = m_tempLine.Substring(0, posDelimiter);
 								// and strip it and the imbedded delimiter off front of line
 								m_tempLine = m_tempLine.Substring(posDelimiter + delimiterLength);
+								consumedDelimiter = true;
 							} else {
 								// Delimiter didn't show, rest of line is value
 								retVal = m_tempLine;
@@ -143,7 +146,7 @@ namespace Common.Converter.ValueLines {
 				}			
 			}			
 			if (m_tempLine != null) {
-				if (m_tempLine.StartsWith(EOR()) || (m_tempLine.Length < 1)) {
+				if (m_tempLine.StartsWith(EOR()) || ((m_tempLine.Length < 1) && !consumedDelimiter)) {
 					m_tempLine = null;
 				}
 			}
