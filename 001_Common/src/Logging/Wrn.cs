@@ -228,7 +228,10 @@ namespace Common.Logging.Logs {
         }
 
         public static void Log(Object callingObj, string methodName, string msg, string multilineComment, Severity severity) {
-            LoggingHelper.Log(GetInstance(), callingObj, (Object)methodName, msg, multilineComment, severity);
+            LoggingHelper.Log(GetInstance(), callingObj, methodName, msg, severity);
+            if (multilineComment != null) {
+                LoggingHelper.Log(GetInstance(), multilineComment, severity);
+            }
         }
 
         public static void LogNL() {

@@ -150,7 +150,10 @@ namespace Common.Logging.Logs {
 			string multilineComment, 
 			Severity severity) {
 			LoggingHelper.Log(GetInstance(), 
-				callingObj, (object) methodName, msg, multilineComment, severity);
+				callingObj, methodName, msg, severity);
+			if (multilineComment != null) {
+				LoggingHelper.Log(GetInstance(), multilineComment, severity);
+			}
 		}
 		
 		public static void LogNL() {

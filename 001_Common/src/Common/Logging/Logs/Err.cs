@@ -227,7 +227,11 @@ namespace Common.Logging.Logs
 			object callingObj, string methodName, string msg,
 			string multilineComment, Severity severity )
 		{
-			LoggingHelper.Log( GetInstance(), callingObj, (object)methodName, msg, multilineComment, severity );
+			LoggingHelper.Log( GetInstance(), callingObj, methodName, msg, severity );
+			if ( multilineComment != null )
+			{
+				LoggingHelper.Log( GetInstance(), multilineComment, severity );
+			}
 		}
 
 		public static void LogExceptionErrorAndRethrow( 

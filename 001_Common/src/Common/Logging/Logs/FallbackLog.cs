@@ -208,7 +208,11 @@ namespace Common.Logging.Logs
 
 		public static void Log(Object callingObj, String methodName, String msg, String multilineComment, Severity severity)
 		{
-			LoggingHelper.Log((LogBase)GetInstance(), callingObj, methodName, msg, multilineComment, severity);
+			LoggingHelper.Log((LogBase)GetInstance(), callingObj, methodName, msg, severity);
+			if (multilineComment != null)
+			{
+				LoggingHelper.Log((LogBase)GetInstance(), multilineComment, severity);
+			}
 		}
 
 		#endregion

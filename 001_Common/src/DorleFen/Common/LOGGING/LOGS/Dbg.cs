@@ -272,7 +272,11 @@ namespace Common.Logging.Logs
 
 		public static void Log(object callingObj, string methodName, string msg, string multilineComment, Severity severity)
 		{
-			LoggingHelper.Log(GetInstance(), callingObj, (object)methodName, msg, multilineComment, severity);
+			LoggingHelper.Log(GetInstance(), callingObj, methodName, msg, severity);
+			if (multilineComment != null)
+			{
+				LoggingHelper.Log(GetInstance(), multilineComment, severity);
+			}
 		}
 
 		public static void LogNL()

@@ -166,7 +166,11 @@ namespace Common.Logging.Logs
 
 		public static void Log(object callingObj, string methodName, string msg, string multilineComment, Severity severity)
 		{
-			Common.Util.LoggingHelper.Log(GetInstance(), callingObj, (object)methodName, msg, multilineComment, severity);
+			Common.Util.LoggingHelper.Log(GetInstance(), callingObj, methodName, msg, severity);
+			if (multilineComment != null)
+			{
+				Common.Util.LoggingHelper.Log(GetInstance(), multilineComment, severity);
+			}
 		}
 
 		public static void LogNL()
