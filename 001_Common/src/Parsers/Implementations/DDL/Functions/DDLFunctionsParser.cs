@@ -25,10 +25,10 @@ namespace Common.Parsers.Implementations.DDL.Functions {
             String baseResult = source;
 
             if ( source != null ) {
-                baseResult = baseResult.Replace("','", "");
-                baseResult = baseResult.Replace("', '", "");
                 baseResult = baseResult.Replace(":= ','", "");
                 baseResult = StringHelper.CaseInsensitiveReplace(baseResult, "default ','", "");
+                baseResult = baseResult.Replace("','", "");
+                baseResult = baseResult.Replace("', '", "");
                 baseResult = baseResult.Replace(":= ''", "");
                 baseResult = baseResult.Replace(":= 1", "");
 
@@ -237,7 +237,7 @@ namespace Common.Parsers.Implementations.DDL.Functions {
             if ( !EmptyObject(parameterPhrase) ) {
                 String stringFound = null;
                 int firstPosition = -1;
-                StringHelper.FirstStringFoundIn(parameterPhrase, new String[] { "IN OUT", "INOUT", "IN", "OUT", "in out", "inout", "in", "out" }, out stringFound, out firstPosition);
+                StringHelper.FirstStringFoundIn(parameterPhrase.Substring(Math.Max(0, StringHelper.FirstWhiteSpacePositionIn(parameterPhrase))), new String[] { "IN OUT", "INOUT", "IN", "OUT", "in out", "inout", "in", "out" }, out stringFound, out firstPosition);
 
                 firstPosition = StringHelper.FirstWhiteSpacePositionIn(parameterPhrase);
                 if(firstPosition > 0) {

@@ -25,9 +25,9 @@ namespace Common.Parsers.Implementations.DDL.Procedures
 
 			if (source != null)
 			{
-				parameter_cleaned_source = parameter_cleaned_source.Replace("\',\'", "");
 				parameter_cleaned_source = parameter_cleaned_source.Replace(":= \',\'", "");
 				parameter_cleaned_source = Util.StringHelper.CaseInsensitiveReplace(parameter_cleaned_source, "default \',\'", "");
+				parameter_cleaned_source = parameter_cleaned_source.Replace("\',\'", "");
 				parameter_cleaned_source = parameter_cleaned_source.Replace(":= ''", "");
 				parameter_cleaned_source = parameter_cleaned_source.Replace(":= 1", "");
 
@@ -216,7 +216,7 @@ namespace Common.Parsers.Implementations.DDL.Procedures
 				string value_type_phrase_word = null;
 				int value_type_start = -1;
 				Util.StringHelper.FirstStringFoundIn(
-								parameterPhrase,
+								parameterPhrase.Substring(Math.Max(0, Util.StringHelper.FirstWhiteSpacePositionIn(parameterPhrase))),
 								new string[]
 								{
 									"IN OUT",
