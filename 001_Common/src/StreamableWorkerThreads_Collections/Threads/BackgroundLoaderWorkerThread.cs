@@ -12,6 +12,7 @@ namespace Common.Threads
         const int            SLEEP_TIME = 1000;
 
         ArrayList m_items;
+        readonly object m_lock = new object();
 
         public BackgroundLoaderWorkerThread(String name) : base(name, PRIORITY, SLEEP_TIME)
         {
@@ -26,14 +27,24 @@ namespace Common.Threads
         {
             if ((m_items != null) && (m_items.Count > 0))
             {
-                IBackgroundLoaderItemInterface item = m_items[0] as IBackgroundLoaderItemInterface;
+                IBackgroundLoaderItemInterface item = null;
+                lock (m_lock)
+                {
+                    if (m_items.Count > 0)
+                    {
+                        item = m_items[0] as IBackgroundLoaderItemInterface;
+                    }
+                }
                                                          
                 Logs.Dbg.Log(item, this, "DoWork", "No item at 0");
 
                 if (item != null)
                 {
                     item.Load();
-                    m_items.Remove(item);
+                    lock (m_lock)
+                    {
+                        m_items.Remove(item);
+                    }
                 }
             }
         }
@@ -44,12 +55,15 @@ namespace Common.Threads
 
             if (item != null)
             {
-                if (m_items == null)
+                lock (m_lock)
                 {
-                    m_items = new ArrayList();
-                }
+                    if (m_items == null)
+                    {
+                        m_items = new ArrayList();
+                    }
 
-                m_items.Add(item);
+                    m_items.Add(item);
+                }
             }
         }
 
@@ -81,7 +95,10 @@ namespace Common.Threads
 
             if ((item != null) && (m_items != null))
             {
-                m_items.Remove(item);
+                lock (m_lock)
+                {
+                    m_items.Remove(item);
+                }
             }
         }
 
