@@ -42,6 +42,7 @@ namespace Common.Threads
                 SetName(name);
                 SetPriority(priority);
                 SetSleepTime(sleepTime);
+                m_thread.IsBackground = true;
                 
                 m_thread.Start();
             }
