@@ -579,7 +579,7 @@ namespace Common.Util
 					{
 						if (TypeHelper.IsTypeOf(obj, typeToReturn) == true)
 						{
-							returnObjects = (object[])Append(returnObjects, obj, typeToReturn);
+							returnObjects = (object[])Append(returnObjects, obj, typeToReturn.IsValueType ? typeof(object) : typeToReturn);
 						}
 					}
 				}
