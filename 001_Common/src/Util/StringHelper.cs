@@ -659,7 +659,7 @@ namespace Common.Util
 
 				if (endingDelimiter != null)
 				{
-					int endingDelimiterPosition = stringToBeSegmented.IndexOf (endingDelimiter);
+					int endingDelimiterPosition = stringToBeSegmented.IndexOf (endingDelimiter, (startingDelimiterPosition >= 0) ? startingDelimiterPosition + startingDelimiter.Length : 0);
 
 					if (endingDelimiterPosition >= 0)
 					{
@@ -732,9 +732,9 @@ namespace Common.Util
 						}
 						else
 						// NOTE: What if there's no delimiting characters?
-						// Then just return the whole string...
+						// Then just return the rest of the string...
 						{
-							result = StringHelper.NewString (source);
+							result = source.Substring (startingPosition);
 						}
 					}
 					else
@@ -3456,7 +3456,7 @@ namespace Common.Util
 						// the delimiter was at the end of the string so we need to 
 						// produce an empty string
 
-					if (trailingSeparatorIgnored)
+					if (trailingSeparatorIgnored && !ignoreTrailingSeparator)
 					{
 						result = StringArrayHelper.Append (result, "");
 					}
