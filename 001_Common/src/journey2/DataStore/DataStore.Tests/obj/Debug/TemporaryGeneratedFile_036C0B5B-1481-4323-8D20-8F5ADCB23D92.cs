@@ -429,7 +429,7 @@ namespace Common.Scheduling {
                         if ((tempDTM.Day >= this.MonthlyRecurrenceDayNOfMonths)) {
                             tempDTM = Common.Util.DateTimeHelper.GetSameDayAMonthAfter(tempDTM);
                         }
-                        tempDTM = new DateTime(tempDTM.Year, tempDTM.Month, this.MonthlyRecurrenceDayNOfMonths, tempDTM.Hour, tempDTM.Minute, tempDTM.Second);
+                        tempDTM = new DateTime(tempDTM.Year, tempDTM.Month, Math.Min(this.MonthlyRecurrenceDayNOfMonths, DateTime.DaysInMonth(tempDTM.Year, tempDTM.Month)), tempDTM.Hour, tempDTM.Minute, tempDTM.Second);
                     }
                     while ((tempDTM <= dateTime)) {
                         for (int ctr = 0; (ctr < monthCnt); ctr++) {
@@ -484,11 +484,11 @@ namespace Common.Scheduling {
                         Common.Util.DateTimeHelper.SetMonthTo(ref tempDTM, startMonth);
                         Common.Util.DateTimeHelper.SetDayTo(ref tempDTM, startDayOfMonth);
                         if ((tempDTM < startTempDTM)) {
-                            tempDTM = new DateTime((tempDTM.Year + 1), tempDTM.Month, tempDTM.Day, tempDTM.Hour, tempDTM.Minute, tempDTM.Second);
+                            tempDTM = new DateTime((tempDTM.Year + 1), tempDTM.Month, Math.Min(tempDTM.Day, DateTime.DaysInMonth((tempDTM.Year + 1), tempDTM.Month)), tempDTM.Hour, tempDTM.Minute, tempDTM.Second);
                         }
                     }
                     while ((tempDTM <= dateTime)) {
-                        tempDTM = new DateTime((tempDTM.Year + 1), tempDTM.Month, tempDTM.Day, tempDTM.Hour, tempDTM.Minute, tempDTM.Second);
+                        tempDTM = new DateTime((tempDTM.Year + 1), tempDTM.Month, Math.Min(tempDTM.Day, DateTime.DaysInMonth((tempDTM.Year + 1), tempDTM.Month)), tempDTM.Hour, tempDTM.Minute, tempDTM.Second);
                     }
                     retVal = ((ScheduledEvent)(this.GetNewScheduledEvent(tempDTM, this.EventDuration)));
                     break;
@@ -504,10 +504,10 @@ namespace Common.Scheduling {
                         Common.Util.Months startMonth = this.YearlyRecurrenceTheNthWeekMonth;
                         int monthOfYear = Common.Util.DateTimeHelper.GetMonthNumberFrom(startMonth);
                         if ((monthOfYear < startTempDTM.Month)) {
-                            weeksTempDTM = new DateTime((startTempDTM.Year + 1), monthOfYear, startTempDTM.Day, startTempDTM.Hour, startTempDTM.Minute, startTempDTM.Second);
+                            weeksTempDTM = new DateTime((startTempDTM.Year + 1), monthOfYear, Math.Min(startTempDTM.Day, DateTime.DaysInMonth((startTempDTM.Year + 1), monthOfYear)), startTempDTM.Hour, startTempDTM.Minute, startTempDTM.Second);
                         }
                         else {
-                            weeksTempDTM = new DateTime(startTempDTM.Year, monthOfYear, startTempDTM.Day, startTempDTM.Hour, startTempDTM.Minute, startTempDTM.Second);
+                            weeksTempDTM = new DateTime(startTempDTM.Year, monthOfYear, Math.Min(startTempDTM.Day, DateTime.DaysInMonth(startTempDTM.Year, monthOfYear)), startTempDTM.Hour, startTempDTM.Minute, startTempDTM.Second);
                         }
                         weeksTempDTM = Common.Util.DateTimeHelper.GetNthDayOfWeekDateTimeInMonthFrom(weeksTempDTM, week, dow);
                     }
