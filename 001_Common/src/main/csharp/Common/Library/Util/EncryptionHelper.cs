@@ -76,7 +76,7 @@ namespace Common.Util
 		{
 			// Create the streams used for Encryption
 			FileStream fileStream = new FileStream(inputFilePath, FileMode.Open, FileAccess.Read);
-			FileStream outFileStream = new FileStream(outputFilePath, FileMode.OpenOrCreate, FileAccess.Write);
+			FileStream outFileStream = new FileStream(outputFilePath, FileMode.Create, FileAccess.Write);
 			PasswordDeriveBytes GenKey = new PasswordDeriveBytes(password, SALT_KEY);
 			Rijndael Rijndael = Rijndael.Create();
 			Rijndael.Key = GenKey.GetBytes(32);
@@ -153,7 +153,7 @@ namespace Common.Util
 		{
 			// Create the streams used for Decryption.
 			FileStream fileStream = new FileStream(inputFilePath, FileMode.Open, FileAccess.Read);
-			FileStream outFileStream = new FileStream(outputFilePath, FileMode.OpenOrCreate, FileAccess.Write);
+			FileStream outFileStream = new FileStream(outputFilePath, FileMode.Create, FileAccess.Write);
 			PasswordDeriveBytes GenKey = new PasswordDeriveBytes(Password, SALT_KEY);
 			Rijndael Rijndael = Rijndael.Create();
 			Rijndael.Key = GenKey.GetBytes(32);
@@ -163,14 +163,21 @@ namespace Common.Util
 			// Read from the input and write to the crypto stream.
 			byte[] I = new byte[BUFFER_LENGTH];
 			int readCount = 0;
-			do
+			try
 			{
-				readCount = fileStream.Read(I, 0, BUFFER_LENGTH);
-				cryptoStream.Write(I, 0, readCount);
+				do
+				{
+					readCount = fileStream.Read(I, 0, BUFFER_LENGTH);
+					cryptoStream.Write(I, 0, readCount);
+				}
+				while (readCount != 0);
+				cryptoStream.Close();
 			}
-			while (readCount != 0);
-			cryptoStream.Close();
-			fileStream.Close();
+			finally
+			{
+				fileStream.Close();
+				outFileStream.Close();
+			}
 		}
 
 		/// <summary>
