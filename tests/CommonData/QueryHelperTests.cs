@@ -141,6 +141,7 @@ namespace Tests.CommonData
 				IDbConnection connection = db.Connect();
 				Assert.Throws<OdbcException>(() => QueryHelper.InsertRecord(connection, "missing", new[] { new ParameterSet("a", 1) }));
 				Assert.Throws<OdbcException>(() => QueryHelper.UpdateRecord(connection, "missing", new[] { new ParameterSet("a", 1) }, "a = 2", true));
+				connection.Open();
 				Assert.Throws<OdbcException>(() => ConnectionHelper.ExecuteFullQuery(connection, "DELETE FROM missing", (ParameterSet[])null, null));
 				Assert.Null(ConnectionHelper.ExecuteQuery(connection, "SELECT * FROM missing"));
 				Assert.Null(QueryHelper.GetDataColumns(connection, "missing"));

@@ -632,6 +632,11 @@ namespace CommonData.Util
 							}
 							catch ( Exception e )
 							{
+								if ( connectionIsClosed )
+								{
+									ConnectionHelper.InsureConnectionIsClosed( connection );
+								}
+
 								LogParameterizedIDbCommandExceptionAndReThrow( "QueryHelper",
 									"InsertRecord", "INSERT", tableName,
 									insertCmd.CommandText, parameters, e );
@@ -865,6 +870,11 @@ namespace CommonData.Util
 							}
 							catch ( Exception e )
 							{
+								if ( connectionIsClosed )
+								{
+									ConnectionHelper.InsureConnectionIsClosed( connection );
+								}
+
 								LogParameterizedIDbCommandExceptionAndReThrow( "QueryHelper",
 									"DeleteRecord", "DELETE", tableName,
 									deleteCmd.CommandText, parameters, e );
@@ -1124,6 +1134,11 @@ namespace CommonData.Util
 							}
 							catch ( Exception e )
 							{
+								if ( connectionIsClosed )
+								{
+									ConnectionHelper.InsureConnectionIsClosed( connection );
+								}
+
 								if ( !dontLogExceptions )
 								{
 									LogParameterizedIDbCommandExceptionAndReThrow( "QueryHelper",
@@ -1195,6 +1210,11 @@ namespace CommonData.Util
 							}
 							catch ( Exception e )
 							{
+								if ( connectionIsClosed )
+								{
+									ConnectionHelper.InsureConnectionIsClosed( connection );
+								}
+
 								if ( !dontLogExceptions )
 								{
 									LogParameterizedIDbCommandExceptionAndReThrow( "QueryHelper",
@@ -2854,11 +2874,15 @@ namespace CommonData.Util
 						unfilteredSQLString.Substring( 0, nIdxWHERE );
 					strFilter2 =
 						unfilteredSQLString.Substring( nIdxWHERE + 5 );
+					int nIdxEnd = GetTrailingClauseIndex( strFilter2 );
+					strFilter2 = "(" + strFilter2.Substring( 0, nIdxEnd ) + ") " +
+						strFilter2.Substring( nIdxEnd );
 				}
 				else
 				{
-					strFilter1 = unfilteredSQLString + " ";
-					strFilter2 = "1=1";
+					int nIdxEnd = GetTrailingClauseIndex( unfilteredSQLString );
+					strFilter1 = unfilteredSQLString.Substring( 0, nIdxEnd ) + " ";
+					strFilter2 = "1=1 " + unfilteredSQLString.Substring( nIdxEnd );
 				}
 
 				strFilter1 = strFilter1 + "WHERE ";
@@ -2974,6 +2998,21 @@ namespace CommonData.Util
 			}
 
 			return output;
+		}
+
+		private static int GetTrailingClauseIndex( string sqlString )
+		{
+			int nIdx = sqlString.Length;
+			string[] clauses = { "GROUP BY", "ORDER BY", "HAVING" };
+			foreach ( string clause in clauses )
+			{
+				int n = StringHelper.CaseInsensitiveIndexOf( sqlString, clause );
+				if ( n >= 0 && n < nIdx )
+				{
+					nIdx = n;
+				}
+			}
+			return nIdx;
 		}
 
 		private static string GetNumericLiteral( Object val )
