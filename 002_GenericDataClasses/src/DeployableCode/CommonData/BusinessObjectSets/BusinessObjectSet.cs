@@ -754,6 +754,10 @@ namespace CommonData.BusinessObjectSets
                         IDbCommand updateCmd = m_adapter.UpdateCommand;
                         this.HandleError("HandlePersistChanges", "Failed to save the changes in the " + this.GetTableName() + " table", e, updateCmd, "Update Command");
                     }
+                    else
+                    {
+                        this.HandleError("HandlePersistChanges", "Failed to save the changes in the " + this.GetTableName() + " table", e);
+                    }
                 }
             }
         }
