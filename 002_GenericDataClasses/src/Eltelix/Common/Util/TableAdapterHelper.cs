@@ -278,6 +278,18 @@ namespace CommonData.Util
 					{
 						Logs.Dbg.Log(nameof(TableAdapterHelper), nameof(AssociateTransaction), "No commands found in the " + ShortClassName(tableAdapter) + " table adapter");
 					}
+
+					SqlDataAdapter dataAdapter = GetDataAdapterFrom(tableAdapter);
+					if (dataAdapter != null)
+					{
+						foreach (SqlCommand adapterCommand in new SqlCommand[] { dataAdapter.InsertCommand, dataAdapter.UpdateCommand, dataAdapter.DeleteCommand, dataAdapter.SelectCommand })
+						{
+							if (adapterCommand != null)
+							{
+								adapterCommand.Transaction = transaction;
+							}
+						}
+					}
 				}
 				else
 				{
