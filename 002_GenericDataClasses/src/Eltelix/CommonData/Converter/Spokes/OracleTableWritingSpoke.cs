@@ -135,7 +135,7 @@ namespace CommonData.Converter.Spokes
         /// <param name="transaction">the transaction definition (e.g., can be null)</param>
         protected override void InsertRecord(string tableName, ParameterSet[] parameters, IDbTransaction transaction)
         {
-            QueryHelper.InsertRecord(m_connection, tableName, parameters);
+            QueryHelper.InsertRecord(m_connection, tableName, parameters, transaction);
         }
 
         /// <summary>
