@@ -489,7 +489,7 @@ namespace CommonData.Util
 					val = SqlDbType.Int;
 					break;
 				case DbType.Int64:
-					val = SqlDbType.Int;
+					val = SqlDbType.BigInt;
 					break;
 				case DbType.Object:
 					val = SqlDbType.Variant;
@@ -498,7 +498,7 @@ namespace CommonData.Util
 					val = SqlDbType.Binary;
 					break;
 				case DbType.Single:
-					val = SqlDbType.Binary;
+					val = SqlDbType.Real;
 					break;
 				case DbType.String:
 					val = SqlDbType.VarChar;
@@ -575,7 +575,7 @@ namespace CommonData.Util
 					val = System.Data.OleDb.OleDbType.Integer;
 					break;
 				case DbType.Int64:
-					val = System.Data.OleDb.OleDbType.Integer;
+					val = System.Data.OleDb.OleDbType.BigInt;
 					break;
 				case DbType.Object:
 					val = System.Data.OleDb.OleDbType.Variant;
@@ -584,7 +584,7 @@ namespace CommonData.Util
 					val = System.Data.OleDb.OleDbType.Binary;
 					break;
 				case DbType.Single:
-					val = System.Data.OleDb.OleDbType.Binary;
+					val = System.Data.OleDb.OleDbType.Single;
 					break;
 				case DbType.String:
 					val = System.Data.OleDb.OleDbType.VarChar;
@@ -661,7 +661,7 @@ namespace CommonData.Util
 					val = System.Data.Odbc.OdbcType.Int;
 					break;
 				case DbType.Int64:
-					val = System.Data.Odbc.OdbcType.Int;
+					val = System.Data.Odbc.OdbcType.BigInt;
 					break;
 				case DbType.Object:
 					val = System.Data.Odbc.OdbcType.Image;
@@ -670,7 +670,7 @@ namespace CommonData.Util
 					val = System.Data.Odbc.OdbcType.Binary;
 					break;
 				case DbType.Single:
-					val = System.Data.Odbc.OdbcType.Binary;
+					val = System.Data.Odbc.OdbcType.Real;
 					break;
 				case DbType.String:
 					val = System.Data.Odbc.OdbcType.VarChar;
@@ -714,7 +714,7 @@ namespace CommonData.Util
 					val = System.Data.OracleClient.OracleType.VarChar;
 					break;
 				case DbType.Binary:
-					val = System.Data.OracleClient.OracleType.Number;
+					val = System.Data.OracleClient.OracleType.Raw;
 					break;
 				case DbType.Boolean:
 					val = System.Data.OracleClient.OracleType.Number;
