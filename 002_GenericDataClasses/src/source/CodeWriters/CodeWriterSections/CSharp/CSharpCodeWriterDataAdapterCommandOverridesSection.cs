@@ -212,7 +212,7 @@ namespace CommonData.CodeWriters.CodeWriterSections.CSharp
 				Dbg.Log(connectionPrefix, this, "GetCommandBodyFrom", "No connection type prefix found");
 				if (connectionPrefix != null)
 				{
-					result = "\t\t\t" + connectionPrefix + "Command result = new " + connectionPrefix + "Command(\"" + command.CommandText + "\");" + Environment.NewLine;
+					result = "\t\t\t" + connectionPrefix + "Command result = new " + connectionPrefix + "Command(\"" + command.CommandText.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\");" + Environment.NewLine;
 
 					result += Environment.NewLine;
 
