@@ -102,15 +102,30 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms.NavigationPanes
             TreeView tv = GetDominantTreeView(); 
             if (tv != null)
             {
-                foreach(TreeNode node in tv.Nodes)
+                TreeNode found = FindNodeByTag(tv.Nodes, tagValue);
+                if (found != null)
                 {
-                    if(node.Tag == tagValue)
-                    {
-                        tv.SelectedNode = node;
-                        break;
-                    }
+                    tv.SelectedNode = found;
                 }
             }
+        }
+
+        //-------------------------------------------------------------------
+        private TreeNode FindNodeByTag(TreeNodeCollection nodes, object tagValue)
+        {
+            foreach(TreeNode node in nodes)
+            {
+                if(node.Tag == tagValue)
+                {
+                    return node;
+                }
+                TreeNode found = FindNodeByTag(node.Nodes, tagValue);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
         }
 
         #endregion 
