@@ -190,7 +190,9 @@ namespace CommonWin.Controls.Standard.DataGrids.ColumnStyles
                 if (instantText != null)
                 {
                     //Find the text
-                    m_comboBox.SelectedValue = instantText;
+                    int idx = m_comboBox.FindString(instantText);
+                    if (idx >= 0)
+                        m_comboBox.SelectedIndex = idx;
                     //Select the part that arrives after 'instant text' to replace.
                     int len = m_comboBox.Text.Length;
                     m_comboBox.Select(len, 0);
@@ -327,8 +329,10 @@ namespace CommonWin.Controls.Standard.DataGrids.ColumnStyles
             // Draw the text
             g.DrawString(text, DataGridTableStyle.DataGrid.Font, textBrush, tRectF, tFormat);
 
-            // Release the StringFormat
+            // Release the StringFormat and the Brushes
             tFormat.Dispose();
+            bkBrush.Dispose();
+            textBrush.Dispose();
         }
     #endregion // Support
 
