@@ -96,6 +96,7 @@ namespace CommonWin.Controls.Standard.DataGrids.ColumnStyles
                 if (m_dataSet != null)
                 {
                     //Fill with my dataset, if I have one.
+                    m_dataSet.Clear();
                     m_adapter.Fill(m_dataSet);
 
                     //Results will be in the first (only) table.
