@@ -109,7 +109,7 @@ namespace Tests.CommonWin
 
 				BrowserSpy.Complete(Browser(form), "http://localhost/help.html");
 				Assert.True(form.DocumentIsLoaded);
-				Assert.Equal("From Local File", Strip(form).Items.Cast<ToolStripItem>().Single(i => i.Name == "statusLabel").Text);
+				Assert.Equal("From Web Page", Strip(form).Items.Cast<ToolStripItem>().Single(i => i.Name == "statusLabel").Text);
 
 				File.Delete(file);
 				spy.Pages.Clear();

@@ -254,6 +254,7 @@ namespace CommonWin.Forms
               // Nothing more to try
               break;
             case WebPageOrLocalFileSequence.LocalFile_Then_WebPage:
+              m_typeOfDocumentBeingLoaded = WebPageOrLocalFile.WebPage;
               webBrowser.Url = m_webPageUri;
               break;
             default:
@@ -274,6 +275,7 @@ namespace CommonWin.Forms
             case WebPageOrLocalFileSequence.WebPage_Then_LocalFile:
               if( HasValidLocalFile() )
                 {
+                m_typeOfDocumentBeingLoaded = WebPageOrLocalFile.LocalFile;
                 webBrowser.Url = m_localFileUri;
                 }
               break;
