@@ -122,6 +122,7 @@ namespace CommonWin.Forms
 			{
 				m_textCaption = NewString(value);
 				lblCaption.Text = m_textCaption;
+				OnSizeChanged( EventArgs.Empty );
 			}
 		}
 		#endregion

@@ -131,6 +131,7 @@ namespace CommonWin.Forms
 			set {
 				m_textCaption = NewString(value);
 				lblCaption.Text = m_textCaption;
+				OnSizeChanged(EventArgs.Empty);
 			}
 		}
 
