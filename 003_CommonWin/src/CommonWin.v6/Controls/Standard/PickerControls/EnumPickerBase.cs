@@ -116,7 +116,10 @@ namespace CommonWin.Controls.Standard.PickerControls
 		{
 			base.OnCreateControl ();
 
-			SetValuesIntoControl();
+			if ( base.Items.Count == 0 )
+			{
+				SetValuesIntoControl();
+			}
 			
 			if ( this.SelectedIndex < 0 && base.Items.Count > 0 )
 			{
