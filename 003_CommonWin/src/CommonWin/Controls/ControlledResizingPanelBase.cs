@@ -111,7 +111,7 @@ namespace CommonWin.Controls
 		private void OnMouseMove(object sender, MouseEventArgs e)
 		{
 			if (m_nowTrackingMouse)
-				DrawResizingCorner(e.Location);
+				DrawResizingCorner(new Point(e.X + this.Left, e.Y + this.Top));
 			else
 			{
 				ControlEdge ce		= GetEdgeForPosition(e.Location);
@@ -175,6 +175,8 @@ namespace CommonWin.Controls
 											  new Point(b.Right, toPositionInParent.Y),
 											  new Point(b.Right, b.Top)
 											});
+					penny.Dispose();
+					g.Dispose();
 				}
 			}
 		}
