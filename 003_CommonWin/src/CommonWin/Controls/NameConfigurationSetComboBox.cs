@@ -16,6 +16,8 @@ namespace CommonWin.Controls
 		private Common.Config.ConfigurationBase	m_masterConfiguration;
 
 		private bool m_beforeCreation = true;
+		private bool m_deleteFileValueSet = false;
+		private bool m_deleteFileWhenItemSetIsRemoved;
 
 		public NameConfigurationSetComboBox()
 		{
@@ -131,7 +133,18 @@ namespace CommonWin.Controls
 
 		public bool DeleteFileWhenItemSetIsRemoved
 		{
-			set { m_configs.DeleteFileWhenConfigurationRemoved	= value; }
+			set
+			{
+				if (m_beforeCreation)
+				{
+					m_deleteFileWhenItemSetIsRemoved	= value;
+					m_deleteFileValueSet				= true;
+				}
+				else
+				{
+					m_configs.DeleteFileWhenConfigurationRemoved	= value;
+				}
+			}
 		}
 
 		#endregion
@@ -153,6 +166,11 @@ namespace CommonWin.Controls
 			else
 			{
 				m_configs	= new Common.Config.NamedConfigurationSet();
+			}
+
+			if (m_deleteFileValueSet)
+			{
+				m_configs.DeleteFileWhenConfigurationRemoved	= m_deleteFileWhenItemSetIsRemoved;
 			}
 
 			m_beforeCreation			= false;
