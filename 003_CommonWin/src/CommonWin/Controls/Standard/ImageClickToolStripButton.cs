@@ -70,7 +70,8 @@ namespace CommonWin.Controls.Standard
 
 		protected virtual void OnImageBeingRendered(object sender, ToolStripItemImageRenderEventArgs e)
 		{
-			m_imageRectangle	= e.ImageRectangle;
+			if (e.Item == this)
+				m_imageRectangle	= e.ImageRectangle;
 		}
 
 		/// <summary>
