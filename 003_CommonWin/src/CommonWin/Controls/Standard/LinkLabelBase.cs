@@ -27,7 +27,7 @@ namespace CommonWin.Controls.Standard
 
         public void PerformLinkClick()
         {
-                OnLinkClicked(null);
+                OnLinkClicked(new LinkLabelLinkClickedEventArgs(Links.Count > 0 ? Links[0] : null, MouseButtons.Left));
         }
 
         protected override bool ProcessMnemonic(char charCode)
