@@ -111,7 +111,8 @@ namespace CommonWin.Controls.Standard.PickerControls
                 (System.Windows.Forms.ComboBox)this,
                 items
                 );
-            this.SelectedIndex = 0;
+            if (this.Items.Count > 0)
+                this.SelectedIndex = 0;
         }
         #endregion
         /// <summary>
