@@ -38,7 +38,7 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
             if (coll != null)
             {
                 int rowIndex = e.RowIndex;
-                string val = grid[1, rowIndex].Value.ToString();
+                string val = System.Convert.ToString(grid[1, rowIndex].Value);
 
                 OnValueEdited(rowIndex, val);
             }
