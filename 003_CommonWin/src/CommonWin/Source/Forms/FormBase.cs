@@ -146,6 +146,7 @@ namespace CommonWin.Forms
                 {
                     components.Dispose();
                 }
+                StopPeriodicRefresh();
             }
             base.Dispose( disposing );
         }
