@@ -173,15 +173,15 @@ namespace Tests.CommonWin
 				Assert.EndsWith("first", lines.Items[0].ToString().TrimEnd());
 				Assert.EndsWith("second", lines.Items[1].ToString().TrimEnd());
 
-				Button lastOnly = (Button)window.Controls["btnShowLastOnly"];
+				Button lastOnly = (Button)window.Controls.Find("btnShowLastOnly", true)[0];
 				lastOnly.PerformClick();
 				Assert.Equal("&Show All", lastOnly.Text);
 				Err.Log("third");
 				Assert.Single(lines.Items);
-				((Button)window.Controls["btnClear"]).PerformClick();
+				((Button)window.Controls.Find("btnClear", true)[0]).PerformClick();
 				Assert.Empty(lines.Items);
 
-				((Button)window.Controls["btnClose"]).PerformClick();
+				((Button)window.Controls.Find("btnClose", true)[0]).PerformClick();
 				Assert.Empty(Application.OpenForms.OfType<WindowLogWriterForm>());
 				Lg.Log("fourth");
 				Assert.Single(Application.OpenForms.OfType<WindowLogWriterForm>());

@@ -36,7 +36,7 @@ namespace CommonWin.Logging.LogWriters
 			// 
 			// btnClose
 			// 
-			this.btnClose.Location = new System.Drawing.Point(464, 624);
+			this.btnClose.Location = new System.Drawing.Point(312, 8);
 			this.btnClose.Name = "btnClose";
 			this.btnClose.Size = new System.Drawing.Size(128, 23);
 			this.btnClose.TabIndex = 4;
@@ -45,7 +45,7 @@ namespace CommonWin.Logging.LogWriters
 			// 
 			// btnClear
 			// 
-			this.btnClear.Location = new System.Drawing.Point(312, 624);
+			this.btnClear.Location = new System.Drawing.Point(160, 8);
 			this.btnClear.Name = "btnClear";
 			this.btnClear.Size = new System.Drawing.Size(128, 23);
 			this.btnClear.TabIndex = 3;
@@ -54,7 +54,7 @@ namespace CommonWin.Logging.LogWriters
 			// 
 			// btnAlwaysOnTop
 			// 
-			this.btnAlwaysOnTop.Location = new System.Drawing.Point(160, 624);
+			this.btnAlwaysOnTop.Location = new System.Drawing.Point(8, 8);
 			this.btnAlwaysOnTop.Name = "btnAlwaysOnTop";
 			this.btnAlwaysOnTop.Size = new System.Drawing.Size(128, 23);
 			this.btnAlwaysOnTop.TabIndex = 2;
@@ -63,7 +63,7 @@ namespace CommonWin.Logging.LogWriters
 			// 
 			// btnShowLastOnly
 			// 
-			this.btnShowLastOnly.Location = new System.Drawing.Point(616, 624);
+			this.btnShowLastOnly.Location = new System.Drawing.Point(464, 8);
 			this.btnShowLastOnly.Name = "btnShowLastOnly";
 			this.btnShowLastOnly.Size = new System.Drawing.Size(128, 23);
 			this.btnShowLastOnly.TabIndex = 5;
@@ -90,10 +90,10 @@ namespace CommonWin.Logging.LogWriters
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(896, 664);
 			this.Controls.Add(this.lbxMessages);
-			this.Controls.Add(this.btnShowLastOnly);
-			this.Controls.Add(this.btnAlwaysOnTop);
-			this.Controls.Add(this.btnClear);
-			this.Controls.Add(this.btnClose);
+			this.pnlButton.Controls.Add(this.btnShowLastOnly);
+			this.pnlButton.Controls.Add(this.btnAlwaysOnTop);
+			this.pnlButton.Controls.Add(this.btnClear);
+			this.pnlButton.Controls.Add(this.btnClose);
 			this.Controls.Add(this.pnlButton);
 			this.Name = "WindowLogWriterForm";
 			this.Text = "Log Display Window";
