@@ -43,6 +43,10 @@ namespace CommonWin.Controls.Standard
 		/// Whether or not this panel resizes itself to fill its parent
 		/// </summary>
 		private bool	m_fillParent			= false;
+		/// <summary>
+		/// The parent whose resize event this panel is currently listening to
+		/// </summary>
+		private Control	m_resizeParent			= null;
 		
 
 		/// <summary>
@@ -120,6 +124,10 @@ namespace CommonWin.Controls.Standard
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
+			if( disposing )
+			{
+				StopPeriodicRefresh();
+			}
 			if( disposing && components != null )
 			{
 				components.Dispose();
@@ -456,9 +464,15 @@ namespace CommonWin.Controls.Standard
 		/// <param name="e"></param>
 		private void OnParentChanged(object sender, EventArgs e)
 		{
+			if (m_resizeParent != null)
+			{
+				m_resizeParent.Resize -= new EventHandler(OnParentResize);
+				m_resizeParent = null;
+			}
 			if (this.Parent != null)
 			{
 				this.Parent.Resize += new EventHandler(OnParentResize);
+				m_resizeParent = this.Parent;
 
 				if (m_fillParent)
 				{
