@@ -310,6 +310,7 @@ namespace CommonWin.Forms
 
                 finalPrintPreviewDialog.Document = new PrintDocument();  // Default Printer
                 finalPrintPreviewDialog.Document.PrintPage += DrawGridBody_PrintPageEventHandler;
+                finalPrintPreviewDialog.Document.BeginPrint += (s, ev) => DrawGridBody_InitializePrintingVariables();
 
                 finalPrintPreviewDialog.Document.DocumentName = "Grid Values";
                 finalPrintPreviewDialog.Document.PrinterSettings = m_printerSettings;
@@ -512,6 +513,7 @@ namespace CommonWin.Forms
 
                 selectedRowsPrintPreviewDialog.Document = new PrintDocument();  // Default Printer
                 selectedRowsPrintPreviewDialog.Document.PrintPage += DrawGridBody_PrintPageEventHandler;
+                selectedRowsPrintPreviewDialog.Document.BeginPrint += (s, ev) => DrawGridBody_InitializePrintingVariables();
 
                 selectedRowsPrintPreviewDialog.Document.DocumentName = "Grid Values";
                 selectedRowsPrintPreviewDialog.Document.PrinterSettings = m_printerSettings;
