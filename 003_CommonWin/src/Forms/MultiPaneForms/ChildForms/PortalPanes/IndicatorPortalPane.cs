@@ -205,7 +205,11 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms.PortalPanes
             int        indicatorCount;
             int        index;
 
+            Control[] oldControls = new Control[this.Controls.Count];
+            this.Controls.CopyTo(oldControls, 0);
             this.Controls.Clear();
+            foreach (Control oldControl in oldControls)
+                oldControl.Dispose();
             indicators = this.Indicators;
             if(null != indicators)
             {
