@@ -89,7 +89,7 @@ namespace CommonWin.Controls
 			set
 			{
 				NamedConfigurationItemSet anItemSet = value as NamedConfigurationItemSet;
-				string anItemSetName = anItemSet.Name;
+				string anItemSetName = (anItemSet != null) ? anItemSet.Name : null;
 
 				m_itemSets.SelectedItemSet = value;
 
