@@ -372,6 +372,8 @@ namespace CommonWin.Controls.Standard.DataGrids.ColumnStyles
 			g.DrawString(text, DataGridTableStyle.DataGrid.Font, foreBrush, textRect, format);
 
 			format.Dispose();
+			foreBrush.Dispose();
+			brush.Dispose();
 		}
 
         /// <summary>
