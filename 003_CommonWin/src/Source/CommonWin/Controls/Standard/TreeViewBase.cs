@@ -10,7 +10,7 @@ using CommonWin.Forms;
 
 namespace CommonWin.Controls.Standard
 {
-	public class TreeViewBase : ListBox, IControlBase, IVisualModeUser, IDumpInterface
+	public class TreeViewBase : TreeView, IControlBase, IVisualModeUser, IDumpInterface
 	{
 		#region Construction
 		public TreeViewBase()
