@@ -49,7 +49,7 @@ namespace CommonWin.Util
 			FolderBrowserDialog folderBrowserDialog1 = new FolderBrowserDialog();
 
 			folderBrowserDialog1.Description = caption;
-			folderBrowserDialog1.RootFolder = System.Environment.SpecialFolder.DesktopDirectory;
+			folderBrowserDialog1.RootFolder = System.Environment.SpecialFolder.Desktop;
 			folderBrowserDialog1.SelectedPath = initialPath;
 			folderBrowserDialog1.ShowNewFolderButton = true;
 
