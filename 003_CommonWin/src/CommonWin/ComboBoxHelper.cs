@@ -546,7 +546,12 @@ namespace CommonWin.Util
       {
         if (!EmptyString(val))
         {
-          ctl.Items.Remove(val);
+          int index = GetIndexOf(ctl, val);
+
+          if (index >= 0)
+          {
+            ctl.Items.RemoveAt(index);
+          }
         }
         else
         {
