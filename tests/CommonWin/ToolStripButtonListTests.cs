@@ -59,7 +59,7 @@ namespace Tests.CommonWin
 
 				list.Items[1].PerformClick();
 				list.Remove(zero);
-				Assert.Equal("One,Two*", Texts(list));
+				Assert.Equal("One*,Two", Texts(list));
 				Assert.Equal(new object[] { 1, 2 }, list.GetTagValuesOfType(typeof(int)));
 				Assert.Null(list.GetDescriptorsWithTagsOfType(typeof(string)));
 				Assert.Equal(new[] { "added One", "added Two", "added Zero", "clicked Two", "clicked One", "removed Zero" }, events);

@@ -349,6 +349,7 @@ namespace CommonWin.Util
             if (buttonList != null) {
                 if (button != null) {
                     int checkedPosition = GetPositionOfCheckedButtonWithin(buttonList);
+                    int removedPosition = GetPositionOfButtonWithin(buttonList, button);
                     ToolStripButtonDescriptionBase[] buttons = buttonList.GetButtonDescriptors();
                     if (buttonList is HorizontalToolStripButtonList) {
                         buttons = (HorizontalToolStripButtonDescription[])ArrayHelper.RemoveElement(buttons, button,typeof(HorizontalToolStripButtonDescription));
@@ -356,6 +357,9 @@ namespace CommonWin.Util
                         buttons = (VerticalToolStripButtonDescription[])ArrayHelper.RemoveElement(buttons, button,typeof(VerticalToolStripButtonDescription));
                     }
                     buttonList.SetButtonDescriptors(buttons);
+                    if ((removedPosition >= 0) && (removedPosition < checkedPosition)) {
+                        checkedPosition--;
+                    }
                     if ((checkedPosition >= 0) && (checkedPosition < buttons.Length)) {
                         MarkButtonAsCheckedAt(buttonList, checkedPosition);
                     } else {
