@@ -283,6 +283,18 @@ namespace Tests.Common
 		}
 
 		[Fact]
+		public void MessagesWithCommentsAndPrefixedDumpsKeepTheirMessage()
+		{
+			List<string> lines = Capture(Lg.GetInstance(), () =>
+			{
+				Lg.Log(this, "Save", "saved", "one comment", Severity.NORMAL);
+				Lg.Log(this, "Load", "failed", "disk", "another comment");
+				LoggingHelper.LogDump(Lg.GetInstance(), true, (object)"red", "Colour");
+			});
+			Assert.Equal(new[] { "LoggingTests.Save: saved", "one comment", "LoggingTests.Load: failed (disk)", "another comment", "Colour: red" }, lines);
+		}
+
+		[Fact]
 		public void RethrowingLogWritesTheFullDescriptionThenRethrows()
 		{
 			Exception thrown = new FormatException("bad number");
