@@ -82,6 +82,20 @@ namespace Tests.Common
 		}
 
 		[Fact]
+		public void ValueCollectionKeepsNamesOnTheirValuesAndEqualsItsClone()
+		{
+			ValueCollection values = new ValueCollection();
+			values.Add("a", "1");
+			values.Add("b", "2");
+			values.Add("c", "3");
+			values.Remove(values[1]);
+			Assert.Equal("3", values.GetValueString("c"));
+			values.Insert(0, "0");
+			Assert.Equal("1", values.GetValueString("a"));
+			Assert.True(values.Equals(values.Clone()));
+		}
+
+		[Fact]
 		public void DelimitedLinesSplitAndJoinBackWithQuoting()
 		{
 			CommaSeparatedValueLine csv = new CommaSeparatedValueLine("1,\"Smith, John\",,x\n");
