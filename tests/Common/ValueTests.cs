@@ -103,6 +103,7 @@ namespace Tests.Common
 			Assert.Equal("1,\"Smith, John\",,x", csv.GetString());
 			Assert.Equal("1\tSmith, John\t\tx", new TabDelimitedValueLine(csv).GetString());
 			Assert.Equal("1|Smith, John||x", new VerticalBarDelimitedValueLine(csv).GetString());
+			Assert.Equal(new[] { "1", "", "" }, new CommaSeparatedValueLine("1,,\n").GetValueStringArray());
 
 			Assert.Equal(new[] { "a", "b|c" }, new VerticalBarDelimitedValueLine("a|\"b|c\"").GetValueStringArray());
 			Assert.Equal(new[] { "a b", "c" }, new TabDelimitedValueLine("a b\tc").GetValueStringArray());
