@@ -88,6 +88,19 @@ namespace Tests.Common
 		}
 
 		[Fact]
+		public void ParameterNamesHoldingDirectionWordsAndQuotedCommaDefaultsAreParsed()
+		{
+			object[] procedures = new DDLProceduresParser(new DDLPackage("p")).Parse(Lines("",
+				"PROCEDURE put_line(p_outdir IN VARCHAR2, p_sep IN VARCHAR2 := ',');"));
+			Assert.Equal(new[] { "p_outdir IN STRING", "p_sep IN STRING" },
+				Array.ConvertAll(((DDLProcedure)procedures[0]).Parameters, Describe));
+			object[] functions = new DDLFunctionsParser(new DDLPackage("p")).Parse(Lines("",
+				"FUNCTION join_it(p_outdir IN VARCHAR2, p_sep IN VARCHAR2 DEFAULT ',') RETURN VARCHAR2;"));
+			Assert.Equal(new[] { "retVal RETURN_VALUE STRING", "p_outdir IN STRING", "p_sep IN STRING" },
+				Array.ConvertAll(((DDLFunction)functions[0]).Parameters, Describe));
+		}
+
+		[Fact]
 		public void TypeCollectionsMapPhraseBeginningsAndUnknowns()
 		{
 			DDLProcedureParameterTypeStringBeginsWithCollection directions = new DDLProcedureParameterTypeStringBeginsWithCollection();
