@@ -92,6 +92,30 @@ namespace Tests.Common
 		}
 
 		[Fact]
+		public void DaysBeyondAShortMonthFallOnItsLastDay()
+		{
+			OutlookStyleSchedule monthly = Schedule(ScheduledRecurrencePattern.Monthly);
+			monthly.StartingDateTime = new DateTime(2024, 4, 1, 9, 30, 0);
+			monthly.MonthlyRecurrenceDayNOfMonths = 31;
+			monthly.MonthlyRecurrenceRecurEveryNMonths = 1;
+			Assert.Equal("2024-04-30 09:30", monthly.GetNextScheduledEventAfter(monthly.StartingDateTime, false).GetTimeOfEvent().ToString("yyyy-MM-dd HH:mm"));
+
+			OutlookStyleSchedule yearly = Schedule(ScheduledRecurrencePattern.Yearly);
+			yearly.StartingDateTime = new DateTime(2024, 3, 1, 9, 30, 0);
+			yearly.YearlyRecurrenceRecurEveryMonth = Months.February;
+			yearly.YearlyRecurrenceRecurEveryMonthDayOfMonth = 29;
+			Assert.Equal(new[] { "2025-02-28 09:30", "2026-02-28 09:30" },
+				Times(yearly.GetScheduledEventsBetween(yearly.StartingDateTime, yearly.StartingDateTime.AddYears(5), 2)));
+
+			yearly.YearlyRecurrencePatternType = ScheduledYearlyRecurrencePattern.TheNthDayOfWeekOfNMonth;
+			yearly.StartingDateTime = new DateTime(2024, 1, 31, 9, 30, 0);
+			yearly.YearlyRecurrenceTheNthWeek = NthWeekOfMonth.First;
+			yearly.YearlyRecurrenceTheNthWeekDayOfWeek = DaysOfWeek.Monday;
+			yearly.YearlyRecurrenceTheNthWeekMonth = Months.April;
+			Assert.Equal("2024-04-01 09:30", yearly.GetNextScheduledEventAfter(yearly.StartingDateTime, false).GetTimeOfEvent().ToString("yyyy-MM-dd HH:mm"));
+		}
+
+		[Fact]
 		public void WeeklyScheduleBeginsOnItsStartingDayWhenThatDayIsChosen()
 		{
 			OutlookStyleSchedule weekly = Schedule(ScheduledRecurrencePattern.Weekly);
