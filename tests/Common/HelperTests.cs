@@ -108,6 +108,12 @@ namespace Tests.Common
 			Uri file = new Uri(Path.Combine(dir, "secret.bin"));
 			EncryptionHelper.WriteEncryptedFile(file, "text in file", "pw");
 			Assert.Equal("text in file", EncryptionHelper.ReadEncryptedFile(file, "pw"));
+			string plain = Path.Combine(dir, "plain.txt"), sealedFile = Path.Combine(dir, "sealed.bin"), opened = Path.Combine(dir, "opened.txt");
+			File.WriteAllText(plain, "short");
+			File.WriteAllText(opened, "an older and much longer text");
+			EncryptionHelper.Encrypt(plain, sealedFile, "pw");
+			EncryptionHelper.Decrypt(sealedFile, opened, "pw");
+			Assert.Equal("short", File.ReadAllText(opened));
 			Directory.Delete(dir, true);
 		}
 
