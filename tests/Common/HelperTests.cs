@@ -160,6 +160,7 @@ namespace Tests.Common
 			PropertyHelper.SetPropertyValue(sample, "Size", 4);
 			Assert.Equal(4, PropertyHelper.GetPropertyValueFrom(sample, "Size"));
 			Assert.Equal(new[] { "Name", "Size" }, PropertyHelper.GetPropertyNamesFrom(sample).OrderBy(n => n));
+			Assert.Contains(PropertyHelper.GetPropertiesFrom(new ArrayList { 1 }), p => p.Name == "Count");
 			Assert.Equal(6, ObjectHelper.Invoke(sample, "Twice", new object[] { 3 }));
 			Assert.True(ObjectHelper.ObjectsAreEqual(null, null));
 			Assert.False(ObjectHelper.ObjectsAreEqual("a", null));
