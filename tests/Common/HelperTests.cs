@@ -127,6 +127,7 @@ namespace Tests.Common
 			Assert.Equal(new[] { "a", "c" }, (string[])ArrayHelper.RemoveElement(names, "b", typeof(string)));
 			Assert.Equal(new[] { "a", "x", "b", "c" }, (string[])ArrayHelper.InsertElementAt(names, typeof(string), "x", 1));
 			Assert.Equal(2, ArrayHelper.GetElementPosition(names, "c"));
+			Assert.Equal(new object[] { 1, 2 }, ArrayHelper.GetInstancesFromOfType(new object[] { 1, "a", 2 }, typeof(int)));
 			Assert.True(StringArrayHelper.HasString(names, "b"));
 			Assert.Equal("a, b, c", StringArrayHelper.GetConcatenatedStringFrom(names, ", "));
 			Assert.Equal(new[] { "A", "B", "C" }, StringArrayHelper.Uppercase(names));
