@@ -63,6 +63,9 @@ namespace Tests.Common
 			Assert.Equal("2", pos[1]);
 			pos[1] = "9";
 			Assert.Equal("1|9|3", pos.GetValue());
+			MultiFieldStringConfigurationItem empty = new MultiFieldStringConfigurationItem("Empty", ConfigSettingType.BEST_AVAILABLE, "App", "Empty", "", config);
+			empty[0] = "a";
+			Assert.Equal("a", empty[0]);
 		}
 
 		[Fact]
