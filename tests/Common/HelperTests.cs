@@ -28,6 +28,11 @@ namespace Tests.Common
 			Assert.False(StringHelper.EndingMatches(null, ".txt"));
 			Assert.Equal("a b c", StringHelper.EliminateDuplicateSpacesFrom("a   b  c"));
 			Assert.Equal("007", StringHelper.PadFrontWith("7", "0", 3));
+			string pre = null, inside = null, post = null, found;
+			StringHelper.SegmentString("a|b|c", "|", "|", ref pre, ref inside, ref post);
+			Assert.Equal(new[] { "a", "b", "c" }, new[] { pre, inside, post });
+			Assert.Equal("b c", StringHelper.SubStringTerminatedWithFirstFoundString("a b c", new[] { ";" }, 2, out found, out int next));
+			Assert.Equal(new[] { "a", "b" }, StringHelper.Split("a,b,", ",", false, true));
 			Assert.True(StringHelper.IsNumeric("123"));
 			Assert.False(StringHelper.IsNumeric("12a"));
 			Assert.Equal("x", StringHelper.TrimIncludingLineFeeds("\r\n x \n"));
