@@ -69,6 +69,24 @@ namespace Tests.CommonData
 		}
 
 		[Fact]
+		public void FiltersNarrowAnOrConditionAndGoBeforeOrderBy()
+		{
+			using (OdbcDatabase db = new OdbcDatabase())
+			{
+				db.Execute("CREATE TABLE fruit (name TEXT, qty INTEGER)",
+					"INSERT INTO fruit VALUES ('apple', 1)", "INSERT INTO fruit VALUES ('pear', 2)", "INSERT INTO fruit VALUES ('plum', 9)");
+				IQueryFilterValue[] filters = { new Filter("name", BasicValueType.STRING, "pear") };
+				string either = QueryHelper.GetFilteredSQLString(ConnectionType.Odbc, "SELECT name FROM fruit WHERE qty < 5 OR qty > 8 ORDER BY name", filters);
+				string ordered = QueryHelper.GetFilteredSQLString(ConnectionType.Odbc, "SELECT name FROM fruit ORDER BY name", filters);
+
+				DataTable rows = ConnectionHelper.ExecuteQuery(db.Connect(), either);
+				Assert.Single(rows.Rows);
+				Assert.Equal("pear", rows.Rows[0]["name"]);
+				Assert.Single(ConnectionHelper.ExecuteQuery(db.Connect(), ordered).Rows);
+			}
+		}
+
+		[Fact]
 		public void DoubleAndCharFiltersNarrowAQuery()
 		{
 			using (OdbcDatabase db = new OdbcDatabase())
