@@ -140,7 +140,10 @@ namespace Tests.CommonData
 			{
 				IDbConnection connection = db.Connect();
 				Assert.Throws<OdbcException>(() => QueryHelper.InsertRecord(connection, "missing", new[] { new ParameterSet("a", 1) }));
+				Assert.Equal(ConnectionState.Closed, connection.State);
 				Assert.Throws<OdbcException>(() => QueryHelper.UpdateRecord(connection, "missing", new[] { new ParameterSet("a", 1) }, "a = 2", true));
+				Assert.Throws<OdbcException>(() => QueryHelper.DeleteRecord(connection, "missing", new ParameterSet("a", 1)));
+				Assert.Equal(ConnectionState.Closed, connection.State);
 				connection.Open();
 				Assert.Throws<OdbcException>(() => ConnectionHelper.ExecuteFullQuery(connection, "DELETE FROM missing", (ParameterSet[])null, null));
 				Assert.Null(ConnectionHelper.ExecuteQuery(connection, "SELECT * FROM missing"));
