@@ -134,6 +134,25 @@ namespace Tests.CommonData
 		}
 
 		[Fact]
+		public void OdbcTypeMapTypesLongAndSingleParameters()
+		{
+			using (OdbcDatabase db = new OdbcDatabase())
+			{
+				db.Execute("CREATE TABLE fruit (qty INTEGER, price REAL)");
+				IDbConnection connection = db.Connect();
+				connection.Open();
+				OdbcCommand insert = (OdbcCommand)QueryHelper.GetCommand(connection, "INSERT INTO fruit VALUES (?, ?)");
+				insert.Parameters.Add("qty", ConnectionHelper.GetOdbcTypeFromDbType(DbType.Int64)).Value = 5000000000L;
+				insert.Parameters.Add("price", ConnectionHelper.GetOdbcTypeFromDbType(DbType.Single)).Value = 2.5f;
+				insert.ExecuteNonQuery();
+				connection.Close();
+
+				DataTable rows = ConnectionHelper.ExecuteQuery(connection, "SELECT price FROM fruit WHERE qty = 5000000000");
+				Assert.Equal(2.5, Convert.ToDouble(rows.Rows[0]["price"]));
+			}
+		}
+
+		[Fact]
 		public void FailuresAreRethrownOrGiveNoResult()
 		{
 			using (OdbcDatabase db = new OdbcDatabase())
