@@ -106,6 +106,10 @@ namespace Tests.CommonWin
 				Assert.Equal(WebPageOrLocalFile.LocalFile, failures.Single().DocumentType);
 				Assert.Equal("http://localhost/help.html", spy.Pages.Last());
 				Assert.False(form.DocumentIsLoaded);
+				// the web page failing too ends the sequence
+				BrowserSpy.Complete(Browser(form), "about:blank");
+				Assert.Equal(WebPageOrLocalFile.WebPage, failures.Last().DocumentType);
+				Assert.Equal(2, spy.Pages.Count);
 
 				BrowserSpy.Complete(Browser(form), "http://localhost/help.html");
 				Assert.True(form.DocumentIsLoaded);
@@ -135,6 +139,8 @@ namespace Tests.CommonWin
 				Assert.Equal(new[] { "http://localhost/start.html" }, spy.Pages);
 				BrowserSpy.Complete(Browser(form), "about:blank");
 				Assert.Equal(new Uri(file).ToString(), spy.Pages.Last());
+				BrowserSpy.Complete(Browser(form), "about:blank");
+				Assert.Equal(2, spy.Pages.Count);
 
 				File.Delete(file);
 				spy.Pages.Clear();
