@@ -71,6 +71,11 @@ namespace Tests.CommonWin
 			try
 			{
 				form.Show();
+				Label caption = Control<Label>(form, "lblCaption");
+				form.TextCaption = "";
+				Assert.False(caption.Visible);
+				form.TextCaption = "Pair";
+				Assert.True(caption.Visible);
 				ListBox lines = Control<ListBox>(form, "lbxText");
 				Assert.Equal(LoggingHelper.Dump(pair).Replace("\r\n", "\n").Split('\n').Select(l => l.TrimEnd()),
 					lines.Items.Cast<string>());
@@ -95,6 +100,8 @@ namespace Tests.CommonWin
 				string text = Control<TextBox>(form, "lblText").Text;
 				Assert.Contains("the disk is full", text);
 				Assert.Contains("InvalidOperationException", text);
+				form.TextCaption = "Error";
+				Assert.True(Control<Label>(form, "lblCaption").Visible);
 				Control<Button>(form, "btnClose").PerformClick();
 				Assert.True(form.IsDisposed);
 			}
