@@ -106,6 +106,15 @@ namespace Tests.CommonWin
 				Application.DoEvents();
 				second.SetMultiPaneDominance(true);
 				Assert.Equal("Second", navigator.GetDominantTreeView().SelectedNode.Text);
+
+				// also when its node sits under another node
+				TreeView tree = navigator.GetDominantTreeView();
+				TreeNode nested = tree.Nodes[1];
+				tree.Nodes.Remove(nested);
+				tree.Nodes[0].Nodes.Add(nested);
+				first.SetMultiPaneDominance(true);
+				second.SetMultiPaneDominance(true);
+				Assert.Same(nested, tree.SelectedNode);
 			}
 			finally
 			{
