@@ -44,6 +44,33 @@ namespace Tests.CommonWin
 			StandardControlTests.OnForm(form => act(grid, style), grid);
 		}
 
+		class TypedPickerColumn : ArrayPickerDataGridColumnStyle
+		{
+			public TypedPickerColumn(DataGrid grid) : base(new object[] { 1, 2, 3 }, "Status", Statuses(), "Name", "Code", grid) { }
+			public void Type(DataGrid grid, int row, string text)
+			{
+				Edit((CurrencyManager)grid.BindingContext[grid.DataSource], row, grid.GetCellBounds(row, 1), false, text, true);
+			}
+		}
+
+		// Typing a character into a cell starts the edit at the first entry whose name begins with it.
+		[Fact]
+		public void ArrayPickerColumnStartsEditingAtTheTypedEntry()
+		{
+			DataTable orders = Orders();
+			OnGrid(orders, grid => new TypedPickerColumn(grid), (grid, style) =>
+			{
+				ComboBox combo = grid.Controls.OfType<ComboBox>().Single();
+				grid.CurrentCell = new DataGridCell(1, 1);
+				Application.DoEvents();
+				((TypedPickerColumn)style).Type(grid, 1, "C");
+				Assert.Equal("Closed", combo.Text);
+				grid.CurrentCell = new DataGridCell(0, 0);
+				Application.DoEvents();
+				Assert.Equal(3, orders.Rows[1]["Status"]);
+			});
+		}
+
 		[Fact]
 		public void ArrayPickerColumnEditsACellThroughItsComboBox()
 		{
