@@ -26,7 +26,7 @@ namespace Tests.CommonWin
 		{
 			InTempDirectory(() =>
 			{
-				NameConfigurationSetComboBox combo = new NameConfigurationSetComboBox();
+				NameConfigurationSetComboBox combo = new NameConfigurationSetComboBox { DeleteFileWhenItemSetIsRemoved = true };
 				StandardControlTests.OnForm(form =>
 				{
 					combo.AddConfiguration("Alpha");
