@@ -20,8 +20,11 @@ namespace Tests.CommonWin
 			MonthPicker months = new MonthPicker();
 			DayOfWeekPicker days = new DayOfWeekPicker();
 			StatePicker states = new StatePicker();
+			MonthPicker preset = new MonthPicker();
+			preset.SelectedIndex = preset.FindStringExact("June");
 			StandardControlTests.OnForm(form =>
 			{
+				Assert.Equal(Months.June, preset.EnumSelected);
 				Assert.Equal(Enum.GetNames(typeof(Months)), months.Items.Cast<object>().Select(o => o.ToString()));
 				Assert.Equal(ComboBoxStyle.DropDownList, months.DropDownStyle);
 				Assert.Equal(Months.January, months.EnumSelected);
@@ -33,7 +36,7 @@ namespace Tests.CommonWin
 				Assert.Equal(DaysOfWeek.Friday, days.EnumSelected);
 				Assert.Equal(Enum.GetValues(typeof(States)).Length, states.Items.Count);
 				Assert.Equal(States.__, states.EnumSelected);
-			}, months, days, states);
+			}, months, days, states, preset);
 		}
 
 		[Fact]
@@ -48,6 +51,10 @@ namespace Tests.CommonWin
 				Assert.Equal(new[] { "5", "15" }, picker.Items.Cast<object>().Select(o => o.ToString()));
 				picker.BottomValue = 35;
 				Assert.Equal(new[] { "5", "15", "25", "35" }, picker.Items.Cast<object>().Select(o => o.ToString()));
+				picker.TopValue = 45;
+				Assert.Empty(picker.Items);
+				picker.BottomValue = 55;
+				Assert.Equal(new[] { "45", "55" }, picker.Items.Cast<object>().Select(o => o.ToString()));
 			}, picker);
 		}
 	}
