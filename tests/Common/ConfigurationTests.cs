@@ -104,6 +104,17 @@ namespace Tests.Common
 		}
 
 		[Fact]
+		public void INIFileAdapterPersistedBeforeAnyReadKeepsTheFile()
+		{
+			string file = TempFile("kept.ini");
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			File.WriteAllLines(file, new[] { "[Window]", "Width=640" });
+			new INIFileConfigurationAdapter(file).PersistAllNow();
+			Assert.Contains("Width=640", File.ReadAllLines(file));
+			Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(file)), true);
+		}
+
+		[Fact]
 		public void TreeAdapterKeepsValuesInMemory()
 		{
 			RoundTrip(new SimpleConfiguration(new TreeConfigurationAdapter()), "Window");
