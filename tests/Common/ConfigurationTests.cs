@@ -115,6 +115,19 @@ namespace Tests.Common
 		}
 
 		[Fact]
+		public void FileUrisWithASpaceAreWrittenAtTheirOwnPath()
+		{
+			string project = TempFile(Path.Combine("my files", "my project.prj"));
+			string encrypted = Path.Combine(Path.GetDirectoryName(project), "my settings.enc");
+			new ProjectConfiguration(new Uri(project)).InstanceSetLocalMachineKeyData("Project", "Db", "remote");
+			new SimpleConfiguration(new EncryptedXmlFileConfigurationAdapter(new Uri(encrypted), "secret")).InstanceSetLocalMachineKeyData("App", "Width", "640");
+			Assert.True(File.Exists(project));
+			Assert.True(File.Exists(encrypted));
+			Assert.Equal("640", new SimpleConfiguration(new EncryptedXmlFileConfigurationAdapter(new Uri(encrypted), "secret")).InstanceGetBestKeyData("App", "Width", "1"));
+			Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(project))), true);
+		}
+
+		[Fact]
 		public void TreeAdapterKeepsValuesInMemory()
 		{
 			RoundTrip(new SimpleConfiguration(new TreeConfigurationAdapter()), "Window");
