@@ -60,6 +60,7 @@ namespace Tests.Common
 			WebServiceMethodResultStoredException stored = new WebServiceMethodResultStoredException(failed);
 			Assert.Equal("no disk", stored.Message);
 			Assert.StartsWith("no disk", stored.DebugDescription);
+			Assert.Equal(WebServiceMethodResult.SuccessType.Failed, new WebServiceMethodResult(new WebServiceMethodResult(WebServiceMethodResult.SuccessType.Failed).ToString()).SuccessCode);
 		}
 	}
 }
