@@ -80,6 +80,18 @@ namespace Tests.Common
 		}
 
 		[Fact]
+		public void RenameAndSuffixKeepTheFilesDirectoryAndName()
+		{
+			string dir = TempDir();
+			string file = Path.Combine(dir, "notes");
+			File.WriteAllText(file, "x");
+			Assert.Equal(Path.Combine(dir, "notes_old"), FileNameHelper.AddSuffixToFileName(file, "_old"));
+			Assert.True(FileHelper.RenameFile(file, "renamed"));
+			Assert.True(File.Exists(Path.Combine(dir, "renamed")));
+			Directory.Delete(dir, true);
+		}
+
+		[Fact]
 		public void DirectoryAndEnvironmentHelpersUseThePlatformSeparator()
 		{
 			string sep = Path.DirectorySeparatorChar.ToString();
