@@ -92,6 +92,17 @@ namespace Tests.Common
 		}
 
 		[Fact]
+		public void DateTimeHelperTakesLeapDaysTodaysDstRulesAndDecember()
+		{
+			DateTime leapDay = new DateTime(2024, 2, 29, 10, 0, 0);
+			Assert.Equal(new DateTime(2023, 2, 28, 10, 0, 0), DateTimeHelper.GetOneYearBefore(leapDay));
+			Assert.Equal(new DateTime(2025, 2, 28, 10, 0, 0), DateTimeHelper.GetOneYearAfter(leapDay));
+			Assert.True(DateTimeHelper.IsInDaylightSavingsTimeOffsetPeriod(new DateTime(2024, 3, 20)));
+			Assert.False(DateTimeHelper.IsInDaylightSavingsTimeOffsetPeriod(new DateTime(2024, 11, 10)));
+			Assert.Equal(1, DateTimeHelper.GetFirstDayOfWeekInMonthFrom(new DateTime(2024, 12, 30), 0));
+		}
+
+		[Fact]
 		public void DirectoryAndEnvironmentHelpersUseThePlatformSeparator()
 		{
 			string sep = Path.DirectorySeparatorChar.ToString();
