@@ -126,6 +126,17 @@ namespace Tests.Common
 		}
 
 		[Fact]
+		public void XmlDocumentHelperSelectsDeepNamespacedPathsAndReadsBoolLists()
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml("<Root xmlns=\"urn:x\"><A><B><C>1</C><C>0</C></B></A></Root>");
+			Assert.Equal(2, doc.DocumentElement.SelectNodes(XmlDocumentHelper.GetAnyNamespaceSelectionString("A/B/C")).Count);
+			doc.LoadXml("<Root><Flag on=\"1\">1</Flag><Flag on=\"0\">0</Flag></Root>");
+			Assert.Equal(new[] { true, false }, XmlDocumentHelper.GetXmlElementValueBools(doc, "Root/Flag"));
+			Assert.Equal(new[] { true, false }, XmlDocumentHelper.GetXmlAttributeValueBools(doc, "Root/Flag", "on"));
+		}
+
+		[Fact]
 		public void EncryptionRoundTripsOnlyWithThePassword()
 		{
 			string secret = EncryptionHelper.Encrypt("attack at dawn", "pw");
