@@ -36,6 +36,9 @@ namespace Tests.CommonWin
 				Assert.Equal(new object[] { "May", "March" }, ListBoxHelper.GetSelectedItems(box));
 				ListBoxHelper.RemoveItemWithToStringValueOf(box, "May");
 				Assert.Equal(new[] { "January", "March" }, ListBoxHelper.GetItemStrings(box));
+				box.Items.Add(Months.June);
+				ListBoxHelper.RemoveItemWithToStringValueOf(box, "June");
+				Assert.Equal(new[] { "January", "March" }, ListBoxHelper.GetItemStrings(box));
 				box.ClearSelected();
 				Assert.Equal(Months.June, ListBoxHelper.GetSelectedEnumValueFrom(box, typeof(Months), Months.June));
 			}, box);
@@ -53,6 +56,9 @@ namespace Tests.CommonWin
 				Assert.Equal(new[] { "red", "blue", "green" }, ComboBoxHelper.GetItemStrings(combo));
 				Assert.True(ComboBoxHelper.ItemStringExists(combo, "blue"));
 				ComboBoxHelper.RemoveItemWithToStringValueOf(combo, "red");
+				Assert.Equal(new[] { "blue", "green" }, ComboBoxHelper.GetItemStrings(combo));
+				combo.Items.Add(DaysOfWeek.Friday);
+				ComboBoxHelper.RemoveItemWithToStringValueOf(combo, "Friday");
 				Assert.Equal(new[] { "blue", "green" }, ComboBoxHelper.GetItemStrings(combo));
 
 				ComboBoxHelper.SetEnumValues(combo, typeof(DaysOfWeek), 2);
