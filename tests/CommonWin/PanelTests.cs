@@ -99,6 +99,9 @@ namespace Tests.CommonWin
 			Assert.Equal(new Rectangle(0, 0, 300, 200), panel.Bounds);
 			holder.Size = new Size(400, 250);
 			Assert.Equal(new Rectangle(0, 0, 400, 250), panel.Bounds);
+			holder.Controls.Remove(panel);
+			holder.Size = new Size(350, 220);
+			Assert.Equal(new Rectangle(0, 0, 400, 250), panel.Bounds);
 
 			ToolStrip strip = new ToolStrip { Dock = DockStyle.Top };
 			StandardControlTests.OnForm(form =>
