@@ -71,6 +71,7 @@ namespace Tests.CommonWin
 					combo.AddItemSet("Home");
 					combo.AddItemSet("Office");
 					combo.SelectedItemSetName = "Office";
+					combo.SelectedItemSet = null;
 					Assert.Equal(new[] { "Home", "Office" }, combo.Items.Cast<object>().Select(o => o.ToString()));
 					Assert.Equal("Office", combo.SelectedItemSet.Name);
 					Assert.Equal("Office", combo.SelectedItemSetName);
