@@ -181,7 +181,10 @@ namespace Tests.CommonWin
 				((Button)window.Controls.Find("btnClear", true)[0]).PerformClick();
 				Assert.Empty(lines.Items);
 
-				((Button)window.Controls.Find("btnClose", true)[0]).PerformClick();
+				Button close = (Button)window.Controls.Find("btnClose", true)[0];
+				window.ClientSize = new System.Drawing.Size(600, 400);
+				Assert.True(window.RectangleToClient(close.RectangleToScreen(close.ClientRectangle)).Bottom <= 400);
+				close.PerformClick();
 				Assert.Empty(Application.OpenForms.OfType<WindowLogWriterForm>());
 				Lg.Log("fourth");
 				Assert.Single(Application.OpenForms.OfType<WindowLogWriterForm>());
