@@ -182,14 +182,34 @@ namespace Tests.CommonWin
 			finally { form.Dispose(); }
 		}
 
-		static Timer ClosePreviewOnceDrawn(GridForm form)
+		// Printing from the preview window prints every row again, from the first page.
+		[Fact]
+		public void PrintingFromThePreviewDrawsEveryRowAgain()
+		{
+			GridForm form = new GridForm(60);
+			try
+			{
+				form.Show();
+				using (Timer closer = ClosePreviewOnceDrawn(form, true))
+					form.Preview();
+				Assert.Equal(120, form.RowsDrawn);
+			}
+			finally { form.Dispose(); }
+		}
+
+		static Timer ClosePreviewOnceDrawn(GridForm form, bool printFirst = false)
 		{
 			DateTime giveUp = DateTime.Now.AddSeconds(10);
 			Timer closer = new Timer() { Interval = 100 };
 			closer.Tick += delegate
 			{
 				PrintPreviewDialog preview = Application.OpenForms.OfType<PrintPreviewDialog>().FirstOrDefault();
-				if (preview != null && (form.PagesFooted.Count > 0 || DateTime.Now > giveUp)) { closer.Stop(); preview.Close(); }
+				if (preview != null && (form.PagesFooted.Count > 0 || DateTime.Now > giveUp))
+				{
+					closer.Stop();
+					if (printFirst) { preview.Document.PrintController = new PreviewPrintController(); preview.Document.Print(); }
+					preview.Close();
+				}
 			};
 			closer.Start();
 			return closer;
