@@ -89,12 +89,12 @@ namespace Common.Logging.LogFormatters
 				int num = NumOfInterfaces();
 				for(int i=0; i<num; i++)
 				{
-					ILogWriter itff = GetInterfaceAt(i);
-					if(itff != null)
+					ILogWriter itf = GetInterfaceAt(i);
+					if(itf != null)
 					{
 						try
 						{
-							bool myRetVal = itff.Write(data);
+							bool myRetVal = itf.Write(data);
 							if(!myRetVal)
 							{
 								didIt = false;
@@ -103,7 +103,7 @@ namespace Common.Logging.LogFormatters
 						catch( Exception ex )
 						{
 							didIt = false;
-							FallbackLog.LogExceptionError(this, "Write (Writing " + ShortClassName(itff) + ")", ex);
+							FallbackLog.LogExceptionError(this, "Write (Writing " + ShortClassName(itf) + ")", ex);
 						}
 					}
 				}

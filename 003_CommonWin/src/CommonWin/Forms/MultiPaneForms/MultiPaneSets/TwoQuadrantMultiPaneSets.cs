@@ -110,11 +110,11 @@ namespace CommonWin.Forms.MultiPaneForms.MultiPaneSets {
 			Logs.Dbg.Log(child, this, "OnChildMoved", "No child pane provided");
 			if (child == null) return;
 
-			Form mwv = child;
-			if (mwv == this.LeftPane) {
+			Form form = child;
+			if (form == this.LeftPane) {
 				// The left pane should always be up and left.
-				if (mwv.Left != 0) mwv.Left = 0;
-				if (mwv.Top != 0) mwv.Top = 0;
+				if (form.Left != 0) form.Left = 0;
+				if (form.Top != 0) form.Top = 0;
 			}
 		}
 

@@ -51,14 +51,14 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
         {
             get
             {
-                MultiPaneSetBase scano = null; 
+                MultiPaneSetBase paneSet = null; 
 
                 Logs.Dbg.Log(m_sender, this, "ParentPaneSet", "No sender available"); 
                 if (m_sender != null)
                 {
-                    scano = m_sender.GetParentPaneSet(); 
+                    paneSet = m_sender.GetParentPaneSet(); 
                 }
-                return scano; 
+                return paneSet; 
             }
         }
         //---------------------------------------------------------------------------
@@ -83,14 +83,14 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms
         {
             get
             {
-                ParentMultiPaneFormBase cano = null; 
+                ParentMultiPaneFormBase parentForm = null; 
 
                 Logs.Dbg.Log(m_sender, this, "ParentForm", "No sender available"); 
                 if (m_sender != null)
                 {
-                    cano = m_sender.GetParentForm(); 
+                    parentForm = m_sender.GetParentForm(); 
                 }
-                return cano; 
+                return parentForm; 
             }
         }
         //---------------------------------------------------------------------------
