@@ -100,13 +100,13 @@ namespace CommonWin.Controls.Standard
 				}
 			}
 
-			PictureBox label = GetNewPictureBox();
+			PictureBox pictureBox = GetNewPictureBox();
 
-			label.Top = m_nextYPosition;
-			label.Left = m_nextXPosition;
-			label.Height = m_height;
-			label.Width = m_width;
-			label.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			pictureBox.Top = m_nextYPosition;
+			pictureBox.Left = m_nextXPosition;
+			pictureBox.Height = m_height;
+			pictureBox.Width = m_width;
+			pictureBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
 
 			if (m_topToBottom)
 			{
@@ -117,41 +117,41 @@ namespace CommonWin.Controls.Standard
 				m_nextXPosition += (m_width + m_xGap);
 			}
 
-			label.ForeColor = m_foreColor;
-			label.BackColor = m_backColor;
-			label.CreateControl();
-			label.Visible = true;
+			pictureBox.ForeColor = m_foreColor;
+			pictureBox.BackColor = m_backColor;
+			pictureBox.CreateControl();
+			pictureBox.Visible = true;
 
-			this.Controls.Add(label);
+			this.Controls.Add(pictureBox);
 
-			return label;
+			return pictureBox;
 		}
 
 		public PictureBox AddPictureBox(Image image)
 		{
-			PictureBox label = AddPictureBox();
+			PictureBox pictureBox = AddPictureBox();
 
 			if (image != null)
 			{
-				label.Image = image;
+				pictureBox.Image = image;
 			}
 
-			return label;
+			return pictureBox;
 		}
 
 		public PictureBox AddPictureBox(ImageList list, int position)
 		{
-			PictureBox label = null;
+			PictureBox pictureBox = null;
 			if ((list != null) && (position < list.Images.Count))
 			{
 				Image image = list.Images[position] as Image;
 				if (image != null)
 				{
-					label = AddPictureBox(image);
+					pictureBox = AddPictureBox(image);
 				}
 			}
 
-			return label;
+			return pictureBox;
 		}
 
 		protected virtual PictureBox GetNewPictureBox()
