@@ -14,8 +14,8 @@ namespace CommonWin.Controls.Standard
 
         private System.ComponentModel.Container components = null;
 
-        private int m_yGap = 5;
-        private int m_xGap = 5;
+        private int m_yGap = BUTTON_INITIAL_Y_GAP;
+        private int m_xGap = BUTTON_INITIAL_X_GAP;
         private int m_height = BUTTON_INITIAL_HEIGHT;
         private int m_width = BUTTON_INITIAL_WIDTH;
         private int m_top = BUTTON_TOP;

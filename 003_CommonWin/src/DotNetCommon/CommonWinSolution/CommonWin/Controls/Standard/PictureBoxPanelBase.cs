@@ -24,11 +24,11 @@ namespace CommonWin.Controls.Standard
 		private int m_xGap					= INITIAL_XGAP;
 		private int m_height				= INITIAL_HEIGHT;
 		private int m_width					= INITIAL_WIDTH;
-		private int m_top					= INITIAL_X;
-		private int m_left					= INITIAL_Y;
+		private int m_top					= INITIAL_Y;
+		private int m_left					= INITIAL_X;
 
-		private int m_nextYPosition = 1;
-		private int m_nextXPosition = 1;
+		private int m_nextYPosition = INITIAL_Y;
+		private int m_nextXPosition = INITIAL_X;
 
 		private Color m_foreColor = Color.Black;
 		private Color m_backColor = Color.White;
@@ -75,8 +75,8 @@ namespace CommonWin.Controls.Standard
 			{
 				collection.Clear();
 			}
-			m_nextYPosition = 1;
-			m_nextXPosition = 1;
+			m_nextYPosition = INITIAL_Y;
+			m_nextXPosition = INITIAL_X;
 		}
 
 		protected PictureBox AddPictureBox()
