@@ -144,7 +144,7 @@ namespace CommonWin.Controls.Standard
 			PictureBox pictureBox = null;
 			if ((list != null) && (position < list.Images.Count))
 			{
-				Image image = list.Images[position] as Image;
+				Image image = list.Images[position];
 				if (image != null)
 				{
 					pictureBox = AddPictureBox(image);

@@ -191,7 +191,7 @@ namespace CommonWin.Forms.MultiPaneForms.MultiPaneSets
 			Logs.Dbg.Log(child, this, "OnChildMoved", "No child pane provided" );
 			if(child != null)
 			{
-				Form aForm = (Form)child;
+				Form aForm = child;
 				if(aForm == UpperLeftPane)
 				{
 					if(aForm.Left != 0)
