@@ -167,15 +167,15 @@ namespace CommonWin.Controls
 				{
 					Rectangle b	= this.Bounds;
 					Logs.Dbg.Log(b, this, "DrawResizingCorner", "No bounding rectangle found");
-					Pen penny	= new Pen(System.Drawing.Color.Red, 5.0f);
-					g.DrawLines(penny, 
+					Pen pen	= new Pen(System.Drawing.Color.Red, 5.0f);
+					g.DrawLines(pen, 
 								new Point[] { 
 											  new Point(b.Left,  b.Bottom), 
 											  new Point(b.Left,  toPositionInParent.Y),
 											  new Point(b.Right, toPositionInParent.Y),
 											  new Point(b.Right, b.Top)
 											});
-					penny.Dispose();
+					pen.Dispose();
 					g.Dispose();
 				}
 			}

@@ -282,17 +282,17 @@ namespace Common.Util
         private static void HandleBracketedString(ref XmlDocument doc, ref XmlElement currentNode,
                                                   ref string relativeXPath, int foundPosition, bool ignoreSubscripts, string elementNamePrefix, string namespaceUri)
         {
-            string preope = null;
+            string beforeSubscript = null;
             string attributeName = null;
-            string postope = null;
-            StringHelper.SegmentString(relativeXPath, "[", "]", ref preope, ref attributeName, ref postope);
+            string afterSubscript = null;
+            StringHelper.SegmentString(relativeXPath, "[", "]", ref beforeSubscript, ref attributeName, ref afterSubscript);
             //
             bool error = false;
-            if (preope != null)
+            if (beforeSubscript != null)
             {
                 if (attributeName != null)
                 {
-                    if ((postope == null) || (postope == "") || (postope[0] == '/'))
+                    if ((afterSubscript == null) || (afterSubscript == "") || (afterSubscript[0] == '/'))
                     {
                         int validNodeRefPosition = attributeName.IndexOf("/@");
                         // validNodeRefPosition is the postision of the successful split
@@ -307,7 +307,7 @@ namespace Common.Util
                             }
                             // assume subscript (appended after element with bracket) was equal [0] - if
                             // so, that will be the current node since we just got it
-                            string tempSubscri = preope + "[" + attributeName + "]";
+                            string tempSubscri = beforeSubscript + "[" + attributeName + "]";
                             XmlElement elementWithDesiredAttribute = XmlDocumentHelper.SelectSingleNode(ref doc,
                                                                                                         ref currentNode,
                                                                                                         ref tempSubscri,
@@ -342,7 +342,7 @@ namespace Common.Util
 
                                 // create a new node with the element and the attribute
                                 XmlElement newEmptyElementNode = XmlDocumentHelper.CreateElement(doc, elementNamePrefix,
-                                                                                                 preope, namespaceUri);
+                                                                                                 beforeSubscript, namespaceUri);
                                 currentNode.AppendChild(newEmptyElementNode);
                                 XmlElement dummy = null;
                                 XmlDocumentHelper.InsureRelativeXPathExistsWithinNode(doc, newEmptyElementNode,
@@ -373,16 +373,16 @@ namespace Common.Util
                                 if (ignoreSubscripts)
                                 {
                                     // remove subscript from string
-                                    relativeXPath = preope + postope;
+                                    relativeXPath = beforeSubscript + afterSubscript;
                                     // clear the [#]
-                                    foundPosition = preope.Length;
+                                    foundPosition = beforeSubscript.Length;
                                     // handle the / as if it had been previously parsed as an element name - e.g. go to the next iteration of the processing
                                     XmlDocumentHelper.HandleUnparsedElementString(ref doc, ref currentNode, ref relativeXPath, foundPosition, elementNamePrefix, namespaceUri);
                                 }
                                 else
                                 {
                                     // get the elements from the current node that match the name
-                                    string tempSubscriPreope = preope;
+                                    string tempSubscriPreope = beforeSubscript;
                                     XmlNodeList nList = XmlDocumentHelper.SelectNodes(ref doc, ref currentNode,
                                                                                       ref tempSubscriPreope,
                                                                                       elementNamePrefix, namespaceUri);
@@ -401,7 +401,7 @@ namespace Common.Util
                                         {
                                             newEmptyElementNode = XmlDocumentHelper.CreateElement(doc,
                                                                                                   elementNamePrefix,
-                                                                                                  preope,
+                                                                                                  beforeSubscript,
                                                                                                   namespaceUri);
                                             currentNode.AppendChild(newEmptyElementNode);
                                         }
@@ -413,7 +413,7 @@ namespace Common.Util
                             else
                             {
                                 // check for a bracketed existing element, if it exists activate its node
-                                string tempExistingRef = preope + "[" + attributeName + "]";
+                                string tempExistingRef = beforeSubscript + "[" + attributeName + "]";
                                 XmlElement existingElementNode = XmlDocumentHelper.SelectSingleNode(ref doc,
                                                                                                     ref currentNode,
                                                                                                     ref tempExistingRef,
@@ -440,7 +440,7 @@ namespace Common.Util
                                             attributeValue = attributeValue.Substring(0, attributeValue.Length - 1);
                                             XmlElement newElementNode = XmlDocumentHelper.CreateElement(doc,
                                                                                                         elementNamePrefix,
-                                                                                                        preope,
+                                                                                                        beforeSubscript,
                                                                                                         namespaceUri);
                                             currentNode.AppendChild(newElementNode);
                                             XmlAttribute newAttribute = doc.CreateAttribute(elementNamePrefix,
@@ -488,9 +488,9 @@ namespace Common.Util
             }
             else
             {
-                if ((postope != null) && (postope.Length >= 1))
+                if ((afterSubscript != null) && (afterSubscript.Length >= 1))
                 {
-                    relativeXPath = postope.Substring(1, postope.Length - 1);
+                    relativeXPath = afterSubscript.Substring(1, afterSubscript.Length - 1);
                 }
                 else
                 {

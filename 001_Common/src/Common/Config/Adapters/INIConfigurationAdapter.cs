@@ -187,11 +187,11 @@ namespace Common.Config.Adapters
 
 								m_output.Write("[" + subKey + "]") ;
 
-								OneKeyMappingBase mway = m_values.GetMapping(subKey) ;
+								OneKeyMappingBase mapping = m_values.GetMapping(subKey) ;
 
-								if (mway != null)
+								if (mapping != null)
 								{
-									object[] keys = mway.GetKeys() ;
+									object[] keys = mapping.GetKeys() ;
 
 									if (keys != null)
 									{
