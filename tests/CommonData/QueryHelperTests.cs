@@ -117,38 +117,22 @@ namespace Tests.CommonData
 		{
 			using (OdbcDatabase db = new OdbcDatabase())
 			{
-				db.Execute("CREATE TABLE fruit (name VARCHAR(20), qty INTEGER, picked TIMESTAMP)");
+				db.Execute("CREATE TABLE fruit (name VARCHAR(20), qty INTEGER, picked TIMESTAMP, weight INTEGER, price REAL)");
 				IDbConnection connection = db.Connect();
 				connection.Open();
-				OdbcCommand insert = (OdbcCommand)QueryHelper.GetCommand(connection, "INSERT INTO fruit VALUES (?, ?, ?)");
+				OdbcCommand insert = (OdbcCommand)QueryHelper.GetCommand(connection, "INSERT INTO fruit VALUES (?, ?, ?, ?, ?)");
 				insert.Parameters.Add("name", ConnectionHelper.GetOdbcTypeFromDbType(DbType.String)).Value = "fig";
 				insert.Parameters.Add("qty", ConnectionHelper.GetOdbcTypeFromDbType(DbType.Int32)).Value = 4;
 				insert.Parameters.Add("picked", ConnectionHelper.GetOdbcTypeFromDbType(DbType.DateTime)).Value = new DateTime(2022, 1, 2, 3, 4, 5);
-				insert.ExecuteNonQuery();
-				connection.Close();
-
-				DataRow row = ConnectionHelper.ExecuteQuery(connection, "SELECT * FROM fruit").Rows[0];
-				Assert.Equal(new object[] { "fig", 4, new DateTime(2022, 1, 2, 3, 4, 5) }, row.ItemArray);
-				Assert.Equal("Odbc", ConnectionHelper.GetConnectionTypePrefix(ConnectionHelper.GetConnectionType(connection)));
-			}
-		}
-
-		[Fact]
-		public void OdbcTypeMapTypesLongAndSingleParameters()
-		{
-			using (OdbcDatabase db = new OdbcDatabase())
-			{
-				db.Execute("CREATE TABLE fruit (qty INTEGER, price REAL)");
-				IDbConnection connection = db.Connect();
-				connection.Open();
-				OdbcCommand insert = (OdbcCommand)QueryHelper.GetCommand(connection, "INSERT INTO fruit VALUES (?, ?)");
-				insert.Parameters.Add("qty", ConnectionHelper.GetOdbcTypeFromDbType(DbType.Int64)).Value = 5000000000L;
+				insert.Parameters.Add("weight", ConnectionHelper.GetOdbcTypeFromDbType(DbType.Int64)).Value = 5000000000L;
 				insert.Parameters.Add("price", ConnectionHelper.GetOdbcTypeFromDbType(DbType.Single)).Value = 2.5f;
 				insert.ExecuteNonQuery();
 				connection.Close();
 
-				DataTable rows = ConnectionHelper.ExecuteQuery(connection, "SELECT price FROM fruit WHERE qty = 5000000000");
-				Assert.Equal(2.5, Convert.ToDouble(rows.Rows[0]["price"]));
+				DataRow row = ConnectionHelper.ExecuteQuery(connection, "SELECT name, qty, picked FROM fruit WHERE weight = 5000000000").Rows[0];
+				Assert.Equal(new object[] { "fig", 4, new DateTime(2022, 1, 2, 3, 4, 5) }, row.ItemArray);
+				Assert.Equal(2.5, Convert.ToDouble(ConnectionHelper.ExecuteQuery(connection, "SELECT price FROM fruit").Rows[0]["price"]));
+				Assert.Equal("Odbc", ConnectionHelper.GetConnectionTypePrefix(ConnectionHelper.GetConnectionType(connection)));
 			}
 		}
 
