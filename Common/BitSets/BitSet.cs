@@ -40,12 +40,12 @@ namespace Common.BitSets
 				int bit = val / curr;
 				if (bit > 0)
 				{
-					m_values[i] = true;
+					m_values[numBits - 1 - i] = true;
 					val -= curr;
 				}
 				else
 				{
-					m_values[i] = false;
+					m_values[numBits - 1 - i] = false;
 				}
 				curr /= 2;
 			}
@@ -64,7 +64,7 @@ namespace Common.BitSets
 						val *= 2;
 					}
 					started = false;
-					bool bitIsOn = m_values[i];
+					bool bitIsOn = m_values[l - 1 - i];
 					if (bitIsOn)
 					{
 						val++;

@@ -1364,7 +1364,7 @@ namespace Common.Util {
 		///</summary>
 		///<param name="dtm">The DateTime which steers where in time the function start looking for the Nth week.</param>
 		///<param name="nth">Which week of the month to find (1st and the cut off is 5th)</param>
-		///<returns>The DateTime of that day, keeping the hour, minute and second of dtm</returns>
+		///<returns>The DateTime of that day (the last such day when the month has no fifth), keeping the hour, minute and second of dtm</returns>
 		///<param name="dayOfWeek">Which day of the week to find.</param>
 		///<seealso cref="DateTimeHelper.GetFirstDayOfWeekInMonthFrom"/>
 		///<seealso cref="DateTimeHelper.GetLastDayOfWeekInMonthFrom"/>
@@ -1374,6 +1374,9 @@ namespace Common.Util {
 			int nthInt = GetWeekNumberFrom(nth);
 
 			int nthDayInMonth = GetNthDayOfWeekInMonthFrom(dtm, nthInt, dayOfWeekInt);
+			if (nthDayInMonth < 1) {
+				nthDayInMonth = GetLastDayOfWeekInMonthFrom(dtm, dayOfWeekInt);
+			}
 
 			return new DateTime(dtm.Year, dtm.Month, nthDayInMonth, dtm.Hour, dtm.Minute, dtm.Second);
 		}

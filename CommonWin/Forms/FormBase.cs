@@ -191,6 +191,8 @@ namespace CommonWin.Forms
                         this,
                         "OnCreateControl",
                         "You do not have the right to view this form" );
+                    Close();
+                    return;
                 }
 
                 Logs.Trc.Log( 

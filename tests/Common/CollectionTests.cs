@@ -4,6 +4,7 @@ using System.Xml;
 using Common.BaseClasses;
 using Common.Collections;
 using Common.Collections.ArbitraryCollectionClasses;
+using Common.Collections.ArbitraryCollectionClasses.SupportedCollections;
 using Xunit;
 
 namespace Tests.Common
@@ -144,6 +145,13 @@ namespace Tests.Common
 		class Wrapped : ArbitraryCollectionBase
 		{
 			public Wrapped(object collection) : base(collection) { }
+			public Wrapped(object collection, ArbitraryCollectionBaseSupportedCollection support) : base(collection, new[] { support }) { }
+		}
+
+		class CountingSupport : ArbitraryCollectionBaseSupportedCollection
+		{
+			public CountingSupport() : base(typeof(ArrayList)) { }
+			public override int GetCount(object collection) { return 100 + base.GetCount(collection); }
 		}
 
 		[Fact]
@@ -163,6 +171,7 @@ namespace Tests.Common
 			Assert.Equal(-1, unsupported.Add("x"));
 			int count = unsupported.Count;
 			Assert.Equal(0, count);
+			Assert.Equal(103, new Wrapped(inner, new CountingSupport()).Count);
 		}
 	}
 }

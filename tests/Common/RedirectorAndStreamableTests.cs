@@ -126,7 +126,7 @@ namespace Tests.Common
 	public class SmallUtilityTests
 	{
 		[Fact]
-		public void BitSetHoldsTheBitsOfAValueMostSignificantFirst()
+		public void BitSetHoldsTheBitsOfAValueAtTheirPositions()
 		{
 			BitSet bits = new BitSet(5);
 			Assert.Equal(5, bits.GetValue());
@@ -136,9 +136,10 @@ namespace Tests.Common
 			bits.SetBitAt(1);
 			Assert.Equal(7, bits.GetValue());
 			bits.ClearBitAt(0);
-			Assert.Equal(3, bits.GetValue());
+			Assert.Equal(6, bits.GetValue());
 			bits.SetBitAt(3);
-			Assert.Equal(7, bits.GetValue());
+			Assert.Equal(14, bits.GetValue());
+			Assert.False(new BitSet(2).GetBitAt(0));
 			Assert.Equal(0, new BitSet(0).GetValue());
 		}
 

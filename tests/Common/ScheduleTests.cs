@@ -113,6 +113,13 @@ namespace Tests.Common
 			yearly.YearlyRecurrenceTheNthWeekDayOfWeek = DaysOfWeek.Monday;
 			yearly.YearlyRecurrenceTheNthWeekMonth = Months.April;
 			Assert.Equal("2024-04-01 09:30", yearly.GetNextScheduledEventAfter(yearly.StartingDateTime, false).GetTimeOfEvent().ToString("yyyy-MM-dd HH:mm"));
+
+			monthly.StartingDateTime = Start;
+			monthly.MonthlyRecurrencePatternType = ScheduledMonthlyRecurrencePattern.TheNthDayOfWeekOfEveryNMonths;
+			monthly.MonthlyRecurrenceTheNthDayOfWeekOfMonth = NthWeekOfMonth.Fifth;
+			monthly.MonthlyRecurrenceDayOfWeekRecurEveryNMonths = DaysOfWeek.Friday;
+			Assert.Equal(new[] { "2024-01-26 09:30", "2024-02-23 09:30", "2024-03-29 09:30" },
+				Times(monthly.GetScheduledEventsBetween(Start, Start.AddYears(1), 3)));
 		}
 
 		[Fact]

@@ -19,6 +19,9 @@ namespace Tests.Common
 			Assert.Equal(7, new Value((string)null).AsInt(7));
 			Assert.Equal("int", new Value(3).TypeString());
 			Assert.Equal(12L, Value.AsLong((object)12));
+			Assert.Equal(0u, new Value("").AsUInt());
+			Assert.Equal(0ul, Value.AsULong((object)"x"));
+			Assert.Equal((ushort)0, new Value("").AsUShort());
 		}
 
 		[Fact]
@@ -26,6 +29,7 @@ namespace Tests.Common
 		{
 			Assert.Throws<FormatException>(() => new Value("abc", true).AsInt());
 			Assert.Throws<FormatException>(() => new Value("maybe", true).AsBool());
+			Assert.Throws<FormatException>(() => new Value("", true).AsUInt());
 		}
 
 		[Fact]
@@ -93,6 +97,14 @@ namespace Tests.Common
 			values.Insert(0, "0");
 			Assert.Equal("1", values.GetValueString("a"));
 			Assert.True(values.Equals(values.Clone()));
+
+			ValueCollection copy = new ValueCollection();
+			copy.SetAllNamesAndValuesFrom(values);
+			copy.SetNameAt("zero", 0);
+			copy.Add("d", "4");
+			Assert.Equal("", values.GetNameAt(0));
+			Assert.Equal(3, values.GetNames().Count);
+			Assert.Equal("4", copy.GetValueString("d"));
 		}
 
 		[Fact]
@@ -110,6 +122,12 @@ namespace Tests.Common
 			XmlAttributeValueLine xml = new XmlAttributeValueLine("id,~a,b~|");
 			Assert.Equal(new[] { "id", "a,b" }, xml.GetValueStringArray());
 			Assert.Equal("id,~a,b~", xml.GetString());
+
+			CommaSeparatedValueLine quoted = new CommaSeparatedValueLine();
+			quoted.Add(new Value("\"hi\" there"));
+			quoted.Add(new Value("say \"a, b\""));
+			Assert.Equal("\"\"\"hi\"\" there\",\"say \"\"a, b\"\"\"", quoted.GetString());
+			Assert.Equal(new[] { "\"hi\" there", "say \"a, b\"" }, new CommaSeparatedValueLine(quoted.GetString() + "\n").GetValueStringArray());
 		}
 
 		[Fact]

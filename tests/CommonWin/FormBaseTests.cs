@@ -71,6 +71,7 @@ namespace Tests.CommonWin
 				try { form.Show(); }
 				finally { Console.SetOut(oldOut); Err.RemoveFormatter(formatter); }
 				Assert.Contains("You do not have the right to view this form", errors.ToString());
+				Assert.False(form.Visible);
 			}
 			finally
 			{

@@ -104,16 +104,17 @@ namespace Tests.CommonWin
 		{
 			PortalPaneBase pane = Portal("Pane");
 			int folds = 0;
-			pane.FullDisplayChanged += delegate { folds++; };
 			try
 			{
 				pane.Show();
+				pane.FullDisplayChanged += delegate { folds++; };
 				int height = pane.Height;
 				pane.FullDisplay = false;
 				Assert.True(pane.ClientSize.Height <= 1);
 				Assert.Equal(1, folds);
 				pane.FullDisplay = true;
 				Assert.Equal(height, pane.Height);
+				Assert.Equal(2, folds);
 			}
 			finally
 			{

@@ -53,8 +53,8 @@ namespace Common.Collections.ArbitraryCollectionClasses
 		/// <param name="supportedCollections"></param>
 		protected ArbitraryCollectionBase( Object collection, ArbitraryCollectionBaseSupportedCollection[] supportedCollections )
 		{
-			this.Add( DEFAULT_SUPPORTED_COLLECTIONS );
 			this.Add( supportedCollections );
+			this.Add( DEFAULT_SUPPORTED_COLLECTIONS );
 			this.SetCollection( collection );
 		}
 

@@ -323,8 +323,11 @@ namespace Common.Converter.Collections {
 		
 		public void SetAllNamesFrom(ValueCollection collection) {
 			m_names = null ;
-			if ( collection != null ) {
-				m_names = collection.GetNames() ;
+			if ( collection != null && collection.GetNames() != null ) {
+				m_names = new StringCollection() ;
+				foreach ( string name in collection.GetNames() ) {
+					m_names.Add(name) ;
+				}
 			}
 		}
 		
@@ -340,8 +343,11 @@ namespace Common.Converter.Collections {
 		
 		public void SetAllNamesFrom(ValueLine line) {
 			m_names = null ;
-			if ( line != null ) {
-				m_names = line.GetNames() ;
+			if ( line != null && line.GetNames() != null ) {
+				m_names = new StringCollection() ;
+				foreach ( string name in line.GetNames() ) {
+					m_names.Add(name) ;
+				}
 			}
 		}
 		

@@ -107,11 +107,14 @@ namespace Common.Converter.ValueLines {
 							// Strip 2nd delimiter off front of line
 							m_tempLine = m_tempLine.Substring(delimiter2Length);
 							
-							// Find 2nd delimiter
+							// Find 2nd delimiter (a doubled one is part of the value)
 							int pos2ndDelimiter = m_tempLine.IndexOf(delimiter2);
+							while (pos2ndDelimiter >= 0 && m_tempLine.Substring(pos2ndDelimiter + delimiter2Length).StartsWith(delimiter2)) {
+								pos2ndDelimiter = m_tempLine.IndexOf(delimiter2, pos2ndDelimiter + 2 * delimiter2Length);
+							}
 							if (pos2ndDelimiter >= 0) {
 								// Get value in between...
-								retVal = m_tempLine.Substring(0, pos2ndDelimiter);
+								retVal = m_tempLine.Substring(0, pos2ndDelimiter).Replace(delimiter2 + delimiter2, delimiter2);
 								// and strip it and the imbedded delimiter off front of line
 								m_tempLine = m_tempLine.Substring(pos2ndDelimiter + delimiter2Length);
 								
@@ -168,9 +171,10 @@ namespace Common.Converter.ValueLines {
 							first = false;
 						}
 						int indexOfDelim = s.IndexOf(Delimiter());
-						if (indexOfDelim >= 0) {
-							// Need 2nd Delimiters...
-							retVal += SecondDelimiter() + s + SecondDelimiter();
+						string delimiter2 = SecondDelimiter();
+						if (indexOfDelim >= 0 || (delimiter2.Length > 0 && s.IndexOf(delimiter2) >= 0)) {
+							// Need 2nd Delimiters, doubled where the value holds them...
+							retVal += delimiter2 + (delimiter2.Length > 0 ? s.Replace(delimiter2, delimiter2 + delimiter2) : s) + delimiter2;
 						} else {
 							retVal += s;
 						}

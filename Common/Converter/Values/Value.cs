@@ -651,18 +651,54 @@ namespace Common.Converter.Values
 
         public uint AsUInt()
         {
-            return Convert.ToUInt32(m_value);
-        }
+            if (m_mustBeConvertible)
+            {
+                return Convert.ToUInt32(m_value);
+            } else {
+                try
+                {
+                    return Convert.ToUInt32(m_value);
+                }
+                catch
+                {
+                    return (uint) 0;
+                }
+			}
+		}
 
         public ulong AsULong()
         {
-            return Convert.ToUInt64(m_value);
-        }
+            if (m_mustBeConvertible)
+            {
+                return Convert.ToUInt64(m_value);
+            } else {
+                try
+                {
+                    return Convert.ToUInt64(m_value);
+                }
+                catch
+                {
+                    return (ulong) 0;
+                }
+			}
+		}
 
         public ushort AsUShort()
         {
-            return Convert.ToUInt16(m_value);
-        }
+            if (m_mustBeConvertible)
+            {
+                return Convert.ToUInt16(m_value);
+            } else {
+                try
+                {
+                    return Convert.ToUInt16(m_value);
+                }
+                catch
+                {
+                    return (ushort) 0;
+                }
+			}
+		}
 
         public bool AsBool(bool defaultValue)
         {

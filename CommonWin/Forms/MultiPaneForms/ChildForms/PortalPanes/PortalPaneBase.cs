@@ -80,10 +80,10 @@ namespace CommonWin.Forms.MultiPaneForms.ChildForms.PortalPanes
                 {
                     int extra = this.Height - this.ClientRectangle.Height;
                     this.Height = extra;
-
-                    if(null != FullDisplayChanged)
-                        FullDisplayChanged(this, new EventArgs());
                 }
+
+                if(null != FullDisplayChanged)
+                    FullDisplayChanged(this, new EventArgs());
             }
         }
 
